@@ -1,0 +1,5 @@
+namespace Cad
+{
+	public enum SlopeTypes
+	{ Horizontal, Vertical, Diagonal };
+}

@@ -1,0 +1,5 @@
+namespace Cad
+{
+	public enum ViewModes
+	{ View2D, Parspective, OrthoGraphic };
+}

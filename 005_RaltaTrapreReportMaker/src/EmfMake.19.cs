@@ -1,0 +1,6 @@
+namespace RaltaTra.pre.ReportMaker
+{
+    public partial class EmfMake
+    {
+    }
+}
