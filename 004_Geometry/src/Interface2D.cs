@@ -30,7 +30,14 @@ namespace Geometry
         IncludingNotBoundary, 
         Intersects ,
         DoNotIntersects,
-        Boundary
+        Boundary,
+        // Names used by the CAD data: True is the hit that Polygon2D.Intersects returns.
+        True = IncludingOrBoundary,
+        Exclude = DoNotIntersects,
+        Intersect = Intersects,
+        Equal = Boundary + 1,
+        Covered,
+        Coverd
         
     }
 }

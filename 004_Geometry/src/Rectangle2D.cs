@@ -105,7 +105,7 @@ namespace Geometry
         /// inner offsets shrink them the same way. A zero or negative offset does nothing, and an
         /// inner offset is skipped when width or height is &lt;= offset.
         /// </summary>
-        public void Offset(double offset, bool isInnerOffset)
+        public void Offset(double offset, bool isInnerOffset = false)
         {
             if (offset <= 0)
                 return;
