@@ -55,11 +55,11 @@ namespace RaltaTra.pre.WallCharaTable
                     // other value is reported and the row is dropped.
                     if (line[0] == "Panel")
                     {
-                        db.Add(new Panel(++id, hyst, info, WSR, Ks, WallListNo, WR, ZaltarexWallType.Panel, use, eff, st, price));
+                        db.Add(new Panel(++id, hyst, info, WSR, WR, WallListNo, Ks, ZaltarexWallType.Panel, use, eff, st, price));
                     }
                     else if (line[0] == "Brace")
                     {
-                        db.Add(new Brace(++id, hyst, info, WSR, Ks, WallListNo, WR, ZaltarexWallType.Brace, use, eff, st, price));
+                        db.Add(new Brace(++id, hyst, info, WSR, WR, WallListNo, Ks, ZaltarexWallType.Brace, use, eff, st, price));
                     }
                     else
                     {

@@ -175,6 +175,9 @@ namespace RaltaTra.pre.WallCharaTable.Data
     public enum ZaltarexWallType
     {
         Panel,
-        Brace
+        Brace,
+        // 003 で筋交いを表す名前
+        KScreen = Brace,
+        AszCaffis = Brace
     }
 }
