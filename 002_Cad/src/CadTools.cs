@@ -43,15 +43,17 @@ namespace Cad
 		/// </summary>
 		public abstract Glyph[] MakeGlyph();
 
-		public abstract CadTool Clone();
+		public virtual CadTool Clone()
+		{
+			return (CadTool)MemberwiseClone();
+		}
 		public abstract string Name {
 			get;
-			set;
 		}
 
-		public abstract Glyph Dummy {
-			set;
-			get;
+		public virtual Glyph Dummy {
+			set { }
+			get { return null; }
 		}
 
 		public abstract Control HintPanel {
@@ -124,7 +126,12 @@ namespace Cad
 		{
 			True,
 			False,
-			Finish
+			Finish,
+			PlaceFirstPoint = True,
+			Added = Finish,
+			Through = False,
+			Invalid = False,
+			Error = False
 		}
 			
 	}
@@ -179,7 +186,7 @@ namespace Cad
 		{
 			// Ticks, labels and circles appear only once an owner is set and in plot mode;
 			// otherwise only the background strip is drawn.
-			if(_owner != null && _owner.ViewMode == WindowMode.PlotMode) {
+			if(_owner != null && _owner.ViewMode == ViewModes.View2D) {
 				g.SmoothingMode = SmoothingMode.AntiAlias;
 				Pen pen = new Pen(_gridColor);
 				double left = _owner._worldWindow.left();

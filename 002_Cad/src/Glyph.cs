@@ -21,10 +21,7 @@ namespace Cad
 		IncludeProperty Intersects(Rectangle2D bounds);
 		Rectangle2D Bounds();
 
-		/// <summary>
-		/// Read-only here; setting a name goes through the concrete type.
-		/// </summary>
-		string Name { get; }
+		string Name { get; set; }
 		GlyphListener Listener { set; }
 		void Move(Point2D dp);
 

@@ -27,7 +27,7 @@ namespace Cad
 	/// <summary>
 	/// Other covers views not aligned to a compass direction.
 	/// </summary>
-	public enum Orientation { North, South, East, West, Other };
+	public enum Orientation { North, South, East, West, Other, XY };
 
 	//<summary> 입체도형을 그릴 수 있는 입체도형제작기를 만들 때 인터페이스 </summary>
 	public interface Glyph3DMaker

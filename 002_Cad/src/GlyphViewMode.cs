@@ -8,6 +8,6 @@ namespace Cad
 		/// <summary>
 		/// HighLight has no ViewButton state.
 		/// </summary>
-		Visible, HalfVisible, InVisible, HighLight
+		Visible, HalfVisible, InVisible, HighLight, Wireframe
 	}
 }

@@ -4,5 +4,5 @@ namespace Cad
 	/// NONE hides the grid; DOT and LINE choose its style.
 	/// </summary>
 	public enum GridStyle
-	{ NONE, DOT, LINE };
+	{ NONE, DOT, LINE, CrossWeight };
 }

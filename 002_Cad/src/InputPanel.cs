@@ -21,6 +21,12 @@ namespace Cad
         public const int ENLARGINGMODE = 6;
         public const int REDUCEMODE = 7;
         public const int REDUCINGMODE = 8;
+        // Names CadPanel.setMode uses for the modes above.
+        public const int PLAIN = INPUTMODE;
+        public const int SELECT = SELECTMODE;
+        public const int INITIAL = WAITMODE;
+        public const int ENLARGE = ENLARGEMODE;
+        public const int REDUCE = REDUCEMODE;
 
         public event PointerMovedHandler PointerMoved;
         public event SelectionEventHandler Selecting;
@@ -912,8 +918,8 @@ namespace Cad
                         {
                             skipProcess = false;
                         }
-                        CadTool.AddPointStatus status = _cadTool.AddPoint(_currentWorldPoint, _document);
-                        switch (status)
+                        CadTool.AddPointStatus status2 = _cadTool.AddPoint(_currentWorldPoint, _document);
+                        switch (status2)
                         {
                             case CadTool.AddPointStatus.True:
                                 anchorBeforeI.Add(new Point(_currentViewPoint.X, _currentViewPoint.Y));
@@ -1137,7 +1143,7 @@ namespace Cad
             {
                 case ViewModes.View2D:  //平行（または2D）投影
                 case ViewModes.OrthoGraphic://平行（または2D）投影
-                    if (_pixelPerModule < PixelPerModuleMax)
+                    if (_pixelPerModule * 1.25f <= PixelPerModuleMax)
                     {
                         // Each step multiplies the zoom by 1.25; ScaleDown multiplies by 0.8, so
                         // one step out undoes one step in.
@@ -1210,9 +1216,9 @@ namespace Cad
             {
                 case ViewModes.View2D:  //平行（または2D）投影
                 case ViewModes.OrthoGraphic:    //平行（または2D）投影
-                    // The check uses the value before the step, so one step can take it below
+                    // The check uses the value after the step, so one step never takes it below
                     // PixelPerModuleMin.
-                    if (_pixelPerModule >= PixelPerModuleMin)
+                    if (_pixelPerModule * 0.8f >= PixelPerModuleMin)
                     {
                         PixelPerModule = _pixelPerModule * 0.8f;
                         site = true;
@@ -1520,6 +1526,26 @@ namespace Cad
             }
         }
 
+        // A small cross at every module crossing, aligned with the world origin like the other grids.
+        private void DrawCrossGrid(Graphics g, Rectangle2D worldBounds, double scale)
+        {
+            if (_viewMode != ViewModes.View2D)
+                return;
+            Pen p = new Pen(_lineGridColor);
+            double left = worldBounds.left();
+            double top = worldBounds.top();
+            for (double x = Math.Floor(left / _module) * _module; x <= worldBounds.right(); x += _module)
+            {
+                for (double y = Math.Floor(worldBounds.bottom() / _module) * _module; y <= top; y += _module)
+                {
+                    int sx = (int)(scale * x - scale * left);
+                    int sy = (int)(-scale * y + scale * top);
+                    g.DrawLine(p, sx - 3, sy, sx + 3, sy);
+                    g.DrawLine(p, sx, sy - 3, sx, sy + 3);
+                }
+            }
+        }
+
         private void DrawLineGrid(Graphics g)
         {
             DrawLineGrid(g, _worldWindow, _scale);
@@ -1534,6 +1560,9 @@ namespace Cad
                     break;
                 case GridStyle.LINE:
                     DrawLineGrid(g, worldBounds, scale);
+                    break;
+                case GridStyle.CrossWeight:
+                    DrawCrossGrid(g, worldBounds, scale);
                     break;
                 default:
                     break;

@@ -28,7 +28,7 @@ namespace Cad
         }
         public enum InputModes
         {
-            Polygon,Rectangle
+            Polygon,Rectangle,Point = Polygon,Rect = Rectangle
         }
         #region CadTool member
         /// <summary>

@@ -149,9 +149,11 @@ namespace Cad
             // count as a hit without touching the line.
             return rect.intersects(this.Bounds());
         }
+        protected string _name = "SegmentGlyph";
         public virtual string Name
         {
-            get { return "SegmentGlyph"; }
+            get { return _name; }
+            set { _name = value; }
         }
 
         /// <summary>

@@ -49,6 +49,22 @@ namespace Cad
             }
         }
 
+        public override Glyph Dummy
+        {
+            get { return null; }
+            set { ; }
+        }
+
+        /// <summary>
+        /// The clone starts with no clicked points; only the mode is copied.
+        /// </summary>
+        public override CadTool Clone()
+        {
+            SelectionTool clone = new SelectionTool();
+            clone.ToolMode = _mode;
+            return clone;
+        }
+
         public SelectionToolModes ToolMode
         {
             get { return _mode;  }

@@ -1,5 +1,5 @@
 namespace Cad
 {
 	public enum SlopeTypes
-	{ Horizontal, Vertical, Diagonal };
+	{ Horizontal, Vertical, Diagonal, Inclined = Diagonal, LeadingRight };
 }

@@ -12,7 +12,7 @@ namespace Cad
         /// <summary>
         /// p is stored as ParentIndex and i as Index, in that order.
         /// </summary>
-        public ToolSelectedEventArgs(CadTool g, string path, int p,int i)
+        public ToolSelectedEventArgs(CadTool g, string path = null, int p = 0,int i = 0)
         {
             _glyphMaker         = g;
             _path               = path;

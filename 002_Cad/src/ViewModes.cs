@@ -1,5 +1,5 @@
 namespace Cad
 {
 	public enum ViewModes
-	{ View2D, Parspective, OrthoGraphic };
+	{ View2D, Parspective, OrthoGraphic, Normal = View2D };
 }
