@@ -184,7 +184,7 @@ namespace Cad
 
 		private void drawGrid( Graphics g )
 		{
-			// Ticks, labels and circles appear only once an owner is set and in plot mode;
+			// Ticks, labels and circles appear only once an owner is set and in the 2D view;
 			// otherwise only the background strip is drawn.
 			if(_owner != null && _owner.ViewMode == ViewModes.View2D) {
 				g.SmoothingMode = SmoothingMode.AntiAlias;
