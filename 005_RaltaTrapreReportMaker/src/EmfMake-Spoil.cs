@@ -7,7 +7,6 @@ namespace RaltaTra.pre.ReportMaker
 {
     public partial class EmfMake
     {
-        public int Story { get; set; }
 
         void Spoil_JudgeSuperstructure()
         {

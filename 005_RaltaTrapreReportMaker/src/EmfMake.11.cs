@@ -1,4 +1,3 @@
-using RaltaTra.pre.PreCommon;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

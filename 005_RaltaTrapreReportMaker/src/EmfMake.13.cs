@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
-using static EStrengReportMaker.TextPlace;
-using static EStrengReportMaker.WriteTable;
 
 namespace RaltaTra.pre.ReportMaker
 {

@@ -47,7 +47,7 @@ namespace RaltaTra.pre.ReportMaker
 
             // Pairs each legend entry with its index so that only entries after the first move
             // down one row pitch.
-            foreach (m<int, Tuple<string, string>> m in msgDatas.Select((da, no) => new m<int, Tuple<string, string>>(no, da)))
+            foreach (var m in msgDatas.Select((da, no) => new { no, da }))
             {
                 if(m.no > 0)
                 {
@@ -303,7 +303,7 @@ namespace RaltaTra.pre.ReportMaker
             msgDatas.Add(new Tuple<string, string>("Qr", ": 必要耐力"));
             if (!IsHeavySnow)
             {
-                foreach (m<int, Tuple<string, string>> m in msgDatas.Select((da, no) => new m<int, Tuple<string, string>>(no, da)))
+                foreach (var m in msgDatas.Select((da, no) => new { no, da }))
                 {
                     if (m.no > 0)
                     {

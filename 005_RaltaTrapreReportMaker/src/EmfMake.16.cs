@@ -3,10 +3,7 @@ using System;
 using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
-using RaltaTra.pre.Caliculate;
 
-using RaltaTra.pre.Input;
-using E_Key;
 
 namespace RaltaTra.pre.ReportMaker
 {

@@ -1,4 +1,3 @@
-using RaltaTra.map;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

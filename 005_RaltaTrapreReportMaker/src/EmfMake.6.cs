@@ -1,4 +1,3 @@
-using RaltaTra.pre.Original;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

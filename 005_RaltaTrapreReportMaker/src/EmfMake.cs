@@ -54,7 +54,7 @@ namespace RaltaTra.pre.ReportMaker
         /// <summary>
         /// 参照渡しの座標に対して、縦方向の間隔を加算する共通メソッド
         /// </summary>
-        protected static void AddVerticalSpacing(ref float current, double millimeters)
+        protected void AddVerticalSpacing(ref float current, double millimeters = 7)
         {
             current += Mm(millimeters);
         }

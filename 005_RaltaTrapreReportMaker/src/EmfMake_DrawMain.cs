@@ -1,5 +1,3 @@
-using RaltaTra.pre.支点;
-using miu;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

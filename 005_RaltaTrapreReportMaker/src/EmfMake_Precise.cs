@@ -1,6 +1,5 @@
 namespace RaltaTra.pre.ReportMaker
 {
-	using Scr_local;
 	using System;
 	using System.Collections.Generic;
 	using System.Drawing;

@@ -426,6 +426,25 @@ namespace RaltaTra.pre.ReportMaker
 		public DiagonalWallInfo()
 		{
 		}
+
+		/// <summary>
+		/// 斜め壁リストの表示文字列：壁, SX, SY, EX, EY[m], 柱1, 柱2, 基礎, Fw, Sw, Kj, 方向, L, Ls（長辺方向の値）
+		/// </summary>
+		public IList<string> Data()
+		{
+			int k = this.Direct == "Y" ? 1 : 0;
+			return new List<string>
+			{
+				$"{this.No}({this.Comp})",
+				(this.PosS.X / 1000).ToString("f2"), (this.PosS.Y / 1000).ToString("f2"),
+				(this.PosE.X / 1000).ToString("f2"), (this.PosE.Y / 1000).ToString("f2"),
+				this.PillarNo[0].ToString(), this.PillarNo[1].ToString(),
+				this.BaseType,
+				this.Fw.ToString("f2"), this.Sw.ToString("f2"), this.Kj[k].ToString("f2"),
+				this.Direct,
+				this.L[k].ToString("f2"), this.Ls[k].ToString("f2")
+			};
+		}
 	}
 
 	public class OpeningInfo_precise

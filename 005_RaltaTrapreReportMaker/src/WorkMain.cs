@@ -1,5 +1,3 @@
-using RaltaTra.pre.adaptor;
-using RaltaTra.pre.EarthQuake_Data;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
