@@ -769,7 +769,7 @@ namespace RaltaTra.pre.LorbeVex.Data {
                 // In precise mode, a story height over width ratio above 3.5 reduces strength by
                 // 3.5/ratio. For example, a 2730 mm story over a 600 mm width gives a ratio of
                 // 4.55 and a factor of about 0.77. A zero width gives infinity and a factor of 0.
-                double factor = DocumentManager.StoryHeight[Story] / Width;
+                double factor = 1000 * DocumentManager.StoryHeight[Story] / Width; // 階高(m)を mm に
                 if(factor > 3.5) {
                     return 3.5/factor;
                 }

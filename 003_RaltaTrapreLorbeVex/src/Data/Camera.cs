@@ -50,7 +50,7 @@ namespace RaltaTra.pre.LorbeVex.Data
 			
 			// The arrowhead is drawn along the x axis after moving to the start point and rotating
 			// by the line angle. This way the head lines up with any direction.
-			Matrix m = new Matrix();
+			System.Drawing.Drawing2D.Matrix m = new System.Drawing.Drawing2D.Matrix();
 			m.Translate(s.X, s.Y);
 			m.Rotate(degree);
 
@@ -86,6 +86,48 @@ namespace RaltaTra.pre.LorbeVex.Data
 			l.DataClass = (DataClasses)Enum.Parse(typeof(DataClasses), items[6]);
 			return l;
 
+		}
+
+		public override void Draw(Graphics g, double scale, int ox, int oy)
+		{
+			if (!Visible) return;
+			PointF s = GetPoint(0).pointF(scale, ox, oy);
+			PointF e = GetPoint(1).pointF(scale, ox, oy);
+			Pen p = new Pen(color);
+			g.DrawLine(p, s, e);
+			g.FillEllipse(new SolidBrush(color), s.X - 3, s.Y - 3, 6, 6);
+		}
+
+		public override void Print(Graphics g, double scale, int ox, int oy)
+		{
+		}
+
+		public override void DrawMarker(Graphics g, double scale, int ox, int oy)
+		{
+		}
+
+		public override void DrawHighlight(Graphics g, double scale, int ox, int oy)
+		{
+			g.DrawLine(new Pen(HighLightLineColor, 3), GetPoint(0).pointF(scale, ox, oy), GetPoint(1).pointF(scale, ox, oy));
+		}
+
+		public override void Draw(Graphics g, double scale, int ox, int oy, int key)
+		{
+		}
+
+		public override IncludeProperty Intersects(Point2D p)
+		{
+			return At(new PointF2D(p)) ? IncludeProperty.True : IncludeProperty.Exclude;
+		}
+
+		public override IncludeProperty Intersects(Rectangle2D bounds)
+		{
+			return bounds.intersects(Bounds());
+		}
+
+		public override Rectangle2D Bounds()
+		{
+			return new Segment2D(GetPoint(0), GetPoint(1)).Bounds();
 		}
 
 		/// <summary>

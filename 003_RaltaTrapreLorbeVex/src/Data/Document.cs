@@ -376,7 +376,7 @@ namespace RaltaTra.pre.LorbeVex.Data
         }
 
         /// <summary>
-        /// Existing state: elements classed None, Modified or Removed. Reinforce-only elements are
+        /// Existing state: elements classed Existing, Modified or Removed. Reinforce-only elements are
         /// left out.
         /// </summary>
         public List<T> GetExistingDataOnStory<T>(int story) where T : DocumentData
@@ -390,7 +390,7 @@ namespace RaltaTra.pre.LorbeVex.Data
                 {
                     if (data is T)
                     {
-                        if (data.DataClass == DocumentData.DataClasses.None ||
+                        if (data.DataClass == DocumentData.DataClasses.Existing ||
                             data.DataClass == DocumentData.DataClasses.Modified ||
                             data.DataClass == DocumentData.DataClasses.Removed)
                         {
@@ -404,7 +404,7 @@ namespace RaltaTra.pre.LorbeVex.Data
         }
 
         /// <summary>
-        /// Reinforced state: elements classed None or Reinforce. Modified and Removed ones are left
+        /// Reinforced state: elements classed Existing or Reinforce. Modified and Removed ones are left
         /// out.
         /// </summary>
         public List<T> GetReinforceDataOnStory<T>(int story) where T : DocumentData
@@ -418,7 +418,7 @@ namespace RaltaTra.pre.LorbeVex.Data
                 {
                     if (data is T)
                     {
-                        if (data.DataClass == DocumentData.DataClasses.None ||
+                        if (data.DataClass == DocumentData.DataClasses.Existing ||
                             data.DataClass == DocumentData.DataClasses.Reinforce)
                         {
                             lt.Add(data as T);
@@ -774,7 +774,7 @@ namespace RaltaTra.pre.LorbeVex.Data
 
         public void Load(string filename)
         {
-            using (StreamReader reader = new StreamReader(filename))
+            using (StreamReader reader = new StreamReader(filename, System.Text.Encoding.GetEncoding("Shift_JIS")))
             {
                 // The header must be exactly these three lines in this order. Each value is the
                 // text after the first comma. Parsing uses the current culture.
@@ -827,6 +827,9 @@ namespace RaltaTra.pre.LorbeVex.Data
                             case "CAMERA":
                                 data = Camera.Parse(line, story);
                                 break;
+                            case "STREET":
+                                data = StreetData.Parse(line, story);
+                                break;
                             default:
                                 // Any unknown leading tag aborts the whole load.
                                 throw new FormatException("不明なデータタイプ文字列: " + parsedLine[0]);
@@ -842,7 +845,7 @@ namespace RaltaTra.pre.LorbeVex.Data
         }
 
         /// <summary>
-        /// Same layout as Load, but read from an array of lines. It also accepts STREET entries.
+        /// Same layout as Load, but read from an array of lines.
         /// </summary>
         public void LoadTatujin(string[] datas)
         {

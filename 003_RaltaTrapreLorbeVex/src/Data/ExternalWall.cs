@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Geometry;
-using RaltaTra.lib.DllExtension;
 using RaltaTra.pre.LorbeVex.UI;
 using System.Windows.Forms;
 

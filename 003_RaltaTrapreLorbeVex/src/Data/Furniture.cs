@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using Geometry;
+using RaltaTra.pre.LorbeVex.UI;
 
 namespace RaltaTra.pre.LorbeVex.Data
 {
@@ -106,6 +107,62 @@ namespace RaltaTra.pre.LorbeVex.Data
             var furniture = new Furniture(story, startPoint, endPoint, height, weight);
             furniture.DataClass = (DocumentData.DataClasses)Enum.Parse(typeof(DocumentData.DataClasses), toks[7]);
             return furniture;
+        }
+
+        private int ColorIndex()
+        {
+            int n = 0;
+            for (; n < faceColors.Length - 1; n++)
+            {
+                if (height <= heightBorders[n])
+                {
+                    break;
+                }
+            }
+            return n;
+        }
+
+        public override void Draw(Graphics g, double scale, int ox, int oy)
+        {
+            if (!Visible) return;
+            RectangleF rect = Bounds().rectangleF(scale, ox, oy);
+            g.FillRectangle(new SolidBrush(faceColors[ColorIndex()]), rect);
+            g.DrawRectangle(new Pen(lineColor, 1f), rect.X, rect.Y, rect.Width, rect.Height);
+        }
+
+        public override void Print(Graphics g, double scale, int ox, int oy)
+        {
+        }
+
+        public override void DrawMarker(Graphics g, double scale, int ox, int oy)
+        {
+        }
+
+        public override void DrawHighlight(Graphics g, double scale, int ox, int oy)
+        {
+            RectangleF rect = Bounds().rectangleF(scale, ox, oy);
+            g.FillRectangle(new SolidBrush(DocumentData.HighLightFaceColor), rect);
+        }
+
+        public override void Draw(Graphics g, double scale, int ox, int oy, int key)
+        {
+        }
+
+        public override IncludeProperty Intersects(Point2D p)
+        {
+            return At(new PointF2D(p)) ? IncludeProperty.True : IncludeProperty.Exclude;
+        }
+
+        public override IncludeProperty Intersects(Rectangle2D bounds)
+        {
+            return bounds.intersects(Bounds());
+        }
+
+        public override Rectangle2D Bounds()
+        {
+            PointF2D p0 = GetPoint(0);
+            PointF2D p1 = GetPoint(1);
+            return new Rectangle2D(Math.Min(p0.y, p1.y), Math.Max(p0.y, p1.y), Math.Min(p0.x, p1.x), Math.Max(p0.x, p1.x));
         }
 
         public override DocumentData Clone() {

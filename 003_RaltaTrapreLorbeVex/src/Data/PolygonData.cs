@@ -85,6 +85,41 @@ namespace RaltaTra.pre.LorbeVex.Data
             }
         }
 
+        /// <summary>
+        /// n,x1,y1,...,xn,yn with coordinates rounded to 0.1, the point list of the OUTLINE and ROOM
+        /// records.
+        /// </summary>
+        public static string PointsString(List<PointF2D> points)
+        {
+            var sb = new System.Text.StringBuilder(points.Count.ToString());
+            foreach (var p in points)
+            {
+                sb.Append(",").Append((float)Math.Round(p.x, 1)).Append(",").Append((float)Math.Round(p.y, 1));
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// Reads a point list written by PointsString from toks[start]; next is the index after it.
+        /// </summary>
+        public static List<PointF2D> ParsePoints(string[] toks, int start, out int next)
+        {
+            int n = int.Parse(toks[start]);
+            var list = new List<PointF2D>();
+            for (int i = 0; i < n; i++)
+            {
+                list.Add(new PointF2D((float)Math.Round(float.Parse(toks[start + 1 + 2 * i]), 1),
+                    (float)Math.Round(float.Parse(toks[start + 2 + 2 * i]), 1)));
+            }
+            next = start + 1 + 2 * n;
+            return list;
+        }
+
+        protected System.Drawing.PointF[] ScreenPoints(double scale, int ox, int oy)
+        {
+            return points.ConvertAll(p => p.pointF(scale, ox, oy)).ToArray();
+        }
+
         public Polygon2D Polygon2D{
             get {
                 return new Polygon2D(points);
