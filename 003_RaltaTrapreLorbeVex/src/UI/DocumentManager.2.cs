@@ -184,11 +184,7 @@ namespace RaltaTra.pre.LorbeVex.UI {
         public void HandleSelecting(object sender, SelectionEventArgs e, bool append = false) {
             List<DocumentData> candidates = new List<DocumentData>();
             if (ShowVirtualWall) {
-                for (int orientation = 0; orientation <= 2; orientation++) {
-                    foreach (List<VirtualWall> pairVW in ActiveChecker.CurrentVirtualWalls[orientation][ShownStory]) {
-                        candidates.AddRange(pairVW);
-                    }
-                }
+                candidates.AddRange(ShownVirtualWalls());
             }
             else {
                 candidates.AddRange(GetVisibleData().Where(d => d.Visible));
@@ -242,13 +238,9 @@ namespace RaltaTra.pre.LorbeVex.UI {
             DrawStory(g, scale, ox, oy, DataClass, ShownStory, true);
 
             if (ShowVirtualWall) {
-                for (int orientation = 0; orientation <= 2; orientation++) {
-                    foreach (List<VirtualWall> pairVW in ActiveChecker.CurrentVirtualWalls[orientation][ShownStory]) {
-                        foreach (VirtualWall vw in pairVW) {
-                            if (vw.Selected) vw.DrawHighlight(g, scale, ox, oy);
-                            vw.Draw(g, scale, ox, oy);
-                        }
-                    }
+                foreach (VirtualWall vw in ShownVirtualWalls()) {
+                    if (vw.Selected) vw.DrawHighlight(g, scale, ox, oy);
+                    vw.Draw(g, scale, ox, oy);
                 }
             }
 
@@ -269,6 +261,21 @@ namespace RaltaTra.pre.LorbeVex.UI {
             }
 
             DrawAdvice(g, scale, ox, oy);
+        }
+
+        /// <summary>
+        /// 表示中の階の見なし壁（診断前は空）
+        /// </summary>
+        private IEnumerable<VirtualWall> ShownVirtualWalls() {
+            for (int orientation = 0; orientation <= 2; orientation++) {
+                var pairs = ActiveChecker.CurrentVirtualWalls[orientation][ShownStory];
+                if (pairs == null) continue;
+                foreach (List<VirtualWall> pairVW in pairs) {
+                    foreach (VirtualWall vw in pairVW) {
+                        yield return vw;
+                    }
+                }
+            }
         }
 
         /// <summary>
@@ -298,7 +305,7 @@ namespace RaltaTra.pre.LorbeVex.UI {
 
         public void Undo() {
             if (_currentCommandNumber < 0) return;
-            _commandSets[_currentCommandNumber].UnExecute();
+            _commandSets[_currentCommandNumber].Undo();
             _currentCommandNumber--;
             RaiseCommandChanged(CommandEventTypes.Undo);
         }
@@ -306,7 +313,7 @@ namespace RaltaTra.pre.LorbeVex.UI {
         public void Redo() {
             if (_currentCommandNumber >= _commandSets.Count - 1) return;
             _currentCommandNumber++;
-            _commandSets[_currentCommandNumber].Execute();
+            _commandSets[_currentCommandNumber].Redo();
             RaiseCommandChanged(CommandEventTypes.Redo);
         }
         #endregion
@@ -501,7 +508,7 @@ namespace RaltaTra.pre.LorbeVex.UI {
             foreach (StreetData other in GetVisibleData<StreetData>(story)) {
                 if (other.SlopeType != street.SlopeType) continue;
                 if (street.SlopeType == SlopeTypes.Diagonal) {
-                    if (other.Segment2D.isColinear(new Segment2D(street.Point(0), street.Point(1)), 1)) return false;
+                    if (other.Segment2D.isColinear(street.Segment2D, 1)) return false;
                 }
                 else if (Math.Abs(other.Position - street.Position) < 1) {
                     return false;
@@ -668,14 +675,20 @@ namespace RaltaTra.pre.LorbeVex.UI {
         }
 
         /// <summary>
-        /// N値が負の柱の接合部を基準法（告示1460号）適合とする
+        /// N値が負の柱の接合部を基準法（告示1460号）適合とする：
+        /// 未設定または必要接合部より弱い接合部（通し柱を除く）を、N値から求めた必要接合部にする（取り消しなし）
         /// </summary>
         public void CheckLegalByNValue(DocumentData.DataClasses dataClass) {
             Check(dataClass);
             for (int story = 0; story < Document.Instance.StoryCount; story++) {
                 foreach (Pillar pillar in GetVisibleData<Pillar>(story, dataClass)) {
-                    if (pillar.NValue < 0) {
-                        pillar.IsLegal = true;
+                    PillarJoint required = pillar.RequiredJoint;
+                    if (pillar.NValue >= 0 || required == null) continue;
+                    if (pillar.TopJoint == null || (!pillar.TopJoint.IsThroughColumn && pillar.TopJoint.Strength < required.Strength)) {
+                        pillar.TopJoint = required;
+                    }
+                    if (pillar.BottomJoint == null || (!pillar.BottomJoint.IsThroughColumn && pillar.BottomJoint.Strength < required.Strength)) {
+                        pillar.BottomJoint = required;
                     }
                 }
             }
