@@ -54,6 +54,7 @@ namespace RaltaTra.pre.LorbeVex.Data
         public int Number { get; set; } = -1;
         public bool IsTop { get; set; }
         public double NValue { get; set; }
+        [field: NonSerialized]
         public PillarJoint RequiredJoint { get; set; }
 
         public Pillar(PointF2D p)
