@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using static RaltaTra.pre.LorbeVex.UI.OverViewElemCheck;
 
 namespace RaltaTra.pre
 {
@@ -104,7 +103,7 @@ namespace RaltaTra.pre
             // -1 marks the deterioration grade as not set, the same value
             // CalcMethod_SelectedIndexChanged tests before asking for a grade.
             e_cad.SetDeteriorationGrade(-1);
-            this.e_cad.Set_FormIcon = this.Icon;
+            e_cad.Set_FormIcon = this.Icon;
 
             // 初期設定が終わったので、IsPreparationをfalseに戻します。
             IsPreparation = false;
@@ -226,8 +225,8 @@ namespace RaltaTra.pre
             // (floor spec) apply and 30 to 32 (diaphragm specs) do not.
             if (navigation.cb_CalcMethod.SelectedIndex == 0)
             {
-                DocumentManager.CheckMode = CheckModes.Existing;
-                DocumentManager.CheckMethod = DocumentManager.CheckQrMethods.Juudo;
+                DocumentManager.CheckMode = CheckModes.Standard;
+                DocumentManager.CheckMethod = DocumentManager.CheckQrMethods.Precise;
                 cADToolStripMenuItem.Enabled = true;
                 tbx_FloorMagnification.Enabled = false;
                 tbx_RoofMagnification.Enabled = false;
@@ -250,8 +249,8 @@ namespace RaltaTra.pre
             {
                 cADToolStripMenuItem.Enabled = true;
                 gr_FloorSpec.Enabled = false;
-                DocumentManager.CheckMode = CheckModes.Reinforcement;
-                DocumentManager.CheckMethod = navigation.cb_CalcMethod.SelectedIndex == 1 ? DocumentManager.CheckQrMethods.Juudo : DocumentManager.CheckQrMethods.Precise;
+                DocumentManager.CheckMode = CheckModes.Precise;
+                DocumentManager.CheckMethod = navigation.cb_CalcMethod.SelectedIndex == 1 ? DocumentManager.CheckQrMethods.Precise : DocumentManager.CheckQrMethods.AI;
                 // The grade is requested only after setup and only while no grade is set (-1), so
                 // reopening or resetting the form does not prompt.
                 if (!IsPreparation && DocumentManager.DefaultDeteriorationGrade < 0) 
@@ -264,7 +263,7 @@ namespace RaltaTra.pre
                 combx_FloorPlane.Enabled = true;
                 combx_RoofPlane.Enabled = true;
                 combx_BracePlane.Enabled = true;
-                精密診断Ai法重量と高さの設定ToolStripMenuItem.Enabled = DocumentManager.CheckMethod == DocumentManager.CheckQrMethods.Precise;
+                精密診断Ai法重量と高さの設定ToolStripMenuItem.Enabled = DocumentManager.CheckMethod == DocumentManager.CheckQrMethods.AI;
                 tabControl1.Enabled = false;
                 bn_PrecisionComment.Enabled = true;
                 劣化度ToolStripMenuItem.Enabled = false;
@@ -374,9 +373,9 @@ namespace RaltaTra.pre
                 e_cad.StoryCountChange(1);
 
                 int sp_ = 0;
-                // Maps arch type to the weight rank: index 0 gives 0, index 3 gives 2 and every
-                // other index gives 1, so here index 2 also gives 1.
-                sp_ = cb_ArchType.SelectedIndex == 0 ? 0 : cb_ArchType.SelectedIndex == 3 ? 2 : 1;
+                // Maps arch type to the weight rank: index 0 gives 0, index 2 gives 2 and index 1
+                // gives 1.
+                sp_ = cb_ArchType.SelectedIndex == 0 ? 0 : cb_ArchType.SelectedIndex == 2 ? 2 : 1;
                 preWForm.Init(sp_);
                 SetPrecisionWeightToDocumentManager();
                 // Check elements 9, 23, 25 and 27 are the second-floor and mixed-structure items,
@@ -400,7 +399,7 @@ namespace RaltaTra.pre
                 e_cad.StoryCountChange(2);
 
                 int sp_ = 0;
-                sp_ = cb_ArchType.SelectedIndex == 0 ? 0 : cb_ArchType.SelectedIndex == 3 ? 2 : 1;
+                sp_ = cb_ArchType.SelectedIndex == 0 ? 0 : cb_ArchType.SelectedIndex == 2 ? 2 : 1;
                 preWForm.Init(sp_);
                 SetPrecisionWeightToDocumentManager();
                 ovElemCheck[9].Effective = true; ovElemCheck[23].Effective = true; ovElemCheck[25].Effective = true; ovElemCheck[27].Effective = true;
@@ -476,14 +475,14 @@ namespace RaltaTra.pre
             }
 
             int sp_ = 0;
-            sp_ = cb_ArchType.SelectedIndex == 0 ? 0 : cb_ArchType.SelectedIndex == 3 ? 2 : 1;
+            sp_ = cb_ArchType.SelectedIndex == 0 ? 0 : cb_ArchType.SelectedIndex == 2 ? 2 : 1;
             preWForm.Init(sp_);
             SetPrecisionWeightToDocumentManager();
 
             // 「１・２階が混構造の場合、床の協力効果を考慮した耐力要素の割り増し係数β」をチェック
             DocumentManager.IsHybrid = (cb_MixedRCorS.SelectedIndex == 1) && (cb_Story.SelectedIndex == 1);
             // 木造の場合の壁仕様を設定
-            if (DocumentManager.DataClass == DocumentData.DataClasses.Wooden)
+            if (DocumentManager.DataClass == DocumentData.DataClasses.Existing)
             {
                 e_cad.SetWallSpecComboBox();
             }

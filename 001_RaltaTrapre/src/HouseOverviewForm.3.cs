@@ -116,6 +116,7 @@ namespace RaltaTra.pre
                 }
                 FileDataInit();
                 LoadFile(fdlg.FileName);
+                if (fdlg.FileName.Equals(backupPath)) { workFilePath = string.Empty; e_cad.WorkFilePath = workFilePath; StatusBarLabelUpDate(); }
 
                 splitOrgElem_ = string.Empty;
                 splitModifyElem_ = string.Empty;
@@ -212,7 +213,7 @@ namespace RaltaTra.pre
             {
                 string readFilePath = filePath_;
 
-                Stream stream = new MemoryStream(ChangeMyFile.DecryptFile2(readFilePath, ""));
+                Stream stream = new MemoryStream(ChangeMyFile.ChangeMyFile.DecryptFile2(readFilePath, ""));
                 XmlDocument xmldoc = new XmlDocument();
                 xmldoc.Load(stream);
                 stream.Close();
@@ -288,7 +289,7 @@ namespace RaltaTra.pre
                 e_cad.SetFormDatas(true);
                 // その他
                 e_cad.OKSetting();
-                if (DocumentManager.CheckMode == CheckModes.General)
+                if (DocumentManager.CheckMode == CheckModes.Standard)
                 {
                     e_cad.MakeReport_General();
                 }
@@ -409,7 +410,7 @@ namespace RaltaTra.pre
                     }
                     SaveAll(tmpPath, false);
 
-                    ChangeMyFile.EncryptFile(tmpPath, workFilePath, "達人診断プロジェクト");
+                    ChangeMyFile.ChangeMyFile.EncryptFile(tmpPath, workFilePath, "達人診断プロジェクト");
                     File.Delete(tmpPath);
 
                     string appenName = IsJBDP ? "_R1" : "";
@@ -444,7 +445,7 @@ namespace RaltaTra.pre
                 string tmpPath = workFilePath.Replace(".txml", "_00.kxml");
                 SaveAll(tmpPath, false, true);
                 string k_txmlPath = uniqFileName(workFilePath.Replace(".txml", ".kxml"), 5);
-                ChangeMyFile.EncryptFile(tmpPath, k_txmlPath, "達人診断プロジェクト");
+                ChangeMyFile.ChangeMyFile.EncryptFile(tmpPath, k_txmlPath, "達人診断プロジェクト");
                 File.Delete(tmpPath);
 
                 MessageBox.Show(string.Format("保存ファイル名: {0}", k_txmlPath)
@@ -546,7 +547,7 @@ namespace RaltaTra.pre
                         }
                         SaveAll(tmpPath, false);
 
-                        ChangeMyFile.EncryptFile(tmpPath, outPath, "達人診断プロジェクト");
+                        ChangeMyFile.ChangeMyFile.EncryptFile(tmpPath, outPath, "達人診断プロジェクト");
                         File.Delete(tmpPath);
 
                         workFilePath = outPath;
@@ -605,7 +606,7 @@ namespace RaltaTra.pre
                 }
                 SaveAll(tmpPath, false);
 
-                ChangeMyFile.EncryptFile(tmpPath, outPath, "達人診断プロジェクト");
+                ChangeMyFile.ChangeMyFile.EncryptFile(tmpPath, outPath, "達人診断プロジェクト");
                 File.Delete(tmpPath);
                 workFilePath = outPath;
                 e_cad.WorkFilePath = workFilePath;

@@ -10,7 +10,6 @@ using System.Linq;
 using RaltaTra.pre.LorbeVex;
 using RaltaTra.pre.LorbeVex.Data;
 using JallelixClass;
-using ReportMaker;
 using ChangeMyFile;
 
 
@@ -437,8 +436,7 @@ namespace RaltaTra.pre
 
             // Runs only when combx_GroundState text matched no item. It rebuilds the key from the
             // ground text, GeoType and the weak-ground flag. For example, str "X", class 2 and
-            // flag true give "X_第2種(1.0)". An index of 0 is not accepted as a match, and the
-            // warning is shown in that case too.
+            // flag true give "X_第2種(1.0)".
             if (cb_GroundState.SelectedIndex < 0)
             {
                 string geoKey = string.Empty;
@@ -447,7 +445,7 @@ namespace RaltaTra.pre
                 {
                     geoKey = string.Format("{0}_第{1}種({2:0.0})", str, geoClass, rb_WeakGround10 ? 1.0 : 1.5);
                     geoIDX = cb_GroundState.Items.IndexOf(geoKey);
-                    if (geoIDX > 0)
+                    if (geoIDX >= 0)
                         cb_GroundState.SelectedIndex = geoIDX;
                     else
                     {

@@ -220,17 +220,17 @@ namespace RaltaTra.pre
             }
             ovElemCheck[21].Setting = true;
 
-            // Index 0 is grade V and index 1 is grade VI. Anything else stores Undefined.
+            // Index 0 is grade First and index 1 is grade Second. Anything else stores Third.
             switch (cb_JointSpec.SelectedIndex)
             {
                 case 0:
-                    DocumentManager.PillarJointGrade = LorbeVex.Data.PillarJointGrade.V;
+                    DocumentManager.PillarJointGrade = LorbeVex.Data.PillarJointGrade.First;
                     break;
                 case 1:
-                    DocumentManager.PillarJointGrade = LorbeVex.Data.PillarJointGrade.VI;
+                    DocumentManager.PillarJointGrade = LorbeVex.Data.PillarJointGrade.Second;
                     break;
                 default:
-                    DocumentManager.PillarJointGrade = LorbeVex.Data.PillarJointGrade.Undefined;
+                    DocumentManager.PillarJointGrade = LorbeVex.Data.PillarJointGrade.Third;
                     break;
             }
         }

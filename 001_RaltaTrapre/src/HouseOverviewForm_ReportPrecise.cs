@@ -4,9 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using static RaltaTra.pre.LorbeVex.AppMain;
 using static RaltaTra.pre.LorbeVex.UI.DocumentManager;
-using static RaltaTra.pre.LorbeVex.UI.ParameterManager;
 
 
 namespace RaltaTra.pre {

@@ -15,8 +15,8 @@ namespace RaltaTra.pre
         /// <summary>暗号化キー</summary>
         private const string KEYSTR = "YOUR_32_BYTE_ENCRYPTION_KEY_HERE";
 
-        /// <summary>認証サーバーのURL</summary>
-        private const string URL = "http://license-server.example/tatujin/CertificationGateWay.php";
+        /// <summary>認証サーバーのURL(App.config の LicenceServerUrl)</summary>
+        private static readonly string URL = System.Configuration.ConfigurationManager.OpenExeConfiguration(typeof(clsCertification).Assembly.Location).AppSettings.Settings["LicenceServerUrl"].Value;
 
         #region メンバー変数
         /// <summary>
