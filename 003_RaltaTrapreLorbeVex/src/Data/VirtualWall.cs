@@ -124,17 +124,19 @@ namespace RaltaTra.pre.LorbeVex.Data
 
         /// <summary>
         /// 一般診断法の壁基準耐力(kN/m)。無開口壁は600mm以上続くときに壁構成の耐力、開口は隣に耐力壁があるとき
-        /// 開口上下の壁構成の耐力、それ以外は0。
+        /// 開口上下の壁構成の耐力、それ以外は0。補強の見なし壁では既存専用の仕様を数えない（DocumentChecker の
+        /// InvalidateExistingOnly と同じ）。
         /// </summary>
         public double Fw_standard()
         {
+            bool invalidateExistingOnly = DataClass == DataClasses.Reinforce;
             if (IsSolidWall)
             {
-                return _isBoardValid ? _walls.Strength(10, false) : 0;
+                return _isBoardValid ? _walls.Strength(10, invalidateExistingOnly) : 0;
             }
             if (IsTarekabe && _isOpeningStregthValid)
             {
-                return opening.Walls.Strength(10, false);
+                return opening.Walls.Strength(10, invalidateExistingOnly);
             }
             return 0;
         }
