@@ -684,10 +684,10 @@ namespace RaltaTra.pre.LorbeVex.UI {
                 foreach (Pillar pillar in GetVisibleData<Pillar>(story, dataClass)) {
                     PillarJoint required = pillar.RequiredJoint;
                     if (pillar.NValue >= 0 || required == null) continue;
-                    if (pillar.TopJoint == null || (!pillar.TopJoint.IsThroughColumn && pillar.TopJoint.Strength < required.Strength)) {
+                    if (pillar.TopJoint == null || (!pillar.TopJoint.IsThroughColumn && pillar.TopJoint.GetN() < required.GetN())) {
                         pillar.TopJoint = required;
                     }
-                    if (pillar.BottomJoint == null || (!pillar.BottomJoint.IsThroughColumn && pillar.BottomJoint.Strength < required.Strength)) {
+                    if (pillar.BottomJoint == null || (!pillar.BottomJoint.IsThroughColumn && pillar.BottomJoint.GetN() < required.GetN())) {
                         pillar.BottomJoint = required;
                     }
                 }
@@ -702,19 +702,19 @@ namespace RaltaTra.pre.LorbeVex.UI {
             DocumentChecker checker = ActiveChecker;
             foreach (List<BearingWall> walls in checker.WallsPillarLess.Where(l => l != null)) {
                 foreach (BearingWall wall in walls) {
-                    items.Add(PillarLessItem(wall, wall.WallName));
+                    items.Add(PillarLessItem(wall));
                 }
             }
             foreach (List<Window> windows in checker.WindowsPillarLess.Where(l => l != null)) {
                 foreach (Window window in windows) {
-                    items.Add(PillarLessItem(window, window.Name));
+                    items.Add(PillarLessItem(window));
                 }
             }
             return items;
         }
 
-        private static string PillarLessItem(SegmentData data, string name) {
-            return string.Format("{0}階 {1} ({2},{3})-({4},{5})", data.Story + 1, name,
+        private static string PillarLessItem(SegmentData data) {
+            return string.Format("{0}階 {1} ({2},{3})-({4},{5})", data.Story + 1, data.Name,
                 data.StartPoint.x, data.StartPoint.y, data.EndPoint.x, data.EndPoint.y);
         }
 
