@@ -948,7 +948,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList1.Images.AddRange(new Image[] { RaltaTra.pre.LorbeVex.Properties.Resources.blank16, RaltaTra.pre.LorbeVex.Properties.Resources.blank16, RaltaTra.pre.LorbeVex.Properties.Resources.blank16, RaltaTra.pre.LorbeVex.Properties.Resources.blank16, RaltaTra.pre.LorbeVex.Properties.Resources.blank16, RaltaTra.pre.LorbeVex.Properties.Resources.blank16, RaltaTra.pre.LorbeVex.Properties.Resources.blank16 });
             this.imageList1.TransparentColor = Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "outline4.gif");
             this.imageList1.Images.SetKeyName(1, "room4.gif");

@@ -7,7 +7,6 @@ using RaltaTra.pre.LorbeVex.Data;
 using RaltaTra.pre.LorbeVex.Properties;
 using Cad;
 using Geometry;
-using RaltaTra.pre.LorbeVex.Helper;
 
 namespace RaltaTra.pre.LorbeVex.UI {
 

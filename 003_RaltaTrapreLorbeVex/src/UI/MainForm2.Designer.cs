@@ -282,7 +282,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.ClientSize = new System.Drawing.Size(764, 542);
             this.Controls.Add(this.dockPanel1);
             this.Controls.Add(this.menuStrip1);
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Icon = global::RaltaTra.pre.LorbeVex.Properties.Resources.formIcon;
             this.KeyPreview = true;
             this.MainMenuStrip = this.menuStrip1;
             this.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);

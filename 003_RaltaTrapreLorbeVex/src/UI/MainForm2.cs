@@ -15,6 +15,7 @@ using Geometry;
 using Microsoft.Win32;
 using Document = RaltaTra.pre.LorbeVex.Data.Document;
 using DocumentData = RaltaTra.pre.LorbeVex.Data.DocumentData;
+using Brace = RaltaTra.pre.LorbeVex.Data.Brace;
 
 namespace RaltaTra.pre.LorbeVex.UI
 {
@@ -179,6 +180,7 @@ namespace RaltaTra.pre.LorbeVex.UI
         public MainForm2()
         {
             InitializeComponent();
+            this.dockPanel1.Theme = new Stubs.PlainDockTheme(this.dockPanel1);
 
             this.ShowDockContent();
 
@@ -285,7 +287,7 @@ namespace RaltaTra.pre.LorbeVex.UI
 
             LoadSpecs(_wallSpecManager.SystemBoardSpecList, _wallSpecManager.SystemBraceSpecList, "./lib/DefaultWallSpecs.xml", true);
 
-            LoadSpecs(_wallSpecManager.UserBoardSpecList, _wallSpecManager.UserBraceSpecList, WorkURL + "/UserWallSpecs.xml", false);
+            LoadSpecs(_wallSpecManager.UserBoardSpecList, _wallSpecManager.UserBraceSpecList, WorkURL + "/userWallSpecs.xml", false);
 
             _wallSpecManager.DocumentBoardSpecList.AddRange(_wallSpecManager.SystemBoardSpecList);
             _wallSpecManager.DocumentBraceSpecList.AddRange(_wallSpecManager.SystemBraceSpecList);
@@ -297,7 +299,7 @@ namespace RaltaTra.pre.LorbeVex.UI
 
         public void SetWallSpecComboBox()
         {
-            if (DocumentManager.DataClass == Document.DataClasses.Existing)
+            if (DocumentManager.DataClass == DocumentData.DataClasses.Existing)
             {
                 HintExternalWallPanel.wallSpecs = _wallSpecManager.GetBoardListForExisting();
                 HintBracePanel.braceSpecs = _wallSpecManager.GetBraceListForExisting();
@@ -348,7 +350,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             try
             {
                 var doc = new XmlDocument();
-                System.IO.Stream stream = new System.IO.MemoryStream(ChangeMyFile.DecryptFile2(filename, ""));
+                System.IO.Stream stream = new System.IO.MemoryStream(ChangeMyFile.ChangeMyFile.DecryptFile2(filename, ""));
                 doc.Load(stream);
                 stream.Close();
                 foreach (XmlNode node in doc.DocumentElement)
@@ -425,8 +427,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             }
             try
             {
-                this.Save_OnTime(filename);
-                ChangeMyFile.EncryptFile(filename_xml, filename, "達人診断プロジェクト");
+                ChangeMyFile.ChangeMyFile.EncryptFile(filename_xml, filename, "達人診断プロジェクト");
                 System.IO.File.Delete(filename_xml);
             }
             catch (Exception) { }
@@ -465,7 +466,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                 {
                     string fileName_Rename = System.IO.Path.ChangeExtension(fileName, null) + "_00" + System.IO.Path.GetExtension(fileName);
                     this.Save_OnTime(fileName_Rename);
-                    ChangeMyFile.EncryptFile(fileName_Rename, fileName, "達人診断プロジェクト");
+                    ChangeMyFile.ChangeMyFile.EncryptFile(fileName_Rename, fileName, "達人診断プロジェクト");
                     System.IO.File.Delete(fileName_Rename);
                 }
                 catch (Exception) { }
@@ -811,7 +812,7 @@ namespace RaltaTra.pre.LorbeVex.UI
         /// </summary>
         private void SetCadStreet()
         {
-            List<Street> streets = new List<Street>();
+            List<Cad.Street> streets = new List<Cad.Street>();
             streets.AddRange(DocumentManager.GetVisibleData<StreetData>(DocumentManager.ShownStory));
 
             _cadContent.CadPanel.ClearStreets();
@@ -1574,7 +1575,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             }
             //Cad終了
             this.FormClosed?.Invoke(this, e);
-            this.Owner.Visible = true;
+            if (this.Owner != null) this.Owner.Visible = true;
 
         }
 
@@ -1605,12 +1606,12 @@ namespace RaltaTra.pre.LorbeVex.UI
 
             if (DocumentManager.Method_Qr == DocumentManager.CheckQrMethods.Simple)
             {
-                indexQr = indexQr.Reverse().ToArray();
+                indexQr = Enumerable.Reverse(indexQr).ToArray();
             }
 
-            if (DocumentManager.DataClass == Document.DataClasses.Existing)
+            if (DocumentManager.DataClass == DocumentData.DataClasses.Existing)
             {
-                indexCls = indexCls.Reverse().ToArray();
+                indexCls = Enumerable.Reverse(indexCls).ToArray();
             }
 
             foreach (var qr in indexQr)
@@ -1638,9 +1639,9 @@ namespace RaltaTra.pre.LorbeVex.UI
         {
             var indexCls = new int[] { 0, 1 };
 
-            if (DocumentManager.DataClass == Document.DataClasses.Existing)
+            if (DocumentManager.DataClass == DocumentData.DataClasses.Existing)
             {
-                indexCls = indexCls.Reverse().ToArray();
+                indexCls = Enumerable.Reverse(indexCls).ToArray();
             }
 
             DocumentManager.CheckMethod = typeNo_ == 1 ? DocumentManager.CheckQrMethods.Precise : DocumentManager.CheckQrMethods.AI;
@@ -1666,7 +1667,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             _documentManager.Check(DocumentManager.DataClass);
             _dataViewContent.CheckForm.SetValue(_documentManager);
 
-            if (DocumentManager.DataClass == Document.DataClasses.Reinforce)
+            if (DocumentManager.DataClass == DocumentData.DataClasses.Reinforce)
             {
                 _topToolBarContent.CostString = string.Format("{0:#,0}", _documentManager.ReinforceCost);
             }
@@ -1722,7 +1723,7 @@ namespace RaltaTra.pre.LorbeVex.UI
         /// <returns></returns>
         public bool DataValidateExisting()
         {
-            return DocumentManager.DataValidate(Document.DataClasses.Existing);
+            return DocumentManager.DataValidate(DocumentData.DataClasses.Existing);
         }
 
         /// <summary>
@@ -1731,7 +1732,7 @@ namespace RaltaTra.pre.LorbeVex.UI
         /// <returns></returns>
         public bool DataValidateReinforce()
         {
-            return DocumentManager.DataValidate(Document.DataClasses.Reinforce);
+            return DocumentManager.DataValidate(DocumentData.DataClasses.Reinforce);
         }
 
         /// <summary>
@@ -1880,6 +1881,7 @@ namespace RaltaTra.pre.LorbeVex.UI
 
         private void MainForm2_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason == CloseReason.FormOwnerClosing || e.CloseReason == CloseReason.ApplicationExitCall) return;
             e.Cancel = true;
 
             SetFormDatas();
@@ -1888,7 +1890,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this._advisor.Hide();
 
             this.FormClosed?.Invoke(this, e);
-            this.Owner.Visible = true;
+            if (this.Owner != null) this.Owner.Visible = true;
 
         }
 
@@ -1996,7 +1998,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             var tmpIsShow = DocumentManager.ShowRequiredJoint;
 
             var checkTypes = new CheckModes[] { CheckModes.Standard, CheckModes.Precise };
-            var dataTypes = new[] { Document.DataClasses.Existing, Document.DataClasses.Reinforce };
+            var dataTypes = new[] { DocumentData.DataClasses.Existing, DocumentData.DataClasses.Reinforce };
 
             foreach (var isShow in new[] { false, true })
             {
@@ -2287,11 +2289,11 @@ namespace RaltaTra.pre.LorbeVex.UI
 
             if (form.ShowDialog() == DialogResult.OK)
             {
-                form.DivideWalls(Document.DataClasses.Existing);
+                form.DivideWalls(DocumentData.DataClasses.Existing);
                 _documentManager.ReinforceChecker.Check();
-                form.SetIllegalBoards(_documentManager.ReinforceChecker._Walls, _documentManager.ReinforceChecker._Pillars, Document.DataClasses.Reinforce);
-                form.SetNewBoards(Document.DataClasses.Reinforce);
-                form.DivideWalls(Document.DataClasses.Reinforce);
+                form.SetIllegalBoards(_documentManager.ReinforceChecker._Walls, _documentManager.ReinforceChecker._Pillars, DocumentData.DataClasses.Reinforce);
+                form.SetNewBoards(DocumentData.DataClasses.Reinforce);
+                form.DivideWalls(DocumentData.DataClasses.Reinforce);
 
                 for (int i = 0; i < Document.Instance.StoryCount; i++)
                 {
@@ -2328,7 +2330,7 @@ namespace RaltaTra.pre.LorbeVex.UI
 
             if (form.ShowDialog(this) == DialogResult.OK)
             {
-                foreach (var cls in new[] { Document.DataClasses.Existing, Document.DataClasses.Reinforce })
+                foreach (var cls in new[] { DocumentData.DataClasses.Existing, DocumentData.DataClasses.Reinforce })
                 {
                     _documentManager.CheckLegalByNValue(cls);
                 }

@@ -1,4 +1,4 @@
-using RaltaTra.pre.LorbeVex.Data.DocumentData;
+using static RaltaTra.pre.LorbeVex.Data.DocumentData;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
@@ -20,6 +20,7 @@ namespace RaltaTra.pre.LorbeVex.UI {
 		/// </summary>
 		public MainToolDockContent() {
 			InitializeComponent();
+			dockPanel1.Theme = new Stubs.PlainDockTheme(dockPanel1);
 			// ドッキング表示用のコンテンツを作成
 			ShowDockContent();
 		}

@@ -1,5 +1,5 @@
 using Cad;
-using RaltaTra.pre.LorbeVex.Data.DocumentData;
+using static RaltaTra.pre.LorbeVex.Data.DocumentData;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;

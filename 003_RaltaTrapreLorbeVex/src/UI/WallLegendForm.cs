@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using RaltaTra.pre.LorbeVex.Data;
 using RaltaTra.pre.WallCharaTable.Data;
 using WeifenLuo.WinFormsUI.Docking;
+using DocumentData = RaltaTra.pre.WallCharaTable.Data.DocumentData;
 
 namespace RaltaTra.pre.LorbeVex.UI
 {

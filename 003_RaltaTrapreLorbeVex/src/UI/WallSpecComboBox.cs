@@ -5,6 +5,7 @@ using System.Drawing;
 using RaltaTra.pre.WallCharaTable;
 using RaltaTra.pre.WallCharaTable.Data;
 using RaltaTra.pre.LorbeVex.Data;
+using DocumentData = RaltaTra.pre.WallCharaTable.Data.DocumentData;
 
 namespace RaltaTra.pre.LorbeVex.UI
 {
