@@ -8,7 +8,6 @@ using WeifenLuo.WinFormsUI.Docking;
 using Geometry;
 using Cad;
 
-using RaltaTra.pre.LorbeVex.Graphics;
 using RaltaTra.pre.LorbeVex.Data;
 
 namespace RaltaTra.pre.LorbeVex.UI

@@ -8,8 +8,6 @@ using Geometry;
 using System.IO;
 using RaltaTra.pre.LorbeVex.Data;
 using RaltaTra.pre.LorbeVex.UI;
-using RaltaTra.pre.LorbeVex.UI.Dialog;
-using RaltaTra.pre.LorbeVex.Utility;
 
 namespace RaltaTra.pre.LorbeVex.UI
 {

@@ -1,0 +1,257 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Geometry;
+using RaltaTra.pre.LorbeVex.Data;
+
+namespace RaltaTra.pre.LorbeVex.UI
+{
+    /// <summary>
+    /// 精密診断法（精算法・Ai法）と建築基準法の壁量計算
+    /// </summary>
+    public partial class DocumentChecker
+    {
+        #region 建築基準法
+        /// <summary>
+        /// 床面積に乗ずる数値(cm/m2) [屋根(軽い,重い)][階数-1][階]
+        /// </summary>
+        public static readonly double[][][] LawFloorTable = {
+            new[] { new[] { 11.0 }, new[] { 29.0, 15.0 }, new[] { 46.0, 34.0, 18.0 } },
+            new[] { new[] { 15.0 }, new[] { 33.0, 21.0 }, new[] { 50.0, 39.0, 24.0 } },
+        };
+
+        /// <summary>
+        /// 見付面積に乗ずる数値(cm/m2)
+        /// </summary>
+        public const double LawWindFactor = 50;
+
+        /// <summary>
+        /// 見付面積(m2)：見付幅 × (建物高さ - 床の高さ - 1.35m) [階, 方向]
+        /// </summary>
+        public double[,] ProjectedArea_law = new double[3, 2];
+        public Point2D[] RequiredLength_law = new Point2D[3];
+
+        /// <summary>
+        /// 建築基準法の壁量計算：存在壁量(壁倍率×長さ)と必要壁量(床面積・見付面積)、側端部分の壁量充足率と壁率比
+        /// </summary>
+        private void Check_law()
+        {
+            int storyCount = Document.Instance.StoryCount;
+            int roof = DocumentManager.WeightRank == 0 ? 0 : 1;
+            double floorLevel = 0;
+            for (int s = 0; s < storyCount; s++)
+            {
+                Outline outline = Document.Instance.GetOutlineOnStory(s);
+                floorLoad_law[s] = LawFloorTable[roof][storyCount - 1][s];
+                double byFloor = (Area[s] + AtticStoreRoomArea[s]) * floorLoad_law[s] / 100;
+                double[] required = new double[2], existing = new double[2];
+                for (int d = X; d <= Y; d++)
+                {
+                    // X方向の壁は、Y方向に見た見付面積(幅はX方向の長さ)の風圧を受ける
+                    double width = 0;
+                    if (outline != null)
+                    {
+                        Rectangle2D b = outline.Bounds();
+                        width = (d == X ? b.right() - b.left() : Math.Abs(b.top() - b.bottom())) / 1000;
+                    }
+                    ProjectedArea_law[s, d] = width * Math.Max(0, DocumentManager.HouseHeight - floorLevel - 1.35);
+                    required[d] = Math.Max(byFloor, ProjectedArea_law[s, d] * LawWindFactor / 100);
+                    existing[d] = LawWallRows(s, d).Sum(r => r.Q);
+                }
+                floorLevel += DocumentManager.StoryHeight[s];
+                Qr_law[s] = byFloor;
+                RequiredLength_law[s] = new Point2D(required[X], required[Y]);
+                Qw_law[s] = new Point2D(existing[X], existing[Y]);
+                edQu_law[s] = Qw_law[s];
+                Scores_law[s] = new Point2D(required[X] > 0 ? existing[X] / required[X] : 0, required[Y] > 0 ? existing[Y] / required[Y] : 0);
+                WantingQu_law[s] = new Point2D(Math.Max(0, required[X] - existing[X]), Math.Max(0, required[Y] - existing[Y]));
+
+                // 側端部分(1/4)の壁量充足率と壁率比
+                double[] ratios = new double[4];
+                for (int e = 0; e < 4; e++)
+                {
+                    int d = e <= South ? X : Y;
+                    double need = (edgeArea[e, s, 0]) * LawFloorTable[roof][edgeStories[e, s] - 1][s] / 100;
+                    double have = LawWallRows(s, d).Where(r => r.Area == (e == North || e == East ? 2 : 0)).Sum(r => r.Q);
+                    ratios[e] = need > 0 ? have / need : 1;
+                }
+                S_law[s] = new Point2D(ratios[North], ratios[East]);
+                E_law[s] = new Point2D(ratios[South], ratios[West]);
+                re_law[s] = new Point2D(Math.Min(ratios[North], ratios[South]), Math.Min(ratios[East], ratios[West]));
+                Re_law[s] = new Point2D(WallRateRatio(ratios[North], ratios[South]), WallRateRatio(ratios[East], ratios[West]));
+            }
+        }
+
+        /// <summary>
+        /// 壁率比：充足率が共に1を超えるときは1
+        /// </summary>
+        private static double WallRateRatio(double a, double b)
+        {
+            if (a > 1 && b > 1) { return 1; }
+            double max = Math.Max(a, b);
+            return max > 0 ? Math.Min(a, b) / max : 0;
+        }
+
+        /// <summary>
+        /// 建築基準法の存在壁量：無開口の耐力壁の壁倍率(最大5)×長さ(m)
+        /// </summary>
+        private List<WallRow> LawWallRows(int s, int d)
+        {
+            List<WallRow> rows = new List<WallRow>();
+            foreach (int axis in new[] { d, Diagonal })
+            {
+                foreach (VirtualWall wall in _VirtualWalls_standard[axis][s].SelectMany(w => w))
+                {
+                    double length = wall.EffectiveLength()[d] / 1000;
+                    double ratio = Math.Min(5, WallRatio(wall));
+                    if (length <= 0 || ratio <= 0) { continue; }
+                    double position = axis == d ? wall.Position() : (d == X ? wall.CenterPoint.y : wall.CenterPoint.x);
+                    rows.Add(new WallRow { Wall = wall, Fw = ratio, L = length, Q = ratio * length, IsSolid = true, Position = position, Area = AreaOf(d, s, position) });
+                }
+            }
+            return rows;
+        }
+        #endregion
+
+        #region 精密診断法
+        /// <summary>
+        /// 見なし壁の組を作り、壁構成を一覧にする（精密診断法）
+        /// </summary>
+        private void MakeWallCompositions_precise()
+        {
+            _wallCompositions = new List<WallComposition>();
+            for (int s = 0; s < 3; s++)
+            {
+                for (int axis = 0; axis <= 2; axis++) { _VirtualWallSets_precise[axis][s] = new List<List<VirtualWallSet>>(); }
+                for (int axis = X; axis <= Y; axis++) { _VirtualWallSetsXY_precise[axis][s] = new List<VirtualWallSet>(); }
+                if (s >= Document.Instance.StoryCount) { continue; }
+                UnionVirtualWalls_precise(s, 0, _VirtualWalls_precise, _VirtualWallSets_precise);
+                for (int axis = 0; axis <= 2; axis++)
+                {
+                    foreach (VirtualWall wall in _VirtualWalls_precise[axis][s].SelectMany(w => w)) { MakeWallCompositions(wall); }
+                }
+            }
+            SetVirtualWallSetsValid(_VirtualWallSets_precise);
+        }
+
+        /// <summary>
+        /// [階, 方向] の壁の内訳（精密診断法）
+        /// </summary>
+        public List<WallRow>[,] WallRows_precise = new List<WallRow>[3, 2];
+        public double[] QrUnit_precise = new double[3];
+
+        /// <summary>
+        /// 精密診断法：必要耐力(CheckQrMethods.Precise は床面積を考慮した必要耐力、AI は Ai分布)、
+        /// 壁の耐力、偏心率と床仕様による低減、剛性率による低減、劣化、評点
+        /// </summary>
+        private void Check_precise()
+        {
+            int storyCount = Document.Instance.StoryCount;
+            Rf1 = storyCount >= 2 && Area[0] > 0 ? Area[1] / Area[0] : 0;
+            Rf2 = storyCount >= 3 && Area[1] > 0 ? Area[2] / Area[1] : Rf1;
+            SetWeights_precise();
+            bool ai = DocumentManager.Method_Qr == DocumentManager.CheckQrMethods.AI;
+            if (ai) { SetAi(); }
+            double qs = IsSnowRegion ? SnowLoadPerMeter * DocumentManager.SnowDepth : 0;
+            for (int s = 0; s < storyCount; s++)
+            {
+                shortFactor_standard[s] = s < storyCount - 1 && _shortSideLength[s] > 0 && _shortSideLength[s] < 4.0 ? ShortSideFactor : 1.0;
+                if (ai)
+                {
+                    Qr_precise[s] = FactorZ * Rt * Ai[s] * 0.2 * StoryWeight_precise[s] * SoftFactor;
+                    QrUnit_precise[s] = AreaForQr[s] > 0 ? Qr_precise[s] / AreaForQr[s] : 0;
+                }
+                else
+                {
+                    QrUnit_precise[s] = QrUnit(storyCount, s, true);
+                    Qr_precise[s] = AreaForQr[s] * (QrUnit_precise[s] + qs) * FactorZ * SoftFactor * shortFactor_standard[s] * HybridFactor[s];
+                }
+                for (int d = X; d <= Y; d++) { WallRows_precise[s, d] = MakeWallRows(s, d, _VirtualWalls_precise); }
+                double qwx = WallRows_precise[s, X].Where(r => r.IsSolid).Sum(r => r.Q), qwy = WallRows_precise[s, Y].Where(r => r.IsSolid).Sum(r => r.Q);
+                double qex = WallRows_precise[s, X].Where(r => !r.IsSolid).Sum(r => r.Q), qey = WallRows_precise[s, Y].Where(r => !r.IsSolid).Sum(r => r.Q);
+                Qw_precise[s] = new Point2D(qwx, qwy);
+                Qwo_precise[s] = new Point2D(qex, qey);
+                Qu_precise[s] = new Point2D(qwx + qex, qwy + qey);
+                SetEccentricity(s, WallRows_precise, G_precise, S_precise, E_precise, re_precise, Re_precise);
+                Fe_precise[s] = new Point2D(EKflByRe(Re_precise[s].x, SlabGrade), EKflByRe(Re_precise[s].y, SlabGrade));
+            }
+            // 剛性率：各階の壁の耐力/階高の、全階平均に対する比
+            double[] rsx = new double[storyCount], rsy = new double[storyCount];
+            for (int s = 0; s < storyCount; s++)
+            {
+                rsx[s] = Qu_precise[s].x / DocumentManager.StoryHeight[s];
+                rsy[s] = Qu_precise[s].y / DocumentManager.StoryHeight[s];
+                rs_precise[s] = new Point2D(rsx[s], rsy[s]);
+            }
+            rs_bar = new Point2D(rsx.Average(), rsy.Average());
+            for (int s = 0; s < storyCount; s++)
+            {
+                Rs_precise[s] = new Point2D(rs_bar.x > 0 ? rsx[s] / rs_bar.x : 0, rs_bar.y > 0 ? rsy[s] / rs_bar.y : 0);
+                Fs_precise[s] = new Point2D(StiffnessFactor(Rs_precise[s].x), StiffnessFactor(Rs_precise[s].y));
+                delta_precise[s] = new Point2D(Fe_precise[s].x * Fs_precise[s].x, Fe_precise[s].y * Fs_precise[s].y);
+                edQu_precise[s] = new Point2D(Qu_precise[s].x * delta_precise[s].x * dK, Qu_precise[s].y * delta_precise[s].y * dK);
+                Scores_precise[s] = Qr_precise[s] > 0 ? new Point2D(edQu_precise[s].x / Qr_precise[s], edQu_precise[s].y / Qr_precise[s]) : new Point2D(0, 0);
+                WantingQu_precise[s] = new Point2D(Math.Max(0, Qr_precise[s] / (delta_precise[s].x * dK) - Qu_precise[s].x),
+                    Math.Max(0, Qr_precise[s] / (delta_precise[s].y * dK) - Qu_precise[s].y));
+            }
+        }
+
+        /// <summary>
+        /// 剛性率による低減：Rs≧0.6は1、それ未満は 1/(2 - Rs/0.6)
+        /// </summary>
+        public static double StiffnessFactor(double rs)
+        {
+            return rs >= 0.6 ? 1.0 : 1.0 / (2.0 - rs / 0.6);
+        }
+
+        /// <summary>
+        /// 各階の重量(kN)：屋根・床の単位重量(積雪を含む)×面積
+        /// </summary>
+        private void SetWeights_precise()
+        {
+            int storyCount = Document.Instance.StoryCount;
+            double[] roof = DocumentManager.RoofWeight_precise, floor = DocumentManager.FloorWeight_precise;
+            for (int s = 0; s < storyCount; s++)
+            {
+                // 当該階の上の屋根(最上階の屋根と下屋)と、上階の床
+                double roofArea = (s == storyCount - 1 ? Area[s] : 0) + RoofArea[s];
+                double floorArea = s < storyCount - 1 ? Area[s + 1] : 0;
+                RoofWeight_precise[s] = roof[s] * roofArea;
+                FloorWeight_precise[s] = floor[s] * floorArea;
+                AtticWeight_precise[s] = roof[s] * AtticStoreRoomArea[s];
+                BalconyWeight_precise[s] = floor[s] * CantiBalconyArea[s];
+                RoofLoad_precise[s] = roof[s];
+                FloorLoad_precise[s] = floor[s];
+            }
+            TotalWeight_precise = 0;
+            for (int s = storyCount - 1; s >= 0; s--)
+            {
+                double own = RoofWeight_precise[s] + FloorWeight_precise[s] + AtticWeight_precise[s] + BalconyWeight_precise[s];
+                TotalWeight_precise += own;
+                // 当該階が支える重量：その階より上の重量の和
+                StoryWeight_precise[s] = TotalWeight_precise;
+                StoryLoad_precise[s] = AreaForQr[s] > 0 ? own / AreaForQr[s] : 0;
+            }
+        }
+
+        /// <summary>
+        /// Ai分布：T = 0.03h、Rt、αi = 当該階が支える重量/地上部の全重量、Ai = 1 + (1/√αi - αi)×2T/(1+3T)
+        /// </summary>
+        private void SetAi()
+        {
+            int storyCount = Document.Instance.StoryCount;
+            HousePeriod = 0.03 * DocumentManager.HouseHeight;
+            GroundPeriod = DocumentManager.GroundPeriod;
+            Alpha = DocumentManager.Alpha;
+            double t = HousePeriod, tc = GroundPeriod;
+            Rt = t < tc ? 1.0 : t < 2 * tc ? 1 - 0.2 * Math.Pow(t / tc - 1, 2) : 1.6 * tc / t;
+            for (int s = 0; s < storyCount; s++)
+            {
+                alpha_i[s] = StoryWeight_precise[0] > 0 ? StoryWeight_precise[s] / StoryWeight_precise[0] : 1;
+                Ai[s] = alpha_i[s] > 0 ? 1 + (1 / Math.Sqrt(alpha_i[s]) - alpha_i[s]) * 2 * t / (1 + 3 * t) : 1;
+                Ci[s] = FactorZ * Rt * Ai[s] * 0.2;
+            }
+        }
+        #endregion
+    }
+}
