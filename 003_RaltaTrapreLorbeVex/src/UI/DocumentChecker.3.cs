@@ -188,7 +188,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                 if (s >= Document.Instance.StoryCount) { continue; }
                 Outline outline = Document.Instance.GetOutlineOnStory(s);
                 Area[s] = outline == null ? 0 : outline.Area;
-                RoofArea[s] = FloorsArea(_roofs[s + 1]);
+                RoofArea[s] = s < Document.Instance.StoryCount - 1 ? FloorsArea(_roofs[s + 1]) : 0;
                 VoidArea[s] = DocumentManager.GetVisibleData<Room>(s, _dataClass).Where(r => r.Type == RoomType.Void).Sum(r => (double)r.Area);
                 CantiBalconyArea[s] = FloorsArea(_cantiBalcony[s]);
                 CantiBalconyAreaNet[s] = 0.4 * CantiBalconyArea[s];
@@ -219,7 +219,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                 for (int e = 0; e < 4; e++)
                 {
                     edgeArea[e, s, 0] = ClipArea(outline.Points, e, _edgeLine[e, s]);
-                    edgeRoofArea[e, s, 0] = _roofs[s + 1] == null ? 0 : _roofs[s + 1].Sum(f => ClipArea(f.Points, e, _edgeLine[e, s]));
+                    edgeRoofArea[e, s, 0] = s == storyCount - 1 || _roofs[s + 1] == null ? 0 : _roofs[s + 1].Sum(f => ClipArea(f.Points, e, _edgeLine[e, s]));
                     edgeBalconyArea[e, s, 0] = _cantiBalcony[s].Sum(f => ClipArea(f.Points, e, _edgeLine[e, s]));
                     edgeAtticArea[e, s, 0] = edgeArea[e, s, 0] * DocumentManager.AtticStoreRoomRatio[s] * DocumentManager.AtticStoreRoomHeight[s] / 2.1;
                     edgeAreaForQr[e, s] = edgeArea[e, s, 0] + edgeAtticArea[e, s, 0] + 0.4 * edgeBalconyArea[e, s, 0];
@@ -562,6 +562,7 @@ namespace RaltaTra.pre.LorbeVex.UI
         private void Numbering()
         {
             List<List<VirtualWall>>[][] walls = CurrentVirtualWalls;
+            _wallNumbers.Clear();
             for (int s = 0; s < Document.Instance.StoryCount; s++)
             {
                 int number = 1;
@@ -575,6 +576,16 @@ namespace RaltaTra.pre.LorbeVex.UI
                     foreach (VirtualWall wall in walls[axis][s].SelectMany(w => w))
                     {
                         _wallNumbers[wall] = number++;
+                    }
+                    // 結合前の見なし壁（柱の両側の壁）は、それを含む見なし壁の番号
+                    for (int k = 0; k < _VirtualWalls[axis][s].Count && k < walls[axis][s].Count; k++)
+                    {
+                        foreach (VirtualWall raw in _VirtualWalls[axis][s][k])
+                        {
+                            double mid = LineParam(axis, raw.CenterPoint);
+                            VirtualWall owner = walls[axis][s][k].FirstOrDefault(w => LineParamMin(axis, w) <= mid && mid <= LineParamMax(axis, w));
+                            if (owner != null) { _wallNumbers[raw] = _wallNumbers[owner]; }
+                        }
                     }
                 }
             }

@@ -47,12 +47,12 @@ namespace RaltaTra.pre.LorbeVex.UI
                 double[] required = new double[2], existing = new double[2];
                 for (int d = X; d <= Y; d++)
                 {
-                    // X方向の壁は、Y方向に見た見付面積(幅はX方向の長さ)の風圧を受ける
+                    // X方向の壁は、X方向に見た見付面積(幅はY方向の長さ)の風圧を受ける
                     double width = 0;
                     if (outline != null)
                     {
                         Rectangle2D b = outline.Bounds();
-                        width = (d == X ? b.right() - b.left() : Math.Abs(b.top() - b.bottom())) / 1000;
+                        width = (d == X ? Math.Abs(b.top() - b.bottom()) : b.right() - b.left()) / 1000;
                     }
                     ProjectedArea_law[s, d] = width * Math.Max(0, DocumentManager.HouseHeight - floorLevel - 1.35);
                     required[d] = Math.Max(byFloor, ProjectedArea_law[s, d] * LawWindFactor / 100);
