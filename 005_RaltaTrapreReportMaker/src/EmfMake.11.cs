@@ -721,7 +721,7 @@ namespace RaltaTra.pre.ReportMaker
             }
             // The legend image is loaded relative to the current directory rather than the
             // program's own location, so a different working directory makes FromFile throw.
-            using (var bmp = Image.FromFile($"{Directory.GetCurrentDirectory()}\\lib\\平面図凡例.jpg"))
+            using (var bmp = Image.FromFile(Path.Combine(Directory.GetCurrentDirectory(), "lib", "平面図凡例.jpg")))
             {
                 // The image is scaled to 635 units wide with its aspect ratio kept; for example a
                 // 1270×800 image is drawn as 635×400.

@@ -31,11 +31,14 @@ namespace RaltaTra.pre.ReportMaker {
 					  mergn_,
 					  font_);
 			}
+			// libgdiplus (Mono) records no metafile: an empty figure file is not embedded
+			if (new System.IO.FileInfo(path_).Length > 0) {
 			Image FigImg = new Metafile(path_);
 			// The framing plan metafile is drawn at its own size, without scaling, 60 units down
 			// from the top.
 			emfg.DrawImage(FigImg, new RectangleF(2, 60, FigImg.Width * 1f, FigImg.Height * 1f));
 			FigImg.Dispose();
+			}
 			using (Font font_ = new Font("ＭＳ ゴシック", 10.5f)) {
 				Dw2d.DrawString($@"{story_}階略伏図 (1モジュール{wm_.Module:0}mm)",
 					font_, Color.Black,

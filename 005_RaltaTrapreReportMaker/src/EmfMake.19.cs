@@ -22,7 +22,8 @@ namespace RaltaTra.pre.ReportMaker
             using (var refg = Graphics.FromImage(bmp))
             {
                 IntPtr hdc = refg.GetHdc();
-                meta = new Metafile(path, hdc, bounds, MetafileFrameUnit.Pixel, EmfType.EmfPlusDual);
+                // 区切り文字'\'はこの環境の区切り文字へ（Windowsでは同じ）
+                meta = new Metafile(path.Replace('\\', System.IO.Path.DirectorySeparatorChar), hdc, bounds, MetafileFrameUnit.Pixel, EmfType.EmfPlusDual);
                 refg.ReleaseHdc(hdc);
             }
             emfg = Graphics.FromImage(meta);

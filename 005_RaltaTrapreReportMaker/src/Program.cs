@@ -25,7 +25,7 @@ namespace RaltaTra.pre.ReportMaker
             bo.UseType = "1  (1:住宅  2:店舗併用  3:その他)";
             bo.CompletionYear = "昭和54年12月 築10年以上";
             bo.ReserchDay = "2017年12月25日";
-            bo.BuildingSpec = new string[] { "木造2階建て\t 重い建物", "屋根仕様 : 桟瓦葺" + "\u3000" + "壁仕様", "壁仕様 : 土塗壁 + ボード壁" };
+            bo.BuildingSpec = new string[] { "木造2階建て\t 重い建物", "屋根仕様 : 桟瓦葺", "外壁仕様 : 土塗壁", "内壁仕様 : ボード壁" };
             bo.Z = "1.0";
             bo.SoftSoil_f = "1.0";
             bo.Shape_f = "1階 = 1.0";
@@ -168,6 +168,8 @@ namespace RaltaTra.pre.ReportMaker
             di.bet_p2 = bet_p2;
             di.gam_p2 = gam_p2;
             di.qr_p2 = qr_p2;
+            // 面積(A, 床, 屋根又は下屋, 小屋裏収納, バルコニー×0.4)
+            di.area0 = new List<Tuple<int, double[]>> { new Tuple<int, double[]>(1, new[] { 59.62, 39.75, 19.87, 0, 0 }), new Tuple<int, double[]>(2, new[] { 39.75, 0, 39.75, 0, 0 }) };
 
             // =========================
 
@@ -307,6 +309,17 @@ namespace RaltaTra.pre.ReportMaker
             jp.geoMark = 1;
             jp.groundMark = 1;
             jp.foundMark = 2;
+
+            // 通り芯・柱（7280×5460の総2階）と平面図フォルダ
+            wm.bwallLine = new BearingWallLine(new List<string> { "1階", "X1,0,0,5460", "X2,7280,0,5460", "Y1,0,0,7280", "Y2,5460,0,7280", "2階", "X1,0,0,5460", "X2,7280,0,5460", "Y1,0,0,7280", "Y2,5460,0,7280" });
+            foreach (var pl in wm.bwallLine.WallLineInfo.Where(d => d.Name.Contains("X")).SelectMany(d => d.Pillar.Select(p => $"{d.Story},X,{d.Name},{wm.pillarInfos.Count + 1},{p.X},{p.Y}")))
+                wm.pillarInfos.Add(new PillarInfo((pl + ",TRUE,FALSE,FALSE,1,1,5.2,0,0,0,0,1,2,5.2,0,0,0,0,0,0,0,0.8,0.5,0.6,0,0.55,0,0,0,0,0,0,ろ,ろ,3.4,3.4,TRUE,ろ,ろ,ろ").Split(',').ToList()));
+            System.IO.Directory.CreateDirectory($"{wm.WorkPath}\\平面図");
+            // 詳細法：床面積比による係数
+            wm.Other_factor = new[] { 0.67, 0.67, 0.67, 0.67 };
+            wm.Other_floor = new List<Tuple<int, double[]>> { new Tuple<int, double[]>(1, new[] { 1.0, 0.67, 1.0 }), new Tuple<int, double[]>(2, new[] { 1.0, 1.0, 1.0 }) };
+            // 詳細法：偏心率(剛心, 重心, 偏心距離, 弾力半径, 偏心率)と低減係数
+            foreach (var s in new[] { 1, 2 }) foreach (var xy in new[] { "X", "Y" }) { wm.eccentricity.Re.Add(new Tuple<int, string, double[]>(s, xy, new[] { 3.64, 3.5, 0.14, 3.2, 0.04 })); wm.eccentricity.eKfl.Add(new Tuple<int, string, double, double>(s, xy, 0.04, 1.0)); }
 
             // Figures are drawn for every story index and direction before printing, so the print
             // step finds all of them.

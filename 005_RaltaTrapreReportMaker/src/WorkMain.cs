@@ -295,8 +295,8 @@ namespace RaltaTra.pre.ReportMaker
             buildingOv_.CompletionYear = "昭和54年12月 築10年以上";
             buildingOv_.ReserchDay = "2017年12月25日";
             buildingOv_.BuildingSpec = new string[]{"木造2階建て\t 重い建物",
-            "屋根仕様 : 桟瓦葺　壁仕様",
-            "壁仕様 : 土塗壁 + ボード壁" };
+            "屋根仕様 : 桟瓦葺",
+            "外壁仕様 : 土塗壁", "内壁仕様 : ボード壁" };
             buildingOv_.Z = "1.0";
             buildingOv_.SoftSoil_f = "1.0";
             buildingOv_.Shape_f = "1階 = 1.0";

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using RaltaTra.pre.ReportMaker;
+using Xunit;
+
+namespace Tests
+{
+    public class ReportMakerTests
+    {
+        const BindingFlags Priv = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        static string NewDir()
+        {
+            // WallFigRegend reads lib\平面図凡例.jpg from the current directory (copied next to ReportMaker.exe)
+            Directory.SetCurrentDirectory(Path.GetDirectoryName(new Uri(typeof(WorkMain).Assembly.CodeBase).LocalPath));
+            var dir = Path.Combine(Path.GetTempPath(), "rm_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "平面図"));
+            return dir;
+        }
+
+        /// <summary>WorkMain.DammySet plus what it leaves out: areas, wall lines, pillars, 詳細法 factors and eccentricity.</summary>
+        static WorkMain Sample(string dir)
+        {
+            var wm = new WorkMain(1f, "") { WorkPath = dir };
+            wm.DammySet();
+            wm.demandStInfo_.area0 = new List<Tuple<int, double[]>> { Tuple.Create(1, new[] { 59.62, 39.75, 19.87, 0, 0.0 }), Tuple.Create(2, new[] { 39.75, 0, 39.75, 0, 0.0 }) };
+            wm.bwallLine = new BearingWallLine(new List<string> { "1階", "X1,0,0,5460", "X2,7280,0,5460", "2階", "X1,0,0,5460", "X2,7280,0,5460" });
+            foreach (var l in wm.bwallLine.WallLineInfo)
+                foreach (var p in l.Pillar)
+                    wm.pillarInfos.Add(new PillarInfo(($"{l.Story},X,{l.Name},{wm.pillarInfos.Count + 1},{p.X},{p.Y},TRUE,FALSE,FALSE,1,1,5.2,0,0,0,0,1,2,5.2,0,0,0,0,0,0,0,0.8,0.5,0.6,0,0.55,0,0,0,0,0,0,ろ,ろ,3.4,3.4,TRUE,ろ,ろ,ろ").Split(',').ToList()));
+            wm.Other_factor = new[] { 0.67, 0.67, 0.67, 0.67 };
+            wm.Other_floor = new List<Tuple<int, double[]>> { Tuple.Create(1, new[] { 1.0, 0.67, 1.0 }), Tuple.Create(2, new[] { 1.0, 1.0, 1.0 }) };
+            foreach (var s in new[] { 1, 2 })
+                foreach (var xy in new[] { "X", "Y" })
+                {
+                    wm.eccentricity.Re.Add(Tuple.Create(s, xy, new[] { 3.64, 3.5, 0.14, 3.2, 0.04 }));
+                    wm.eccentricity.eKfl.Add(Tuple.Create(s, xy, 0.04, 1.0));
+                }
+            return wm;
+        }
+
+        [Theory]
+        [InlineData(0, 0, "一般診断法_標準法_現況診断", 11)]
+        [InlineData(0, 1, "一般診断法_標準法_補強設計", 11)]
+        [InlineData(1, 0, "一般診断法_詳細法_現況診断", 12)]
+        [InlineData(1, 1, "一般診断法_詳細法_補強設計", 12)]
+        public void GeneralReport_WritesCoverNotesAndNumberedPages(int method, int design, string folder, int last)
+        {
+            var dir = NewDir();
+            var wm = Sample(dir);
+            wm.Work_emf(new Tuple<int, int>(method, design), false);
+
+            var names = Directory.GetFiles(Path.Combine(dir, folder)).Select(Path.GetFileName).OrderBy(d => d).ToList();
+            var expect = new[] { "P000-2.emf", "P000.emf" }.Concat(Enumerable.Range(1, last).Select(n => $"P{n:000}.emf")).OrderBy(d => d);
+            Assert.Equal(expect, names);
+            // the temporary floor figures are embedded and deleted
+            Assert.DoesNotContain(names, d => d.StartsWith("F_"));
+            // every table-of-contents entry got the page its heading was written on
+            var contents = (List<Contents>)typeof(EmfMake).GetField("contents", Priv).GetValue(wm.emfMake);
+            Assert.All(contents, c => Assert.InRange(c.PageNo, 1, last));
+            Assert.Contains(contents, c => c.Text == "3. 必要耐力の算出");
+        }
+
+        [Fact]
+        public void GroupWrite_ContinuesLongTableOnNextPages_AndBreaksAtMarker()
+        {
+            var dir = NewDir();
+            var em = new EmfMake(Sample(dir));
+            typeof(EmfMake).GetField("outDir", Priv).SetValue(em, dir);
+            var font = Tuple.Create("ＭＳ 明朝", 9f);
+            var tb = new WriteTable();
+            tb.ColLinePos.AddRange(new[] { 2f, 300f, 633f });
+            // 100 rows of 6 mm (24 units) from y = 40: 2440 units, three pages of 960
+            foreach (var i in Enumerable.Range(0, 101))
+            {
+                tb.RowLinePos.Add(40 + 24 * i);
+                tb.Lines.Add(Tuple.Create(true, i, 0, 2));
+                if (i < 100) tb.text.Add(new WriteLineText { text = i.ToString(), font = font, stringPoint = StringPoint.CenterCenter, pos = new PointF(150, 52 + 24 * i) });
+            }
+            tb.Lines.Add(Tuple.Create(false, 0, 0, 100));
+            var after = new WriteLineText { text = "after", font = font, pos = new PointF(0, 2500) };
+            var last = new WriteLineText { text = "next group", font = font, pos = new PointF(0, 20) };
+            var items = new List<WriteGroup> { new WriteLineText { text = "title", font = font, pos = new PointF(0, 12) }, tb, after, new WriteGroup(), last };
+
+            var gw = typeof(EmfMake).GetMethod("GroupWrite", Priv);
+            var args = new object[] { 0f, items };
+            gw.Invoke(em, args);
+            float top = (float)args[0];
+            // the first page ends on a row line; exactly the rows above it are done, the rest wait
+            Assert.False(tb.IsOuttoEnd);
+            Assert.Contains(top, tb.RowLinePos);
+            Assert.True(top <= 960);
+            Assert.All(tb.text, t => Assert.Equal(t.pos.Y < top, t.IsOuttoEnd));
+
+            int pages = 1;
+            while (!items.All(d => d.IsOuttoEnd))
+            {
+                gw.Invoke(em, args);
+                pages++;
+                Assert.True(pages < 10);
+            }
+            // table on 3 pages (the text after it shares the last), the marker starts a new page
+            Assert.Equal(4, pages);
+            Assert.Equal(4, Directory.GetFiles(dir, "P*.emf").Length);
+        }
+
+        [Fact]
+        public void WaterMark_OnlyForLicenceLabels_HalfTheCopiesForTest()
+        {
+            Func<string, int> ink = label =>
+            {
+                var em = new EmfMake(null, 1f, label);
+                using (var bmp = new Bitmap(640, 980))
+                using (var g = Graphics.FromImage(bmp))
+                using (var f = new Font("ＭＳ 明朝", 12))
+                {
+                    g.Clear(Color.White);
+                    var d = new Draw2D_BMP();
+                    d.Init(g, new RectangleF(2, 2, 631, 486), new PointF(100, 100), new PointF(0, 0), new float[] { 2, 2, 2, 2 }, f);
+                    // as JudgePage and Spoil_JudgeSuperstructure draw it first on their pages
+                    typeof(EmfMake).GetMethod("DrawWaterMark", Priv).Invoke(em, new object[] { d });
+                    int n = 0;
+                    for (int x = 0; x < bmp.Width; x += 2)
+                        for (int y = 0; y < bmp.Height; y += 2)
+                            if (bmp.GetPixel(x, y).R < 250) n++;
+                    return n;
+                }
+            };
+            int demo = ink("Demo"), test = ink("Test"), exam = ink("審査用");
+            Assert.Equal(0, ink(""));
+            // 100 copies of "Demo" against 50 of "Test" (same length); 25 for 審査用
+            Assert.True(demo > test * 3 / 2 && test > 0 && exam > 0, $"{demo} {test} {exam}");
+        }
+    }
+}
