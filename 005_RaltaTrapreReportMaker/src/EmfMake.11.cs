@@ -198,21 +198,21 @@ namespace RaltaTra.pre.ReportMaker
             emfg.DrawRectangle(pen_, new Rectangle(origin.X, origin.Y, DrawAria.Width, (int)Mm(74)));
             //文言
             draw.DrawString(str_frt[0], font_mgo_14, Color.Black, new PointF(DrawAria.Width / 2f, Mm(-5)),
-                StringPoint.CenterCenter, origin.X, origin.Y);
+                StringPoint.CenterCenter, origin.X, origin.Y, 1, 1);
             draw.DrawString(str_frt[1], font_mgo_14, Color.Black, new PointF(DrawAria.Width / 2f, Mm(-16.5)),
-                StringPoint.CenterCenter, origin.X, origin.Y);
+                StringPoint.CenterCenter, origin.X, origin.Y, 1, 1);
             draw.DrawString(str_frt[2], font_mgo_18b, Color.Black, new PointF(DrawAria.Width / 2f, Mm(-37)),
-                StringPoint.CenterCenter, origin.X, origin.Y);
+                StringPoint.CenterCenter, origin.X, origin.Y, 1, 1);
             draw.DrawString(str_frt[3], font_mgo_18b, Color.Black, new PointF(DrawAria.Width / 2f, Mm(-47)),
-                StringPoint.CenterCenter, origin.X, origin.Y);
+                StringPoint.CenterCenter, origin.X, origin.Y, 1, 1);
             draw.DrawString("プログラム名", font_mgo_11, Color.Black, new PointF(Mm(2), Mm(-63)),
-                StringPoint.CenterLeft, origin.X, origin.Y);
+                StringPoint.CenterLeft, origin.X, origin.Y, 1, 1);
             draw.DrawString($": {str_frt[4]}", font_mgo_11, Color.Black, new PointF(Mm(26), Mm(-63)),
-                StringPoint.CenterLeft, origin.X, origin.Y);
+                StringPoint.CenterLeft, origin.X, origin.Y, 1, 1);
             draw.DrawString("シリアル", font_mgo_11, Color.Black, new PointF(Mm(2), Mm(-68)),
-                StringPoint.CenterLeft, origin.X, origin.Y);
+                StringPoint.CenterLeft, origin.X, origin.Y, 1, 1);
             draw.DrawString($": {str_frt[5]}", font_mgo_11, Color.Black, new PointF(Mm(26), Mm(-68)),
-                StringPoint.CenterLeft, origin.X, origin.Y);
+                StringPoint.CenterLeft, origin.X, origin.Y, 1, 1);
 
 
             //目次１
@@ -231,7 +231,7 @@ namespace RaltaTra.pre.ReportMaker
             {
                 draw.DrawString("目 次", k, Color.Black,
                     new PointF((float)(lineposX.First() + lineposX.Last()) / 2 - 2, -lineY),
-                    StringPoint.CenterCenter, origin.X, origin.Y);
+                    StringPoint.CenterCenter, origin.X, origin.Y, 1, 1);
             }
 
             //目次２
@@ -247,9 +247,9 @@ namespace RaltaTra.pre.ReportMaker
                     {
                         lineY += (float)Mm(6);
                         draw.DrawString(sec.Text, s, Color.Black, new PointF(lineposX[1], -lineY),
-                        StringPoint.CenterLeft, origin.X, origin.Y);
+                        StringPoint.CenterLeft, origin.X, origin.Y, 1, 1);
                         draw.DrawString(sec.PageNo.ToString(), p, Color.Black, new PointF(lineposX[2], -lineY),
-                            StringPoint.CenterRight, origin.X, origin.Y);
+                            StringPoint.CenterRight, origin.X, origin.Y, 1, 1);
 
                         // Rank-1 items belong to the section whose number times ten lies below
                         // theirs; section 2 takes items 21 to 29. An item numbered exactly 20 or
@@ -258,9 +258,9 @@ namespace RaltaTra.pre.ReportMaker
                         {
                             lineY += (float)Mm(6);
                             draw.DrawString(item.Text, s, Color.Black, new PointF(lineposX[1] + (float)Mm(4), -lineY),
-                            StringPoint.CenterLeft, origin.X, origin.Y);
+                            StringPoint.CenterLeft, origin.X, origin.Y, 1, 1);
                             draw.DrawString(item.PageNo.ToString(), p, Color.Black, new PointF(lineposX[2], -lineY),
-                                StringPoint.CenterRight, origin.X, origin.Y);
+                                StringPoint.CenterRight, origin.X, origin.Y, 1, 1);
                         }
                     }
                 }
@@ -298,7 +298,7 @@ namespace RaltaTra.pre.ReportMaker
             using (var f = new Font("ＭＳ ゴシック", 16))
             {
                 draw.DrawString("注記事項", f, Color.Black, new PointF(DrawAria.Width / 2f, Mm(-20)),
-                StringPoint.CenterCenter, origin.X, origin.Y);
+                StringPoint.CenterCenter, origin.X, origin.Y, 1, 1);
             }
 
             List<WriteGroup> hangar = new List<WriteGroup>();
@@ -455,7 +455,7 @@ namespace RaltaTra.pre.ReportMaker
 
             Pen pen_ = new Pen(Color.Black, (float)0.5);
             draw.DrawString("1. 建物概要と計算方法", font, Color.Black, new PointF(0, Mm(-3)),
-                StringPoint.CenterLeft, origin.X, origin.Y);
+                StringPoint.CenterLeft, origin.X, origin.Y, 1, 1);
             contents.Add
               (
                   new Contents
@@ -534,7 +534,7 @@ namespace RaltaTra.pre.ReportMaker
                     }
                 }
                 draw.DrawString(hd2_[i], font1, Color.Black, new PointF(Mm(2), -y),
-                StringPoint.CenterLeft, origin.X, origin.Y);
+                StringPoint.CenterLeft, origin.X, origin.Y, 1, 1);
             }
 
             y = (float)Mm(14);
@@ -560,7 +560,7 @@ namespace RaltaTra.pre.ReportMaker
                 }
                 // Values start at 40 mm, just right of the 35 mm divider.
                 draw.DrawString(Q_wlist[i], font1, Color.Black, new PointF(Mm(40), -y),
-                StringPoint.CenterLeft, origin.X, origin.Y);
+                StringPoint.CenterLeft, origin.X, origin.Y, 1, 1);
             }
 
 
@@ -617,7 +617,7 @@ namespace RaltaTra.pre.ReportMaker
 
             Pen pen_ = new Pen(Color.Black, (float)0.5);
             draw.DrawString("1. 建物概要と計算方法", font, Color.Black, new PointF(0, Mm(-3)),
-                StringPoint.CenterLeft, origin.X, origin.Y);
+                StringPoint.CenterLeft, origin.X, origin.Y, 1, 1);
             contents.Add
               (
                   new Contents
@@ -674,7 +674,7 @@ namespace RaltaTra.pre.ReportMaker
                     }
                 }
                 draw.DrawString(hd2_[i], font1, Color.Black, new PointF(Mm(2), -y),
-                StringPoint.CenterLeft, origin.X, origin.Y);
+                StringPoint.CenterLeft, origin.X, origin.Y, 1, 1);
             }
 
             y = (float)Mm(14);
@@ -695,7 +695,7 @@ namespace RaltaTra.pre.ReportMaker
                     }
                 }
                 draw.DrawString(Q_wlist[i], font1, Color.Black, new PointF(Mm(40), -y),
-                StringPoint.CenterLeft, origin.X, origin.Y);
+                StringPoint.CenterLeft, origin.X, origin.Y, 1, 1);
             }
 
 
@@ -735,7 +735,7 @@ namespace RaltaTra.pre.ReportMaker
             using (var f = new Font("ＭＳ ゴシック", 12))
             {
                 draw.DrawString("2. 壁配置図", f, Color.Black, new PointF(0, Mm(-3)),
-                    StringPoint.CenterLeft, origin.X, origin.Y);
+                    StringPoint.CenterLeft, origin.X, origin.Y, 1, 1);
             }
             contents.Add
                 (
@@ -750,7 +750,7 @@ namespace RaltaTra.pre.ReportMaker
             using (var f = new Font("ＭＳ ゴシック", 10.5f))
             {
                 draw.DrawString("略伏図および平面図の凡例", f, Color.Black, new PointF(0, Mm(-10)),
-                    StringPoint.CenterLeft, origin.X, origin.Y);
+                    StringPoint.CenterLeft, origin.X, origin.Y, 1, 1);
             }
             emfg.Dispose();
             meta.Dispose();

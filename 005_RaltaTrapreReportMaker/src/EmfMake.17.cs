@@ -94,7 +94,7 @@ namespace RaltaTra.pre.ReportMaker
                 System.Drawing.Color.Black,
                 new System.Drawing.PointF(this.DrawAria.Width / 2F, -ps_y),
                 StringPoint.CenterCenter,
-                this.origin.X, this.origin.Y);   // 要領化対応　マージンぶんずらす
+                this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
 
             ps_x = this.origin.X;
             ps_y = Mm(10);
@@ -103,7 +103,7 @@ namespace RaltaTra.pre.ReportMaker
                                 System.Drawing.Color.Black,
                                 new System.Drawing.PointF(ps_x, -ps_y),
                                 StringPoint.TopLeft,
-                                this.origin.X, this.origin.Y);   // 要領化対応　マージンぶんずらす
+                                this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
 
             // This adds a table-of-contents entry. It must run before PageNo is incremented at the
             // end of the method, so the entry records this page.
@@ -130,7 +130,7 @@ namespace RaltaTra.pre.ReportMaker
 
             // 地盤
             ps_y = Mm(18);
-            d_BMP.DrawString("【地盤】", font15, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.TopLeft, this.origin.X, this.origin.Y);
+            d_BMP.DrawString("【地盤】", font15, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.TopLeft, this.origin.X, this.origin.Y, 1, 1);
 
             // Seven horizontal rules at 5mm steps run from 22.5mm to 52.5mm. The last one must
             // meet the vertical rules' end at 52.5mm.
@@ -170,7 +170,7 @@ namespace RaltaTra.pre.ReportMaker
             foreach (string s in new[] { "地盤", "施されている対策の程度", "記入", "注意事項" })
             {
                 //要領化対応　マージンぶんずらす
-                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF((pos[ii] + pos[ii + 1]) / 2F, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y);
+                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF((pos[ii] + pos[ii + 1]) / 2F, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y, 1, 1);
                 ii++;
             }
 
@@ -184,7 +184,7 @@ namespace RaltaTra.pre.ReportMaker
                 // follow-up sit centred in the merged two-line row.
                 if (ii == 2) { ps_y += Mm(2.5); }
                 //要領化対応　マージンぶんずらす
-                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y);
+                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y, 1, 1);
                 ii++;
             }
 
@@ -194,7 +194,7 @@ namespace RaltaTra.pre.ReportMaker
             {
                 ps_y += Mm(5);
                 //要領化対応　マージンぶんずらす
-                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y);
+                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y, 1, 1);
             }
 
             //施行度　丸字
@@ -203,7 +203,7 @@ namespace RaltaTra.pre.ReportMaker
             // circle at 40mm, on the third measure line. The value needs to stay within the rows
             // drawn, or the circle falls outside the table.
             ps_y = Mm(30F + 5F * jpi.geoMark);
-            d_BMP.DrawString("〇", font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y);   // 要領化対応　マージンぶんずらす
+            d_BMP.DrawString("〇", font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
 
             //備考記載
             ps_x = pos[3] + Mm(1);//1mmは余白
@@ -215,7 +215,7 @@ namespace RaltaTra.pre.ReportMaker
             // 地形
             ps_x = 2F;
             ps_y = Mm(55);
-            d_BMP.DrawString("【地形】", font15, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.TopLeft, this.origin.X, this.origin.Y);   // 要領化対応　マージンぶんずらす
+            d_BMP.DrawString("【地形】", font15, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.TopLeft, this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
 
             ps_y = Mm(59.5);
             // The terrain table has six rules from 59.5mm to 84.5mm. Rules 3 and 4 start at the
@@ -250,7 +250,7 @@ namespace RaltaTra.pre.ReportMaker
             ps_y = Mm(62);
             foreach (string s in new[] { "地形", "施されている対策の程度", "記入", "注意事項" })
             {
-                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF((pos[ii] + pos[ii + 1]) / 2F, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y);   // 要領化対応　マージンぶんずらす
+                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF((pos[ii] + pos[ii + 1]) / 2F, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
                 ii++;
             }
 
@@ -263,7 +263,7 @@ namespace RaltaTra.pre.ReportMaker
                 // The second terrain label is pushed down 5mm more, which centres it in its
                 // three-line merged row.
                 if (ii == 1) { ps_y += Mm(5); }
-                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y);   // 要領化対応　マージンぶんずらす
+                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
                 ii++;
             }
 
@@ -272,7 +272,7 @@ namespace RaltaTra.pre.ReportMaker
             foreach (string s in new[] { "コンクリート擁壁", "石積み", "特別な対策を行っていない" })
             {
                 ps_y += Mm(5);
-                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y);   // 要領化対応　マージンぶんずらす
+                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
             }
 
             //施行度　丸字
@@ -280,7 +280,7 @@ namespace RaltaTra.pre.ReportMaker
             // This uses the same 5mm-per-step rule as the ground mark, with jpi.groundMark placed
             // from a 67mm base. A value of 1 gives 72mm.
             ps_y = Mm(67F + 5F * jpi.groundMark);
-            d_BMP.DrawString("〇", font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y);   // 要領化対応　マージンぶんずらす
+            d_BMP.DrawString("〇", font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
 
             //備考記載
             ps_x = pos[3] + Mm(1);//1mmは余白
@@ -290,7 +290,7 @@ namespace RaltaTra.pre.ReportMaker
             // 基礎
             ps_x = 2;
             ps_y = Mm(87);
-            d_BMP.DrawString("【基礎】", font15, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.TopLeft, this.origin.X, this.origin.Y);
+            d_BMP.DrawString("【基礎】", font15, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.TopLeft, this.origin.X, this.origin.Y, 1, 1);
 
             ps_y = Mm(91.5);
             // The foundation table has eleven rules at 5mm steps from 91.5mm to 141.5mm. Rules 2,
@@ -341,7 +341,7 @@ namespace RaltaTra.pre.ReportMaker
             foreach (string s in new[] { "基礎仕様", "状態", "記入", "注意事項" })
             {
                 //要領化対応　マージンぶんずらす
-                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF((pos[ii] + pos[ii + 1]) / 2F, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y);
+                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF((pos[ii] + pos[ii + 1]) / 2F, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y, 1, 1);
                 ii++;
             }
 
@@ -360,7 +360,7 @@ namespace RaltaTra.pre.ReportMaker
                     case 3: ps_y = Mm(139); break;
                 }
                 //要領化対応　マージンぶんずらす
-                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y);
+                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y, 1, 1);
                 ii++;
             }
 
@@ -370,7 +370,7 @@ namespace RaltaTra.pre.ReportMaker
             {
                 ps_y += Mm(5);
                 //要領化対応　マージンぶんずらす
-                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y);
+                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y, 1, 1);
             }
 
             //要領化対応　マージンぶんずらす
@@ -379,7 +379,7 @@ namespace RaltaTra.pre.ReportMaker
             // The circle sits at 99mm + 5mm × jpi.foundMark, so 0 marks the first state line at
             // 99mm.
             ps_y = Mm(99F + 5F * jpi.foundMark);
-            d_BMP.DrawString("〇", font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y);   // 要領化対応　マージンぶんずらす
+            d_BMP.DrawString("〇", font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
 
             //備考記載
             ps_x = pos[3] + Mm(1); //1mmは余白
@@ -391,7 +391,7 @@ namespace RaltaTra.pre.ReportMaker
             // 上部構造
             ps_x = 2;
             ps_y = Mm(145);
-            d_BMP.DrawString("【上部構造】", font15, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.TopLeft, this.origin.X, this.origin.Y);   // 要領化対応　マージンぶんずらす
+            d_BMP.DrawString("【上部構造】", font15, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.TopLeft, this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
 
             //149.5から
             ps_y = Mm(149.5);
@@ -422,14 +422,14 @@ namespace RaltaTra.pre.ReportMaker
             //要領化対応　マージンぶんずらす
             ps_x = 2 + Mm(1); //1mmは余白
             ps_y = Mm(149.5 + 2.5);
-            d_BMP.DrawString("上部構造評点のうち最小の値", font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y);   // 要領化対応　マージンぶんずらす
+            d_BMP.DrawString("上部構造評点のうち最小の値", font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
 
             ps_x = (pos[0] + pos[4]) / 2 + Mm(1); //1mmは余白
             ps_y = Mm(149.5 + 2.5);
             // The score is always printed with two decimals. For example, 0.695 prints as 0.70
             // while still being rated below 0.7, because the rating below uses the unrounded
             // value.
-            d_BMP.DrawString(string.Format("{0:0.00}", jpi.judgePoint_min), font18, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y);   // 要領化対応　マージンぶんずらす
+            d_BMP.DrawString(string.Format("{0:0.00}", jpi.judgePoint_min), font18, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
 
             string s2 = string.Empty;
             // The bands are ≥1.5, 1.0 up to below 1.5, 0.7 up to below 1.0, and anything else. A
@@ -452,19 +452,19 @@ namespace RaltaTra.pre.ReportMaker
             }
             ps_x = (pos[0] + pos[4]) / 2 + Mm(10F);
             ps_y = Mm(149.5 + 2.5);
-            d_BMP.DrawString(string.Format("({0})", s2), font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y);   // 要領化対応　マージンぶんずらす
+            d_BMP.DrawString(string.Format("({0})", s2), font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
 
             ps_x = pos[4];
             ps_y = Mm(156);
             // This legend repeats the thresholds above as text. Both must be changed together.
             s2 = "注)1.5以上:倒壊しない 1.0～1.5未満:一応倒壊しない 0.7～1.0未満:倒壊する可能性がある 0.7未満:倒壊する可能性が高い";
             // The legend is anchored TopRight at the right edge, so a longer text grows leftward.
-            d_BMP.DrawString(string.Format("({0})", s2), font17, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.TopRight, this.origin.X, this.origin.Y);   // 要領化対応　マージンぶんずらす
+            d_BMP.DrawString(string.Format("({0})", s2), font17, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.TopRight, this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
 
             // 要注意事項
             ps_x = 2;
             ps_y = Mm(162);
-            d_BMP.DrawString("【その他注意事項】", font15, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.TopLeft, this.origin.X, this.origin.Y);   // 要領化対応　マージンぶんずらす
+            d_BMP.DrawString("【その他注意事項】", font15, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.TopLeft, this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
 
             ps_y = Mm(166.5F);
             ps_x = 2F;          //要領化対応　マージンぶんずらす
@@ -548,7 +548,7 @@ namespace RaltaTra.pre.ReportMaker
                 // The labels land at 216, 222 and 231mm, which are the centres of the three rows.
                 // The extra 3mm for the third label accounts for its double height.
                 ps_y += Mm(6); if (ii == 2) { ps_y += Mm(3); }
-                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF((pos[0] + pos[1]) / 2, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y);
+                d_BMP.DrawString(s, font12, System.Drawing.Color.Black, new System.Drawing.PointF((pos[0] + pos[1]) / 2, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y, 1, 1);
                 ii++;
             }
 
@@ -556,7 +556,7 @@ namespace RaltaTra.pre.ReportMaker
             // contact row.
             ps_y = Mm(228);
             d_BMP.DrawString("〒                                                 Tel    　(     )", font12,
-                System.Drawing.Color.Black, new System.Drawing.PointF((pos[1] + Mm(1)), -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y);
+                System.Drawing.Color.Black, new System.Drawing.PointF((pos[1] + Mm(1)), -ps_y), StringPoint.CenterLeft, this.origin.X, this.origin.Y, 1, 1);
 
             // Disposing emfg and meta ends this page's file. No drawing can follow, and PageNo is
             // incremented only afterwards, so the file name and contents entry use this page's
