@@ -156,9 +156,11 @@ namespace RaltaTra.pre.LorbeVex.UI
             for (int s = 0; s < storyCount; s++)
             {
                 shortFactor_standard[s] = s < storyCount - 1 && _shortSideLength[s] > 0 && _shortSideLength[s] < 4.0 ? ShortSideFactor : 1.0;
+                SupportWeightInfo[s][2] = shortFactor_standard[s];
+                SnowUnit_standard[s] = ai ? 0 : qs;
                 if (ai)
                 {
-                    Qr_precise[s] = FactorZ * Rt * Ai[s] * 0.2 * StoryWeight_precise[s] * SoftFactor;
+                    Qr_precise[s] = Ci[s] * StoryWeight_precise[s];
                     QrUnit_precise[s] = AreaForQr[s] > 0 ? Qr_precise[s] / AreaForQr[s] : 0;
                 }
                 else
@@ -205,31 +207,42 @@ namespace RaltaTra.pre.LorbeVex.UI
         }
 
         /// <summary>
-        /// 各階の重量(kN)：屋根・床の単位重量(積雪を含む)×面積
+        /// 各階の支える床面積・荷重 [階][0床,1屋根,3上階内外壁,4下階内外壁,5床・積載,7屋根,8積雪,12バルコニー×0.4,14小屋裏物置]
+        /// </summary>
+        public double[][] SupportWeightInfo = new double[3][];
+
+        /// <summary>
+        /// 各階の重量(kN)：当該階の上の床(最上階は屋根)の面積×(上下階の壁の半分＋床・積載)、屋根(下屋)×(屋根＋積雪)、
+        /// バルコニー・小屋裏物置×床・積載。支える重量は上の階からの和。
         /// </summary>
         private void SetWeights_precise()
         {
-            int storyCount = Document.Instance.StoryCount;
-            double[] roof = DocumentManager.RoofWeight_precise, floor = DocumentManager.FloorWeight_precise;
-            for (int s = 0; s < storyCount; s++)
-            {
-                // 当該階の上の屋根(最上階の屋根と下屋)と、上階の床
-                double roofArea = (s == storyCount - 1 ? Area[s] : 0) + RoofArea[s];
-                double floorArea = s < storyCount - 1 ? Area[s + 1] : 0;
-                RoofWeight_precise[s] = roof[s] * roofArea;
-                FloorWeight_precise[s] = floor[s] * floorArea;
-                AtticWeight_precise[s] = roof[s] * AtticStoreRoomArea[s];
-                BalconyWeight_precise[s] = floor[s] * CantiBalconyArea[s];
-                RoofLoad_precise[s] = roof[s];
-                FloorLoad_precise[s] = floor[s];
-            }
+            int storyCount = Document.Instance.StoryCount, top = storyCount - 1;
             TotalWeight_precise = 0;
-            for (int s = storyCount - 1; s >= 0; s--)
+            for (int s = top; s >= 0; s--)
             {
-                double own = RoofWeight_precise[s] + FloorWeight_precise[s] + AtticWeight_precise[s] + BalconyWeight_precise[s];
+                int upper = Math.Min(s + 1, top);
+                double[] d = new double[15];
+                d[0] = s == top ? Area[s] : Area[s + 1];
+                d[1] = s == top ? Area[s] : RoofArea[s];
+                d[3] = s == top ? 0 : 0.5 * (DocumentManager.ExternalWallLoad[s + 1] + DocumentManager.InternalWallLoad[s + 1]);
+                d[4] = 0.5 * (DocumentManager.ExternalWallLoad[s] + DocumentManager.InternalWallLoad[s]);
+                d[5] = DocumentManager.FloorLoad[upper] + DocumentManager.LiveLoad[upper];
+                d[7] = DocumentManager.RoofLoad[s];
+                d[8] = 1.3 * DocumentManager.SnowDepth;
+                d[12] = s == top ? 0 : CantiBalconyAreaNet[s + 1];
+                d[14] = AtticStoreRoomArea[s];
+                SupportWeightInfo[s] = d;
+                double isLower = s == top ? 0 : 1;
+                FloorWeight_precise[s] = d[0] * (isLower * d[3] + d[4] + isLower * d[5]);
+                RoofWeight_precise[s] = d[1] * (d[7] + d[8]);
+                BalconyWeight_precise[s] = d[12] * d[5];
+                AtticWeight_precise[s] = d[14] * d[5];
+                double own = FloorWeight_precise[s] + RoofWeight_precise[s] + BalconyWeight_precise[s] + AtticWeight_precise[s];
                 TotalWeight_precise += own;
-                // 当該階が支える重量：その階より上の重量の和
                 StoryWeight_precise[s] = TotalWeight_precise;
+                RoofLoad_precise[s] = d[7] + d[8];
+                FloorLoad_precise[s] = d[5];
                 StoryLoad_precise[s] = AreaForQr[s] > 0 ? own / AreaForQr[s] : 0;
             }
         }
