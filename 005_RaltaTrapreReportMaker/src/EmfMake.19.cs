@@ -226,7 +226,9 @@ namespace RaltaTra.pre.ReportMaker
             int w = DrawAria.Width;
             int h = (int)Mm(185);
             float s = Math.Min(w / (maxX - minX), h / (maxY - minY));
-            Func<float, float, PointF> P = (px, py) => new PointF((px - minX) * s, h - (py - minY) * s);
+            // 図の中央に配置
+            float ox = (w - (maxX - minX) * s) / 2, oy = (h - (maxY - minY) * s) / 2;
+            Func<float, float, PointF> P = (px, py) => new PointF(ox + (px - minX) * s, h - oy - (py - minY) * s);
 
             foreach (int fl in Enumerable.Range(1, Story))
             {
