@@ -240,6 +240,14 @@ namespace RaltaTra.pre.LorbeVex.UI
         private double SoftFactor { get { return DocumentManager.SoftGroundFactor; } }
 
         /// <summary>
+        /// 側端部分の領域の階数（外周線のない階は当該階まで）
+        /// </summary>
+        private int RegionStories(int e, int s)
+        {
+            return Math.Max(s + 1, Math.Min(Document.Instance.StoryCount, edgeStories[e, s]));
+        }
+
+        /// <summary>
         /// 一般診断法
         /// </summary>
         private void Check_standard()
@@ -271,7 +279,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                     for (int i = 0; i < 2; i++)
                     {
                         int e = edges[i];
-                        edgeQrUnit_standard[e, s] = QrTable[WeightClass][edgeStories[e, s] - 1][s];
+                        edgeQrUnit_standard[e, s] = QrTable[WeightClass][RegionStories(e, s) - 1][s];
                         edgeFloorLoad_standard[e, s] = edgeQrUnit_standard[e, s];
                         edgeQr_standard[e, s] = edgeAreaForQr[e, s] * (edgeQrUnit_standard[e, s] + qs) * factor;
                         edgeQw[e, s] = WallRows[s, d].Where(r => r.IsSolid && r.Area == (e == North || e == East ? 2 : 0)).Sum(r => r.Q);

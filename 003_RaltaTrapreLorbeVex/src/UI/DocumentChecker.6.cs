@@ -71,7 +71,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                 for (int e = 0; e < 4; e++)
                 {
                     int d = e <= South ? X : Y;
-                    double need = (edgeArea[e, s, 0]) * LawFloorTable[roof][edgeStories[e, s] - 1][s] / 100;
+                    double need = (edgeArea[e, s, 0]) * LawFloorTable[roof][RegionStories(e, s) - 1][s] / 100;
                     double have = LawWallRows(s, d).Where(r => r.Area == (e == North || e == East ? 2 : 0)).Sum(r => r.Q);
                     ratios[e] = need > 0 ? have / need : 1;
                 }
