@@ -268,9 +268,7 @@ namespace RaltaTra.pre.LorbeVex.UI {
         /// </summary>
         private IEnumerable<VirtualWall> ShownVirtualWalls() {
             for (int orientation = 0; orientation <= 2; orientation++) {
-                var pairs = ActiveChecker.CurrentVirtualWalls[orientation][ShownStory];
-                if (pairs == null) continue;
-                foreach (List<VirtualWall> pairVW in pairs) {
+                foreach (List<VirtualWall> pairVW in ActiveChecker.CurrentVirtualWalls[orientation][ShownStory]) {
                     foreach (VirtualWall vw in pairVW) {
                         yield return vw;
                     }
