@@ -66,6 +66,18 @@ namespace RaltaTra.pre.LorbeVex.UI
             }
         }
 
+        /// <summary>
+        /// アイコンはビットマップにして描く (Mono の画像セルはアイコンを描けないため)
+        /// </summary>
+        protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter valueTypeConverter, System.ComponentModel.TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+        {
+            if (value is Icon)
+            {
+                return ((Icon)value).ToBitmap();
+            }
+            return base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+        }
+
         protected override void OnClick(DataGridViewCellEventArgs e)
         {
             ChangeViewMode();

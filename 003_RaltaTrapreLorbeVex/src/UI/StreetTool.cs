@@ -270,7 +270,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                 // is used for the placement check.
                 List<Point2D> g = new List<Point2D>();
                 g.Add(StartPoint);
-                g.Add(EndPoint);
+                g.Add((object)EndPoint == null ? StartPoint : EndPoint);
                 return (Glyph)(new StreetData(_hintPanel.SlopeType, g));
             }
             set

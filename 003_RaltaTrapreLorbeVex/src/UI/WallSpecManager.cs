@@ -169,6 +169,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                 var spec = new BoardSpec();
                 spec.No = _userBoards.Count + 1;
                 spec.Info = spec.Name = infoTextBox.Text.Trim();
+                spec.WallListNo = string.Empty;
                 spec.WallStrengthRatio = (double)strengthNumericUpDown.Value;
                 spec.WallRatio = (double)ratioNumericUpDown.Value;
                 spec.Ks = (double)ksNumericUpDown.Value;
@@ -183,6 +184,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                 var spec = new BraceSpec();
                 spec.No = _userBraces.Count + 1;
                 spec.Info = spec.Name = infoTextBox.Text.Trim();
+                spec.WallListNo = string.Empty;
                 spec.WallStrengthRatio = (double)strengthNumericUpDown.Value;
                 spec.WallRatio = (double)ratioNumericUpDown.Value;
                 spec.Ks = (double)ksNumericUpDown.Value;
