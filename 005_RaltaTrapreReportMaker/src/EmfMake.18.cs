@@ -677,7 +677,7 @@ namespace RaltaTra.pre.ReportMaker
           if (add < 2 || add > 4)
           {
             //0行目,1行目以外は下の線を引かない。その他の行は都度追加している
-            i2 = noteTable.RowLinePos.Count - 1;
+            i2 = rowLinePosL2.Count - 1;
             htc.Lines.Add(new Tuple<bool, int, int, int>(false, add, 0, i2));
           }
         }

@@ -101,7 +101,7 @@ namespace RaltaTra.pre.ReportMaker
         {
             var rows = SupportWeights_Ai(IsHeavySnow).Select(d => new List<string> {
                 d.Item1.ToString(), d.Item2.ToString("f2"), d.Item3.ToString("f2"), d.Item4.ToString("f2"), d.Item5.ToString("f2") }).ToList();
-            AddVerticalSpacing(ref bp_y, 4);
+            AddVerticalSpacing(ref bp_y, 7);
             AddListTable(ref bp_y, hangar, "各階の支える床面積・重量",
                 new List<string> { "階", "床面積[m2]", "支える床面積[m2]", "重量 wi[kN]", "支える重量 Wi[kN]" }, rows, new float[] { 1, 2, 2, 2, 2 });
         }
@@ -129,42 +129,34 @@ namespace RaltaTra.pre.ReportMaker
         }
 
         /// <summary>
-        /// Ai法 各階の必要保有水平耐力 Qr = Z・Rt・Ai・C0・Wi（VibCharactor：建物高さ h, 固有周期 T, Rt, Z, C0）
+        /// Ai法 振動特性(VibCharactor：h, T, Rt, Z, C0)、Ai(Calc_Ai：Wi, αi, Ai)、必要耐力(DemandStrength：Z, Rt, Ai, C0, Ci, Wi, Qr)
         /// </summary>
         private void Qr_Ai(ref float bp_y, List<WriteGroup> hangar, bool IsHeavySnow)
         {
             var ai = !IsHeavySnow ? wm_.demandSt_AiInfo_ : wm_.demandSt_AiInfo_heavySnow;
             var v = ai.VibCharactor;
+            AddVerticalSpacing(ref bp_y, 4);
+            hangar.Add(new WriteLineText
+            {
+                text = "振動特性", stringPoint = StringPoint.CenterLeft,
+                font = new Tuple<string, float>("ＭＳ ゴシック", 10.5f), IsOuttoEnd = false, pos = new PointF(0, bp_y + Mm(3))
+            });
             hangar.Add(new WriteLineText
             {
                 text = $"h = {v[0]:f2} [m]   T = {v[1]:f3} [s]   Rt = {v[2]:f2}   Z = {v[3]:f2}   C0 = {v[4]:f2}",
                 stringPoint = StringPoint.CenterLeft, font = new Tuple<string, float>("Times New Roman", 10.5f),
-                IsOuttoEnd = false, pos = new PointF(Mm(6), bp_y + Mm(10))
+                IsOuttoEnd = false, pos = new PointF(Mm(6), bp_y + Mm(9))
             });
-            AddVerticalSpacing(ref bp_y, 12);
-            var rows = Qr_Ai_Rows(IsHeavySnow).Select(d => new List<string> {
-                d.Item1.ToString(), d.Item2.ToString("f2"), d.Item3.ToString("f3"), d.Item4.ToString("f3"), d.Item5.ToString("f3"), d.Item6.ToString("f2") }).ToList();
-            AddListTable(ref bp_y, hangar, "各階の必要保有水平耐力 (Ai法)",
-                new List<string> { "階", "Wi[kN]", "αi", "Ai", "Ci", "Qr[kN]" }, rows, new float[] { 1, 2, 1.5f, 1.5f, 1.5f, 2 });
-        }
-
-        /// <summary>
-        /// 各階の (階, Wi, αi, Ai, Ci, Qr)。αi = Wi/W1、Ai = 1 + (1/√αi − αi)・2T/(1+3T)、Ci = Z・Rt・Ai・C0
-        /// </summary>
-        private List<Tuple<int, double, double, double, double, double>> Qr_Ai_Rows(bool IsHeavySnow)
-        {
-            var ai = !IsHeavySnow ? wm_.demandSt_AiInfo_ : wm_.demandSt_AiInfo_heavySnow;
-            var v = ai.VibCharactor;
-            double T = v[1], Rt = v[2], Z = v[3], C0 = v[4];
-            var sw = SupportWeights_Ai(IsHeavySnow);
-            double W1 = sw.Last().Item5;
-            return sw.Select(d =>
-            {
-                double alp = d.Item5 / W1;
-                double Ai = 1 + (1 / Math.Sqrt(alp) - alp) * 2 * T / (1 + 3 * T);
-                double Ci = Z * Rt * Ai * C0;
-                return new Tuple<int, double, double, double, double, double>(d.Item1, d.Item5, alp, Ai, Ci, Ci * d.Item5);
-            }).ToList();
+            AddVerticalSpacing(ref bp_y, 14);
+            // 上の階から
+            Func<List<Tuple<int, double[]>>, string[], List<List<string>>> rows = (li, f) => Enumerable.Range(1, Story).Reverse()
+                .Select(st => li.FirstOrDefault(d => d.Item1 == st)).Where(d => d != null)
+                .Select(d => new[] { d.Item1.ToString() }.Concat(d.Item2.Take(f.Length).Select((x, n) => x.ToString(f[n]))).ToList()).ToList();
+            AddListTable(ref bp_y, hangar, "Ai分布", new List<string> { "階", "Wi[kN]", "αi", "Ai" },
+                rows(ai.Calc_Ai, new[] { "f2", "f3", "f3" }), new float[] { 1, 2, 2, 2 });
+            AddVerticalSpacing(ref bp_y, 4);
+            AddListTable(ref bp_y, hangar, "各階の必要保有水平耐力 (Ai法)", new List<string> { "階", "Z", "Rt", "Ai", "C0", "Ci", "Wi[kN]", "Qr[kN]" },
+                rows(ai.DemandStrength, new[] { "f2", "f2", "f3", "f2", "f3", "f2", "f2" }), new float[] { 1, 1, 1, 1, 1, 1, 1.5f, 1.5f });
         }
 
         /// <summary>
@@ -177,7 +169,7 @@ namespace RaltaTra.pre.ReportMaker
 
             Judge_Precise_Front(ref Qmax, wrt);
             // 表題の分（Frontはbp_yを進めない）
-            AddVerticalSpacing(ref Qmax, 12);
+            AddVerticalSpacing(ref Qmax, 5);
             Judge_Precise_Geo(ref Qmax, wrt);
             Judge_Precise_FootingBeam(ref Qmax, wrt);
             Judge_Precise_HorizontalDiaphragm(ref Qmax, wrt);
@@ -189,6 +181,70 @@ namespace RaltaTra.pre.ReportMaker
             while (!wrt.All((d) => d.IsOuttoEnd))
             {
                 GroupWrite(ref Qmax, wrt);
+            }
+        }
+
+        /// <summary>
+        /// プレゼンシート：rows は "種別,多雪,階,方向,Qu,eKfl,dK,edQu,Qr,評点"（種別 0:一般診断法標準法の現況 1:現況 2:補強、多雪 1）
+        /// </summary>
+        /// <param name="calcType">0:一般診断法 1:精密診断法(精算法) 2:精密診断法(Ai法)</param>
+        public void PresentationSheet(string dir_, List<string> rows, int calcType)
+        {
+            outDir = dir_;
+            if (!System.IO.Directory.Exists(outDir)) { System.IO.Directory.CreateDirectory(outDir); }
+            PageNo = 1;
+            Func<string, double> val = t => { double v; double.TryParse(t, out v); return v; };
+            var memos = rows.Select(r => r.Split(',')).Select(c => new PresenMemo
+            {
+                CalcType = int.Parse(c[0]), IsHeavySnow = c[1].Trim() == "1", Story = int.Parse(c[2].Trim().Substring(0, 1)), IsDirectX = c[3].Contains("X"),
+                Qw = val(c[4]), StateReduction = val(c[5]), DegradReduction = val(c[6]), Qu = val(c[7]), Qun = val(c[8]), JudgePoint = val(c[9])
+            }).ToList();
+            Func<double, string> judge = v => v >= 1.5 ? "倒壊しない" : v >= 1.0 ? "一応倒壊しない" : v >= 0.7 ? "倒壊する可能性がある" : "倒壊する可能性が高い";
+            string method = calcType == 0 ? "一般診断法 詳細法" : $"精密診断法1 {(calcType == 2 ? "Ai法" : "精算法")}";
+            var kinds = new[] { "一般診断法 標準法 (現況)", $"{method} (現況)", $"{method} (補強)" };
+
+            var wrt = new List<WriteGroup>();
+            float bp_y = 0;
+            wrt.Add(new WriteLineText
+            {
+                text = "耐震診断結果", stringPoint = StringPoint.CenterCenter,
+                font = new Tuple<string, float>("ＭＳ 明朝", 18), IsOuttoEnd = false, pos = new PointF(2 + DrawAria.Width / 2f, Mm(6))
+            });
+            wrt.Add(new WriteLineText
+            {
+                text = $"建物名称 : {wm_.buildingOv_.Name}", stringPoint = StringPoint.CenterLeft,
+                font = new Tuple<string, float>("ＭＳ 明朝", 12), IsOuttoEnd = false, pos = new PointF(2, Mm(16))
+            });
+            bp_y = Mm(20);
+            foreach (var g in memos.GroupBy(d => new { d.CalcType, d.IsHeavySnow }).OrderBy(d => d.Key.CalcType).ThenBy(d => d.Key.IsHeavySnow))
+            {
+                AddVerticalSpacing(ref bp_y, 5);
+                var list = g.OrderByDescending(d => d.Story).ThenBy(d => !d.IsDirectX).ToList();
+                AddListTable(ref bp_y, wrt, $"【{kinds[g.Key.CalcType]}{(g.Key.IsHeavySnow ? "(多雪)" : "")}】",
+                    new List<string> { "階", "方向", "Qw[kN]", "配置低減", "劣化低減", "Qu[kN]", "必要耐力[kN]", "評点", "判定" },
+                    list.Select(d => new List<string> { d.Story.ToString(), d.IsDirectX ? "X" : "Y", d.Qw.ToString("f2"), d.StateReduction.ToString("f2"),
+                        d.DegradReduction.ToString("f2"), d.Qu.ToString("f2"), d.Qun.ToString("f2"), d.JudgePoint.ToString("f2"), judge(d.JudgePoint) }).ToList(),
+                    new float[] { 0.6f, 0.6f, 1, 1, 1, 1, 1.2f, 0.8f, 2.2f });
+                double min = list.Min(d => d.JudgePoint);
+                wrt.Add(new WriteLineText
+                {
+                    text = $"上部構造評点のうち最小の値 : {min:f2} ({judge(min)})", stringPoint = StringPoint.CenterLeft,
+                    font = new Tuple<string, float>("ＭＳ 明朝", 10.5f), IsOuttoEnd = false, pos = new PointF(Mm(4), bp_y + Mm(4))
+                });
+                AddVerticalSpacing(ref bp_y, 6);
+            }
+
+            bp_y = 0;
+            while (!wrt.All(d => d.IsOuttoEnd))
+            {
+                GroupWrite(ref bp_y, wrt);
+            }
+            // 印刷(PDF)はフォルダ内の最初のファイル名を出力名にする
+            foreach (int n in Enumerable.Range(1, PageNo - 1))
+            {
+                var name = $@"{outDir}\プレゼンシート_{(calcType == 0 ? "一般診断法" : "精密診断法")}{(PageNo > 2 ? $"_{n}" : "")}.emf";
+                System.IO.File.Delete(name);
+                System.IO.File.Move($@"{outDir}\P{n:000}.emf", name);
             }
         }
     }

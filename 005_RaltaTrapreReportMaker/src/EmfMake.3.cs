@@ -57,6 +57,7 @@ namespace RaltaTra.pre.ReportMaker
 
             outDir = string.Format(@"{0}", dir_);
             if (!Directory.Exists(outDir)) { Directory.CreateDirectory(outDir); }
+            PageNo = 1;
             var ALL_WriteGroups = new List<WriteGroup>();
             float pY_ = 0;
             var indxX = new List<float>();
