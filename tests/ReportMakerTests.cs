@@ -43,6 +43,29 @@ namespace Tests
             return wm;
         }
 
+        /// <summary>What the precise reports read besides the general data (as 001 fills it from the precise memo).</summary>
+        static WorkMain SamplePrecise(string dir)
+        {
+            var wm = Sample(dir);
+            wm.buildingOv_.FloorSpec = new[] { "1階 : 火打ち+荒板", "", "", "", "", "", "" };
+            wm.buildingOv_.StoryHight = "1階 2.9m";
+            foreach (var x in new[] { true, false })
+                wm.stiffDist.Add(new StiffnessDistribution { IsDirectX = x, Average = 1, data = new List<Tuple<int, double[]>> { Tuple.Create(1, new[] { 30.0, 2.9, 0, 150, 1, 1.0 }), Tuple.Create(2, new[] { 20.0, 2.8, 0, 140, 1, 1.0 }) } });
+            wm.eccentricity.fStiffR_ave = new FloorStiffRatio_Average_Precise(new List<string> { "1階,", "床1,20,1,0.5,1.5,30", "合計,20,,,,30", "平均床倍率,1.5", "2階,", "床2,20,1,0.5,1.5,30", "合計,20,,,,30", "平均床倍率,1.5" });
+            var ai = wm.demandSt_AiInfo_;
+            ai.Init();
+            foreach (var st in new[] { 2, 1 })
+            {
+                ai.WeightTable.Add(Tuple.Create(st, new[] { 0.9, 0.75, 0.2, 0.6, 0.6 }));
+                // 0床,1屋根,3上階内外壁,4下階内外壁,5床・積載,7屋根,8積雪,12バルコニー×0.4,14小屋裏物置
+                ai.SupportW_info.Add(Tuple.Create(st, st == 2 ? new[] { 39.75, 0, 1, 0, 0.95, 0, 0, 0.9, 0, 0, 0, 0, 0, 0, 0.0 } : new[] { 39.75, 19.87, 1, 0.95, 0.95, 1.8, 0, 0.9, 0, 0, 0, 0, 0, 0, 0.0 }));
+                ai.Calc_Ai.Add(Tuple.Create(st, new[] { 0.0, 1, 1 }));
+                ai.DemandStrength.Add(Tuple.Create(st, new[] { 1.0, 1, 1, 0.2, 0.2, 0, 0 }));
+            }
+            ai.VibCharactor = new[] { 5.7, 0.171, 1.0, 1.0, 0.2 };
+            return wm;
+        }
+
         [Theory]
         [InlineData(0, 0, "一般診断法_標準法_現況診断", 11)]
         [InlineData(0, 1, "一般診断法_標準法_補強設計", 11)]
@@ -63,6 +86,58 @@ namespace Tests
             var contents = (List<Contents>)typeof(EmfMake).GetField("contents", Priv).GetValue(wm.emfMake);
             Assert.All(contents, c => Assert.InRange(c.PageNo, 1, last));
             Assert.Contains(contents, c => c.Text == "3. 必要耐力の算出");
+        }
+
+        [Theory]
+        [InlineData(1, "精密診断法1_精算法_現況診断", 13, 0)]
+        [InlineData(1, "精密診断法1_精算法_現況診断", 15, 70)]
+        [InlineData(2, "精密診断法1_Ai法_現況診断", 12, 0)]
+        public void PreciseReport_WritesPages_WallTableContinuesOnNextPages(int method, string folder, int last, int walls)
+        {
+            var dir = NewDir();
+            var wm = SamplePrecise(dir);
+            // 70 walls on 1F X: a 436 mm table, continued over the next two pages
+            var rows = Enumerable.Range(1, walls).Select(n => Tuple.Create(1, "X", $"{n * 100},{n},A,1,2,1,1.96,100,1,1,1,0.91,90,1.78,,,,告示,告示,0,0,0".Split(',').ToList())).ToList();
+            if (walls > 0) wm.wallStrengths_pre.Add(new WallStrength_precise(rows));
+            wm.Work_emf_Precise(new Tuple<int, int>(method, 0), true);
+
+            var names = Directory.GetFiles(Path.Combine(dir, folder)).Select(Path.GetFileName).OrderBy(d => d).ToList();
+            Assert.Equal(new[] { "P000-2.emf", "P000.emf" }.Concat(Enumerable.Range(1, last).Select(n => $"P{n:000}.emf")).OrderBy(d => d), names);
+        }
+
+        [Fact]
+        public void AiMethod_SupportedWeightsSumFromTheTopStorey()
+        {
+            var em = SamplePrecise(NewDir()).emfMake;
+            var w = (List<Tuple<int, double, double, double, double>>)typeof(EmfMake).GetMethod("SupportWeights_Ai", Priv).Invoke(em, new object[] { false });
+            // 2F: 39.75 × 0.95 (lower walls only); 1F: 39.75 × (0.95 + 0.95 + 1.8) + 19.87 × 0.9
+            Assert.Equal(new[] { 2, 1 }, w.Select(d => d.Item1));
+            Assert.Equal(37.76, w[0].Item4, 2);
+            Assert.Equal(164.96, w[1].Item4, 2);
+            Assert.Equal(202.72, w[1].Item5, 2);
+            Assert.Equal(99.37, w[1].Item3, 2);
+        }
+
+        [Fact]
+        public void CostList_AndPresentationSheet_WriteTheirFolders()
+        {
+            var dir = NewDir();
+            var wm = Sample(dir);
+            wm.approximateCosts.Add(new ApproximateCost { Name = "構造用合板", Qw0 = 10, WallLength = 1.82, Qw = 15, UnitCost = 30000, Cost = 54600 });
+            wm.Work_emf(new Tuple<int, int>(0, 0), false);
+            wm.emfMake.OverviewCost(dir + "\\補強工法リスト&概算コスト");
+            // numbered from 1 again, not after the report just written
+            Assert.Equal(new[] { "P001.emf" }, Directory.GetFiles(Path.Combine(dir, "補強工法リスト&概算コスト")).Select(Path.GetFileName));
+
+            var rows = new List<string>();
+            foreach (var t in new[] { 0, 1, 2 })
+                foreach (var st in new[] { 1, 2 })
+                    foreach (var xy in new[] { "X", "Y" })
+                        rows.Add($"{t},0,{st}階,{xy},30.5,0.9,0.82,22.5,40.1,0.56");
+            // written twice: the second run replaces the sheet; the print step names the PDF after it
+            wm.emfMake.PresentationSheet(dir + "\\プレゼンシート", rows, 2);
+            wm.emfMake.PresentationSheet(dir + "\\プレゼンシート", rows, 2);
+            Assert.Equal(new[] { "プレゼンシート_精密診断法.emf" }, Directory.GetFiles(Path.Combine(dir, "プレゼンシート")).Select(Path.GetFileName));
         }
 
         [Fact]
