@@ -59,7 +59,7 @@ namespace RaltaTra.pre.ReportMaker
         }
 
         /// <summary>
-        /// 精算法 各階・各方向の壁の耐力と剛性の表
+        /// 精算法 各階・各方向の壁の耐力と剛性の表、壁リスト、開口部リスト
         /// </summary>
         private void WallStrength_Precise_Table(ref float bp_y, List<WriteGroup> hangar, bool IsHeavySnow, int story, string dir)
         {
@@ -71,6 +71,26 @@ namespace RaltaTra.pre.ReportMaker
             rows.Add(new List<string> { "合計", "", "", "", "", "", "", "", (ws != null ? ws.Sig_Qw : 0).ToString("f2"), info.Sum(d => d.sw_).ToString("f2") });
             AddListTable(ref bp_y, hangar, $"{story}階 {dir}方向", new List<string> { "壁", "座標", "Fw", "Sw", "Kj", "dKw", "Ko", "L", "耐力", "剛性" }, rows,
                 new float[] { 3, 2, 1.4f, 1.4f, 1.2f, 1.2f, 1.2f, 1.2f, 1.6f, 1.6f });
+
+            //壁リスト・開口部リスト（座標[mm]）
+            var wl = (IsHeavySnow ? wm_.wallList_pre_heavySnow : wm_.wallList_pre).Where(d => d.Story == story && d.Direct == dir).SelectMany(d => d.Info).ToList();
+            if (wl.Any())
+            {
+                AddVerticalSpacing(ref bp_y, 4);
+                AddListTable(ref bp_y, hangar, $"{story}階 {dir}方向 壁リスト", new List<string> { "壁", "SX", "SY", "EX", "EY", "柱1", "柱2", "開口", "基礎", "Fw", "Sw", "Kj" },
+                    wl.Select(d => new List<string> { $"{d.No}({d.Name})", d.Sx.ToString("f0"), d.Sy.ToString("f0"), d.Ex.ToString("f0"), d.Ey.ToString("f0"),
+                        d.PillarNo[0].ToString(), d.PillarNo[1].ToString(), d.OpenNo, d.BaseSpec.ToString(), d.Fw.ToString("f2"), d.Sw.ToString("f2"), $"{d.Kj[0]:f2}/{d.Kj[1]:f2}" }).ToList(),
+                    new float[] { 2.4f, 1, 1, 1, 1, 0.7f, 0.7f, 0.8f, 0.7f, 1, 1, 1.4f });
+            }
+            var ol = wm_.openingInfo_Precises.Where(d => d.Story == story && d.Direct == dir).SelectMany(d => d.Info).ToList();
+            if (ol.Any())
+            {
+                AddVerticalSpacing(ref bp_y, 4);
+                AddListTable(ref bp_y, hangar, $"{story}階 {dir}方向 開口部リスト", new List<string> { "開口", "SX", "SY", "EX", "EY", "柱1", "柱2", "基礎", "Fw", "Sw", "判定" },
+                    ol.Select(d => new List<string> { $"{d.No}({d.Name})", d.Sx.ToString("f0"), d.Sy.ToString("f0"), d.Ex.ToString("f0"), d.Ey.ToString("f0"),
+                        d.PillarNo[0].ToString(), d.PillarNo[1].ToString(), d.BaseSpec.ToString(), d.Fw.ToString("f2"), d.Sw.ToString("f2"), d.IsEnable ? "○" : "-" }).ToList(),
+                    new float[] { 2.4f, 1, 1, 1, 1, 0.7f, 0.7f, 0.7f, 1, 1, 0.8f });
+            }
         }
 
         /// <summary>
