@@ -318,7 +318,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                     {
                         memo.Add(StoryName(s) + DirName(d) + "方向");
                         memo.Add(open == 0 ? "エリア,座標,壁番号,壁構成,柱1,柱2,基礎,Fw,Sw,Kj,L,Fw×L,Qwi,区分,反転,小計,接合部1,接合部2,Fw2,Sw2,Kj2"
-                            : "エリア,座標,壁番号,壁構成,柱1,柱2,Fw,L,Qei,区分,小計");
+                            : "エリア,座標,壁番号,壁構成,柱1,柱2,Fw,L,Qei,区分,Fw×L,小計");
                         string[] names = d == X ? AreaNamesX : AreaNamesY;
                         double total = 0;
                         for (int a = 0; a < 3; a++)
@@ -342,7 +342,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                                 else
                                 {
                                     memo.Add(Row(label, F(r.Position, 1), WallNumber(r.Wall), r.Wall.opening.WindowType, PillarNumber(r.Wall.SPillar), PillarNumber(r.Wall.EPillar),
-                                        r.Fw, r.L, r.Q, kind, sum));
+                                        r.Fw, r.L, r.Q, kind, r.Fw * r.L, sum));
                                 }
                             }
                             total += sum;
@@ -383,19 +383,27 @@ namespace RaltaTra.pre.LorbeVex.UI
         {
             int storyCount = Document.Instance.StoryCount;
             memo.Add("重心の算定");
-            memo.Add("番号,面積[m2],x[mm],y[mm],面積×x,面積×y");
+            memo.Add("番号,SX[m],SY[m],EX[m],EY[m],Xi[m],Yi[m],Ai[m2],AiXi[m3],AiYi[m3],単位重量[kN/m2],重量[kN]");
+            double[] weights = new double[storyCount];
             for (int s = 0; s < storyCount; s++)
             {
                 memo.Add(StoryName(s));
                 Outline outline = Document.Instance.GetOutlineOnStory(s);
-                double area = outline == null ? 0 : outline.Area;
-                memo.Add(Row(1, area, g[s].x, g[s].y, area * g[s].x, area * g[s].y));
-                memo.Add(Row("合計", area, area * g[s].x, area * g[s].y));
+                if (outline == null) { memo.Add(Row("合計", 0.0, 0.0, 0.0)); continue; }
+                Rectangle2D b = outline.Bounds();
+                double area = outline.Area, unit = DocumentManager.CheckMode == CheckModes.Precise && StoryLoad_precise[s] > 0 ? StoryLoad_precise[s] : 1.0;
+                double gx = g[s].x / 1000, gy = g[s].y / 1000;
+                weights[s] = area * unit;
+                memo.Add(Row(1, b.left() / 1000, b.bottom() / 1000, b.right() / 1000, b.top() / 1000, gx, gy, area, area * gx, area * gy, unit, weights[s]));
+                memo.Add(Row("合計", area, area * gx, area * gy));
             }
             memo.Add("");
             memo.Add("重心位置の算定");
-            memo.Add("階,重心x[mm],重心y[mm]");
-            for (int s = 0; s < storyCount; s++) { memo.Add(Row(StoryName(s), g[s].x, g[s].y)); }
+            memo.Add("階,ΣWx,ΣWy,ΣW[kN],gx[m],gy[m]");
+            for (int s = 0; s < storyCount; s++)
+            {
+                memo.Add(Row(StoryName(s), weights[s] * g[s].x / 1000, weights[s] * g[s].y / 1000, weights[s], g[s].x / 1000, g[s].y / 1000));
+            }
             memo.Add("");
             memo.Add("剛心の算定");
             for (int s = 0; s < storyCount; s++)
@@ -411,11 +419,11 @@ namespace RaltaTra.pre.LorbeVex.UI
             }
             memo.Add("");
             memo.Add("偏心率の算定");
-            memo.Add("階方向,偏心距離e[m],弾力半径re[m],偏心率Re");
+            memo.Add("階方向,剛心[m],重心[m],偏心距離e[m],弾力半径re[m],偏心率Re");
             for (int s = 0; s < storyCount; s++)
             {
-                memo.Add(Row(StoryName(s) + "X方向", e[s].y, re[s].x, Re[s].x));
-                memo.Add(Row(StoryName(s) + "Y方向", e[s].x, re[s].y, Re[s].y));
+                memo.Add(Row(StoryName(s) + "X方向", st[s].x / 1000, g[s].x / 1000, e[s].x, re[s].x, Re[s].x));
+                memo.Add(Row(StoryName(s) + "Y方向", st[s].y / 1000, g[s].y / 1000, e[s].y, re[s].y, Re[s].y));
             }
             memo.Add("");
             memo.Add("偏心率と床仕様による低減係数");
