@@ -30,6 +30,13 @@ namespace RaltaTra.pre.LorbeVex.UI
         /// </summary>
         public double[,] ProjectedArea_law = new double[3, 2];
         public Point2D[] RequiredLength_law = new Point2D[3];
+        public Point2D[] G_law = new Point2D[3];
+        /// <summary>
+        /// 側端部分(1/4)の壁量充足率 [北,南,東,西, 階] と方向ごとの壁率比
+        /// </summary>
+        public double[,] EdgeRatio_law = new double[4, 3];
+        public Point2D[] WallRateRatio_law = new Point2D[3];
+        private List<WallRow>[,] _lawRows = new List<WallRow>[3, 2];
 
         /// <summary>
         /// 建築基準法の壁量計算：存在壁量(壁倍率×長さ)と必要壁量(床面積・見付面積)、側端部分の壁量充足率と壁率比
@@ -56,7 +63,8 @@ namespace RaltaTra.pre.LorbeVex.UI
                     }
                     ProjectedArea_law[s, d] = width * Math.Max(0, DocumentManager.HouseHeight - floorLevel - 1.35);
                     required[d] = Math.Max(byFloor, ProjectedArea_law[s, d] * LawWindFactor / 100);
-                    existing[d] = LawWallRows(s, d).Sum(r => r.Q);
+                    _lawRows[s, d] = LawWallRows(s, d);
+                    existing[d] = _lawRows[s, d].Sum(r => r.Q);
                 }
                 floorLevel += DocumentManager.StoryHeight[s];
                 Qr_law[s] = byFloor;
@@ -66,19 +74,18 @@ namespace RaltaTra.pre.LorbeVex.UI
                 Scores_law[s] = new Point2D(required[X] > 0 ? existing[X] / required[X] : 0, required[Y] > 0 ? existing[Y] / required[Y] : 0);
                 WantingQu_law[s] = new Point2D(Math.Max(0, required[X] - existing[X]), Math.Max(0, required[Y] - existing[Y]));
 
+                // 偏心率（壁倍率×長さを剛性とみなす）
+                SetEccentricity(s, _lawRows, G_law, S_law, E_law, re_law, Re_law);
+
                 // 側端部分(1/4)の壁量充足率と壁率比
-                double[] ratios = new double[4];
                 for (int e = 0; e < 4; e++)
                 {
                     int d = e <= South ? X : Y;
-                    double need = (edgeArea[e, s, 0]) * LawFloorTable[roof][RegionStories(e, s) - 1][s] / 100;
-                    double have = LawWallRows(s, d).Where(r => r.Area == (e == North || e == East ? 2 : 0)).Sum(r => r.Q);
-                    ratios[e] = need > 0 ? have / need : 1;
+                    double need = edgeArea[e, s, 0] * LawFloorTable[roof][RegionStories(e, s) - 1][s] / 100;
+                    double have = _lawRows[s, d].Where(r => r.Area == (e == North || e == East ? 2 : 0)).Sum(r => r.Q);
+                    EdgeRatio_law[e, s] = need > 0 ? have / need : 1;
                 }
-                S_law[s] = new Point2D(ratios[North], ratios[East]);
-                E_law[s] = new Point2D(ratios[South], ratios[West]);
-                re_law[s] = new Point2D(Math.Min(ratios[North], ratios[South]), Math.Min(ratios[East], ratios[West]));
-                Re_law[s] = new Point2D(WallRateRatio(ratios[North], ratios[South]), WallRateRatio(ratios[East], ratios[West]));
+                WallRateRatio_law[s] = new Point2D(WallRateRatio(EdgeRatio_law[North, s], EdgeRatio_law[South, s]), WallRateRatio(EdgeRatio_law[East, s], EdgeRatio_law[West, s]));
             }
         }
 
