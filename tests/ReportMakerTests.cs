@@ -32,6 +32,8 @@ namespace Tests
             foreach (var l in wm.bwallLine.WallLineInfo)
                 foreach (var p in l.Pillar)
                     wm.pillarInfos.Add(new PillarInfo(($"{l.Story},X,{l.Name},{wm.pillarInfos.Count + 1},{p.X},{p.Y},TRUE,FALSE,FALSE,1,1,5.2,0,0,0,0,1,2,5.2,0,0,0,0,0,0,0,0.8,0.5,0.6,0,0.55,0,0,0,0,0,0,ろ,ろ,3.4,3.4,TRUE,ろ,ろ,ろ").Split(',').ToList()));
+            // one wall on line X1 (1F, pillars 1-2): its frame gets an N-value figure page in 詳細法 and the precise methods
+            wm.nonOpenWallStrengths.Add(new NonOpenWallStrength(new[] { "側端部", "A,0,1,土壁,1,2,1,2.0,100,1,1.82,0,3.64,,,3.64,ろ,ろ,0,0,0", "合計,3.64" }.Select(r => Tuple.Create(1, "Y", r.Split(',').ToList())).ToList()));
             wm.Other_factor = new[] { 0.67, 0.67, 0.67, 0.67 };
             wm.Other_floor = new List<Tuple<int, double[]>> { Tuple.Create(1, new[] { 1.0, 0.67, 1.0 }), Tuple.Create(2, new[] { 1.0, 1.0, 1.0 }) };
             foreach (var s in new[] { 1, 2 })
@@ -69,8 +71,8 @@ namespace Tests
         [Theory]
         [InlineData(0, 0, "一般診断法_標準法_現況診断", 11)]
         [InlineData(0, 1, "一般診断法_標準法_補強設計", 11)]
-        [InlineData(1, 0, "一般診断法_詳細法_現況診断", 12)]
-        [InlineData(1, 1, "一般診断法_詳細法_補強設計", 12)]
+        [InlineData(1, 0, "一般診断法_詳細法_現況診断", 13)]
+        [InlineData(1, 1, "一般診断法_詳細法_補強設計", 13)]
         public void GeneralReport_WritesCoverNotesAndNumberedPages(int method, int design, string folder, int last)
         {
             var dir = NewDir();
@@ -89,9 +91,9 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(1, "精密診断法1_精算法_現況診断", 13, 0)]
-        [InlineData(1, "精密診断法1_精算法_現況診断", 15, 70)]
-        [InlineData(2, "精密診断法1_Ai法_現況診断", 12, 0)]
+        [InlineData(1, "精密診断法1_精算法_現況診断", 14, 0)]
+        [InlineData(1, "精密診断法1_精算法_現況診断", 16, 70)]
+        [InlineData(2, "精密診断法1_Ai法_現況診断", 13, 0)]
         public void PreciseReport_WritesPages_WallTableContinuesOnNextPages(int method, string folder, int last, int walls)
         {
             var dir = NewDir();

@@ -346,7 +346,7 @@ namespace RaltaTra.pre.ReportMaker
                     foreach (var p in on)
                     {
                         emfg.DrawString($"N={p.N:f2}", f, Brushes.Black, X(p.Pos), yt - 2, sf);
-                        emfg.DrawString(p.Joint[0], f, Brushes.Black, X(p.Pos), yb - 2, sf);
+                        emfg.DrawString(p.Joint[0], f, Brushes.Black, X(p.Pos) + 2, yb - 2, new StringFormat { LineAlignment = StringAlignment.Far });
                     }
                 }
             }
