@@ -455,11 +455,11 @@ namespace RaltaTra.pre
                     string saveFilePath = string.Format(@"{0}\{1}", helpDirectory, d.Item1);
                     string targetFilePath = d.Item2;
 
-                    // The shortcut object is created late-bound through COM from a CLSID, so
+                    // The shortcut object is created late-bound through COM from its ProgID, so
                     // CreateShortcut, TargetPath and Save are resolved at run time. Any failure,
                     // including a missing target PDF, is swallowed per entry, so one bad shortcut
                     // does not stop the other.
-                    dynamic shell = Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("72C24DD5-D70A-438B-8A42-98424B88AFB8")));
+                    dynamic shell = Activator.CreateInstance(Type.GetTypeFromProgID("WScript.Shell"));
                     dynamic shortcut = shell.CreateShortcut(saveFilePath);
                     shortcut.TargetPath = targetFilePath;
                     shortcut.Save();
