@@ -19,6 +19,8 @@ namespace Tests
             Directory.SetCurrentDirectory(Path.GetDirectoryName(new Uri(typeof(WorkMain).Assembly.CodeBase).LocalPath));
             var dir = Path.Combine(Path.GetTempPath(), "rm_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(dir, "平面図"));
+            // 003's plan image of figure 0 (標準法・現況, 1F): one plan page in that report only
+            using (var bmp = new Bitmap(40, 30)) bmp.Save(Path.Combine(dir, "平面図", "平面図_0.png"));
             return dir;
         }
 
@@ -69,7 +71,7 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(0, 0, "一般診断法_標準法_現況診断", 11)]
+        [InlineData(0, 0, "一般診断法_標準法_現況診断", 12)]
         [InlineData(0, 1, "一般診断法_標準法_補強設計", 11)]
         [InlineData(1, 0, "一般診断法_詳細法_現況診断", 13)]
         [InlineData(1, 1, "一般診断法_詳細法_補強設計", 13)]

@@ -189,7 +189,7 @@ namespace RaltaTra.pre.ReportMaker {
 					font_
 				);
 			}
-			Image FigImg = Image.FromFile(path_);
+			Image FigImg = Image.FromFile(path_.Replace('\\', System.IO.Path.DirectorySeparatorChar));
 			// The plan image is scaled to a width of 635 while keeping its aspect ratio, so plans
 			// of any pixel size fill the same width on the page.
 			float wscale = 635f / FigImg.Width;
@@ -240,7 +240,7 @@ namespace RaltaTra.pre.ReportMaker {
 					font_
 				);
 			}
-			Image FigImg = Image.FromFile(path_);
+			Image FigImg = Image.FromFile(path_.Replace('\\', System.IO.Path.DirectorySeparatorChar));
 			float wsclae = 635f / FigImg.Width;
 			emfg.DrawImage(FigImg, new RectangleF(2, 15, FigImg.Width * wsclae, FigImg.Height * wsclae));
 			FigImg.Dispose();
