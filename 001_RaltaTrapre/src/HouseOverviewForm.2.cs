@@ -811,11 +811,11 @@ namespace RaltaTra.pre
 
         private void combx_EraName_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.combx_EraName_SelectionChangeCommitted2();
-            // Changing the era rebuilds the year list first and then clears the year selection, so
-            // a year from the old era is never kept.
-            ovElemCheck[6].Setting = combx_EraName.SelectedIndex >= 0;
+            // Changing the era clears the year selection (its handler clears check item 7) and then
+            // rebuilds the year list, so a year from the old era is never kept.
             this.combx_YearBuilded.SelectedIndex = -1;
+            this.combx_EraName_SelectionChangeCommitted2();
+            ovElemCheck[6].Setting = combx_EraName.SelectedIndex >= 0;
         }
 
         private void combx_YearBuilded_SelectedIndexChanged(object sender, EventArgs e)
