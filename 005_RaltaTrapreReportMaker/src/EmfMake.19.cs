@@ -12,6 +12,9 @@ namespace RaltaTra.pre.ReportMaker
         /// <summary>1ページに出力する高さ(論理単位)</summary>
         private const float PageHeight = 960f;
 
+        /// <summary>次にGroupWriteで書くページに透かしを入れる</summary>
+        private bool IsWaterMarkPage;
+
         /// <summary>
         /// emfの初期化（canvas作成）: 既定は用紙サイズ、拡大率はPageScaleで掛ける
         /// </summary>
@@ -54,6 +57,16 @@ namespace RaltaTra.pre.ReportMaker
 
             Init_GFile(string.Format(@"{0}\P{1:000}.emf", outDir, PageNo));
             var sp = new Draw2D_BMP();
+            // 総合評価のページは透かしを先に描く（JudgePage と同じ）
+            if (IsWaterMarkPage && this.waterMark != "")
+            {
+                using (var f = new Font("ＭＳ 明朝", 12))
+                {
+                    sp.Init(emfg, new RectangleF(origin.X, origin.Y, DrawAria.Width, DrawAria.Height / 2f), new PointF(100, 100), new PointF(0, 0), new float[] { 2, 2, 2, 2 }, f);
+                }
+                DrawWaterMark(sp);
+            }
+            IsWaterMarkPage = false;
             using (var br = new SolidBrush(Color.Black))
             using (var pen = new Pen(Color.Black, 0.8f))
             {

@@ -198,6 +198,7 @@ namespace RaltaTra.pre.ReportMaker
             Judge_Precise_OtherProblem(ref Qmax, wrt);
 
             Qmax = 0.0f;
+            IsWaterMarkPage = true;
             while (!wrt.All((d) => d.IsOuttoEnd))
             {
                 GroupWrite(ref Qmax, wrt);
