@@ -125,6 +125,25 @@ namespace Tests
         }
 
         [Fact]
+        public void OpeningMethod12_AlphaFromKn_MemoRowsPerFaceAndDirection()
+        {
+            var c = Plan();
+            DocumentManager.Method_Qe = 1;
+            c.Check();
+            DocumentManager.Method_Qe = 0;
+            // 1階X：南面の無開口壁率 (1.82+3.64)/7.28 = 0.75 → αw = 0.25-0.2×0.75、Qe = αw×Qr
+            Assert.Equal(0.75, c.Kn[0, 0], 3);
+            Assert.Equal((0.25 - 0.2 * 0.75) * Area * 1.06, c.Qe[0].x, 3);
+            // 001 の方法(1-2)の読み取り：面の行は 外周長,有開口壁長,Kn、方向の行は4～6列が αw,Qr,Qe
+            var memo = c.ReportMemo_GeneSimple;
+            var rows = memo.Skip(memo.FindIndex(l => l.Contains("有開口壁の耐力（方法1-2）")) + 2).TakeWhile(l => l != "").ToList();
+            var south = rows.First(l => l.Substring(2, 1) == "南").Split(',');
+            Assert.Equal(new[] { 7.28, 1.82, 0.75 }, south.Skip(1).Take(3).Select(double.Parse));
+            var x = rows.First(l => l.Substring(2, 1) == "X").Split(',').Skip(4).Take(3).Select(double.Parse).ToArray();
+            Assert.Equal(c.Qe[0].x, x[0] * x[1], 1);
+        }
+
+        [Fact]
         public void Snow_HeavySnowRegion_AddsToQr()
         {
             DocumentManager.SnowDepth = 1.0f;
@@ -191,10 +210,12 @@ namespace Tests
         {
             var c = Plan(DocumentManager.CheckQrMethods.Precise, CheckModes.Precise);
             var memo = c.ReportMemo_Precise;
+            // 腰窓は隣の耐力壁で有効（見なし壁の組でも）
+            Assert.Equal(1.82 * 0.6, c.Qwo_precise[0].x, 3);
             Func<string, List<Tuple<int, string, List<string>>>> firstBlock = title => memo.Skip(memo.IndexOf(title) + 3).TakeWhile(l => !l.Contains("方向") && l != "")
                 .Select(l => Tuple.Create(1, "X", l.Split(',').ToList())).ToList();
             Assert.Equal(c.WallRows_precise[0, 0].Sum(r => r.Q), new WallStrength_precise(firstBlock("壁の耐力")).Sig_Qw, 2);
-            Assert.Equal(c.WallRows_precise[0, 0].Count(r => r.IsSolid), new WallList_Precise(firstBlock("壁リスト")).Info.Count);
+            Assert.Equal(c.WallRows_precise[0, 0].Count, new WallList_Precise(firstBlock("壁リスト")).Info.Count);
             var floor = memo.Skip(memo.IndexOf("偏心率と床仕様による低減係数") + 2).TakeWhile(l => l != "").ToList();
             Assert.Equal(2, new FloorStiffRatio_Average_Precise(floor).FloorStiffRatio_ave.Count);
         }

@@ -36,14 +36,14 @@ namespace RaltaTra.pre.LorbeVex.Data
         }
 
         /// <summary>
-        /// 組の中に耐力のある壁があるときだけ、組の開口の耐力を有効にする
+        /// 組の中に耐力のある壁か、隣の壁で有効になった開口があるときだけ、組の開口の耐力を有効にする
         /// </summary>
         public void SetOpeningsValid()
         {
             bool valid = false;
             foreach (VirtualWall wall in _walls)
             {
-                if (wall.IsSolidWall && wall.Fw_standard() > 0)
+                if ((wall.IsSolidWall && wall.Fw_standard() > 0) || (!wall.IsSolidWall && wall.IsOpeningStregthValid))
                 {
                     valid = true;
                     break;

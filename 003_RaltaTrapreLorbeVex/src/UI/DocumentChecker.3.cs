@@ -296,7 +296,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                     int e1 = d == X ? North : East, e2 = d == X ? South : West;
                     KnDirection[d, s] = KnList[e1, s] <= KnList[e2, s] ? e1 : e2;
                     Kn[d, s] = Math.Min(KnList[e1, s], KnList[e2, s]);
-                    Alpha_w[d, s] = 0.25;
+                    Alpha_w[d, s] = 0.25 - 0.2 * Kn[d, s];
                 }
             }
         }

@@ -272,7 +272,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                 {
                     WallRows[s, d] = MakeWallRows(s, d, _VirtualWalls_standard);
                     qw[d] = WallRows[s, d].Where(r => r.IsSolid).Sum(r => r.Q);
-                    qe[d] = DocumentManager.Method_Qe == 0 ? WallRows[s, d].Where(r => !r.IsSolid).Sum(r => r.Q) : Alpha_w[d, s] * qw[d];
+                    qe[d] = DocumentManager.Method_Qe == 0 ? WallRows[s, d].Where(r => !r.IsSolid).Sum(r => r.Q) : Alpha_w[d, s] * Qr_standard[s];
                     // 4分割法：側端部分の必要耐力と無開口壁の耐力
                     int[] edges = d == X ? new[] { North, South } : new[] { East, West };
                     double[] ratio = new double[2];

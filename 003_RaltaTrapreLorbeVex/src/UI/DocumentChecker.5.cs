@@ -355,12 +355,16 @@ namespace RaltaTra.pre.LorbeVex.UI
             if (DocumentManager.Method_Qe != 0)
             {
                 memo.Add("有開口壁の耐力（方法1-2）");
-                memo.Add("階,方向,外周長[m],無開口壁率Kn,α,Qw[kN],Qe[kN]");
+                memo.Add("階面/階方向,外周長[m],有開口壁長[m],無開口壁率Kn,αw,Qr[kN],Qe[kN]");
                 for (int s = 0; s < storyCount; s++)
                 {
+                    foreach (int e in new[] { North, South, East, West })
+                    {
+                        memo.Add(Row(StoryName(s) + EdgeNames[e], OutlineLength[e, s], TarekabeLength[e, s], KnList[e, s]));
+                    }
                     for (int d = X; d <= Y; d++)
                     {
-                        memo.Add(Row(s + 1, DirName(d), OutlineLength[KnDirection[d, s], s], Kn[d, s], Alpha_w[d, s], Qw[s][d], Qe[s][d]));
+                        memo.Add(Row(StoryName(s) + DirName(d), "", "", Kn[d, s], Alpha_w[d, s], Qr_standard[s], Qe[s][d]));
                     }
                 }
                 memo.Add("");
