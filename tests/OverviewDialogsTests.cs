@@ -26,7 +26,7 @@ namespace Tests
     }
 
     /// <summary>001: the overview's dialogs (degradation, Ai weights, precise findings) and what they hand on.</summary>
-    [Collection("Overview")]
+    [Collection("LorbeVexDocument")]
     public class OverviewDialogsTests : IClassFixture<DialogsFixture>
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
@@ -143,7 +143,7 @@ namespace Tests
     }
 
     /// <summary>001: the trial keeps the report menu off.</summary>
-    [Collection("Overview")]
+    [Collection("LorbeVexDocument")]
     public class TrialReportTests
     {
         [Fact]
