@@ -183,6 +183,8 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.dockPanel1.Theme = new Stubs.PlainDockTheme(this.dockPanel1);
 
             this.ShowDockContent();
+            // Mono ignores the auto-hide strip's Region: behind the docked windows it hides none of them.
+            foreach (Control c in this.dockPanel1.Controls) if (c is WeifenLuo.WinFormsUI.Docking.AutoHideStripBase) c.SendToBack();
 
             this.WindowState = FormWindowState.Maximized;
 

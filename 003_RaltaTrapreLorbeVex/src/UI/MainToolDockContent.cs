@@ -21,6 +21,8 @@ namespace RaltaTra.pre.LorbeVex.UI {
 		public MainToolDockContent() {
 			InitializeComponent();
 			dockPanel1.Theme = new Stubs.PlainDockTheme(dockPanel1);
+			// Mono ignores the auto-hide strip's Region: behind the docked windows it hides none of them.
+			foreach (Control c in dockPanel1.Controls) if (c is AutoHideStripBase) c.SendToBack();
 			// ドッキング表示用のコンテンツを作成
 			ShowDockContent();
 		}
