@@ -192,6 +192,8 @@ namespace Tests
         {
             Create(new BraceTool(), NewBrace(0, 0, 910, 0));
             Create(new StreetTool(), new StreetData(SlopeTypes.Vertical, new List<Point2D> { P(910, 0), P(910, 0) }));
+            var window = new Window(F(0, 2730), F(910, 2730), WindowType.KoshiMado);
+            Create(new WindowTool(), window);
             using (var bmp = new Bitmap(200, 160))
             using (var g = Graphics.FromImage(bmp))
             {
@@ -203,6 +205,7 @@ namespace Tests
                     for (int y = 0; y < bmp.Height && !drawn; y++)
                         drawn = bmp.GetPixel(x, y).ToArgb() != Color.White.ToArgb();
                 Assert.True(drawn);
+                Assert.Equal(910, window.Width, 1);   // drawing leaves the window's ends where they are
             }
         }
     }

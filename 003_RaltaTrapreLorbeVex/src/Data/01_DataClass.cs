@@ -56,8 +56,8 @@ namespace RaltaTra.pre.LorbeVex.Data {
 		// view依存Drawメソッド
 		public override void Draw( Graphics g, CadView view ) {
 			// 始点、終点の取得
-			Geometry.PointF2D startP = GetPoint( 0 );
-			Geometry.PointF2D endP = GetPoint( 1 );
+			Geometry.PointF2D startP = new Geometry.PointF2D( GetPoint( 0 ) );
+			Geometry.PointF2D endP = new Geometry.PointF2D( GetPoint( 1 ) );
 
 			// ベクトルの計算と正規化
 			float dx = endP.x - startP.x;
@@ -221,8 +221,8 @@ namespace RaltaTra.pre.LorbeVex.Data {
 		} //---
 		private void draw_default( Graphics g, double scale, int ox, int oy, Pen pen ) {
 			// 始点、終点の取得
-			Geometry.PointF2D startP = GetPoint( 0 );
-			Geometry.PointF2D endP = GetPoint( 1 );
+			Geometry.PointF2D startP = new Geometry.PointF2D( GetPoint( 0 ) );
+			Geometry.PointF2D endP = new Geometry.PointF2D( GetPoint( 1 ) );
 
 			// ベクトルの計算と正規化
 			float dx = endP.x - startP.x;
