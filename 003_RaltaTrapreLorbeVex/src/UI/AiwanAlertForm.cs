@@ -48,6 +48,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.grade1RadioButton.AutoSize = true;
             this.grade1RadioButton.Location = new System.Drawing.Point(20, 66);
             this.grade1RadioButton.Name = "grade1RadioButton";
+            this.grade1RadioButton.Size = new System.Drawing.Size(59, 16);
             this.grade1RadioButton.TabIndex = 1;
             this.grade1RadioButton.Text = "基礎Ⅰ";
             // 
@@ -56,6 +57,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.grade2RadioButton.AutoSize = true;
             this.grade2RadioButton.Location = new System.Drawing.Point(120, 66);
             this.grade2RadioButton.Name = "grade2RadioButton";
+            this.grade2RadioButton.Size = new System.Drawing.Size(59, 16);
             this.grade2RadioButton.TabIndex = 2;
             this.grade2RadioButton.Text = "基礎Ⅱ";
             // 
@@ -65,6 +67,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.grade3RadioButton.Checked = true;
             this.grade3RadioButton.Location = new System.Drawing.Point(220, 66);
             this.grade3RadioButton.Name = "grade3RadioButton";
+            this.grade3RadioButton.Size = new System.Drawing.Size(59, 16);
             this.grade3RadioButton.TabIndex = 3;
             this.grade3RadioButton.TabStop = true;
             this.grade3RadioButton.Text = "基礎Ⅲ";

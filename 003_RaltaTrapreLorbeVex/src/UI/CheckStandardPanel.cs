@@ -47,6 +47,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.simpleRadioButton.AutoSize = true;
             this.simpleRadioButton.Location = new System.Drawing.Point(6, 4);
             this.simpleRadioButton.Name = "simpleRadioButton";
+            this.simpleRadioButton.Size = new System.Drawing.Size(71, 16);
             this.simpleRadioButton.TabIndex = 0;
             this.simpleRadioButton.Text = "簡易計算";
             this.simpleRadioButton.CheckedChanged += new System.EventHandler(this.radioButton_CheckedChanged);
@@ -57,6 +58,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.preciseRadioButton.Checked = true;
             this.preciseRadioButton.Location = new System.Drawing.Point(100, 4);
             this.preciseRadioButton.Name = "preciseRadioButton";
+            this.preciseRadioButton.Size = new System.Drawing.Size(71, 16);
             this.preciseRadioButton.TabIndex = 1;
             this.preciseRadioButton.TabStop = true;
             this.preciseRadioButton.Text = "詳細計算";

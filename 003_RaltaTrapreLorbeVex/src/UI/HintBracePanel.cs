@@ -114,6 +114,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.rightRadioButton.AutoSize = true;
             this.rightRadioButton.Location = new System.Drawing.Point(6, 70);
             this.rightRadioButton.Name = "rightRadioButton";
+            this.rightRadioButton.Size = new System.Drawing.Size(71, 16);
             this.rightRadioButton.TabIndex = 2;
             this.rightRadioButton.Text = "右上がり";
             // 
@@ -122,6 +123,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.leftRadioButton.AutoSize = true;
             this.leftRadioButton.Location = new System.Drawing.Point(90, 70);
             this.leftRadioButton.Name = "leftRadioButton";
+            this.leftRadioButton.Size = new System.Drawing.Size(71, 16);
             this.leftRadioButton.TabIndex = 3;
             this.leftRadioButton.Text = "左上がり";
             // 
@@ -130,6 +132,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.crossRadioButton.AutoSize = true;
             this.crossRadioButton.Location = new System.Drawing.Point(174, 70);
             this.crossRadioButton.Name = "crossRadioButton";
+            this.crossRadioButton.Size = new System.Drawing.Size(83, 16);
             this.crossRadioButton.TabIndex = 4;
             this.crossRadioButton.Text = "たすき掛け";
             // 

@@ -68,6 +68,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.horizontalRadioButton.Checked = true;
             this.horizontalRadioButton.Location = new System.Drawing.Point(6, 54);
             this.horizontalRadioButton.Name = "horizontalRadioButton";
+            this.horizontalRadioButton.Size = new System.Drawing.Size(35, 16);
             this.horizontalRadioButton.TabIndex = 1;
             this.horizontalRadioButton.TabStop = true;
             this.horizontalRadioButton.Text = "横";
@@ -77,6 +78,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.verticalRadioButton.AutoSize = true;
             this.verticalRadioButton.Location = new System.Drawing.Point(70, 54);
             this.verticalRadioButton.Name = "verticalRadioButton";
+            this.verticalRadioButton.Size = new System.Drawing.Size(35, 16);
             this.verticalRadioButton.TabIndex = 2;
             this.verticalRadioButton.Text = "縦";
             // 
@@ -85,6 +87,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.diagonalRadioButton.AutoSize = true;
             this.diagonalRadioButton.Location = new System.Drawing.Point(134, 54);
             this.diagonalRadioButton.Name = "diagonalRadioButton";
+            this.diagonalRadioButton.Size = new System.Drawing.Size(47, 16);
             this.diagonalRadioButton.TabIndex = 3;
             this.diagonalRadioButton.Text = "斜め";
             // 

@@ -137,6 +137,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.rightRadioButton.AutoSize = true;
             this.rightRadioButton.Location = new System.Drawing.Point(8, 18);
             this.rightRadioButton.Name = "rightRadioButton";
+            this.rightRadioButton.Size = new System.Drawing.Size(35, 16);
             this.rightRadioButton.TabIndex = 0;
             this.rightRadioButton.Text = "右";
             // 
@@ -145,6 +146,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.leftRadioButton.AutoSize = true;
             this.leftRadioButton.Location = new System.Drawing.Point(80, 18);
             this.leftRadioButton.Name = "leftRadioButton";
+            this.leftRadioButton.Size = new System.Drawing.Size(35, 16);
             this.leftRadioButton.TabIndex = 1;
             this.leftRadioButton.Text = "左";
             // 

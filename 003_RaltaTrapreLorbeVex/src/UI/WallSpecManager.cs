@@ -265,6 +265,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.boardRadioButton.Checked = true;
             this.boardRadioButton.Location = new System.Drawing.Point(12, 12);
             this.boardRadioButton.Name = "boardRadioButton";
+            this.boardRadioButton.Size = new System.Drawing.Size(47, 16);
             this.boardRadioButton.TabIndex = 0;
             this.boardRadioButton.TabStop = true;
             this.boardRadioButton.Text = "面材";
@@ -275,6 +276,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             this.braceRadioButton.AutoSize = true;
             this.braceRadioButton.Location = new System.Drawing.Point(80, 12);
             this.braceRadioButton.Name = "braceRadioButton";
+            this.braceRadioButton.Size = new System.Drawing.Size(59, 16);
             this.braceRadioButton.TabIndex = 1;
             this.braceRadioButton.Text = "筋かい";
             // 
