@@ -93,7 +93,7 @@ namespace RaltaTra.pre
         private void bt_Print_Click(object sender, EventArgs e)
         {
             HouseOverviewForm.instance.report_.Work_Print(hasCosts);
-            tb_Log.AppendText("印刷しました。\r\n");
+            tb_Log.AppendText("印刷の処理を終了しました。\r\n");
         }
 
         private void bt_Close_Click(object sender, EventArgs e)
