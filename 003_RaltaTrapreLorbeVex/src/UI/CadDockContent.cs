@@ -27,6 +27,15 @@ namespace RaltaTra.pre.LorbeVex.UI
       }
     }
 
+    /// <summary>
+    /// Mono's Refresh repaints the direct children only; the canvas sits inside the CAD panel.
+    /// </summary>
+    public override void Refresh()
+    {
+      base.Refresh();
+      _cadPanel.Refresh();
+    }
+
     /// <summary> 
     /// 使用中のリソースをすべてクリーンアップします。
     /// </summary>

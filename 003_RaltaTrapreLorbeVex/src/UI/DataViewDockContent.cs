@@ -16,6 +16,8 @@ namespace RaltaTra.pre.LorbeVex.UI
         {
             InitializeComponent();
             this.dockPanel1.Theme = new Stubs.PlainDockTheme(this.dockPanel1);
+            // Mono ignores the auto-hide strip's Region: behind the docked windows it hides none of them.
+            foreach (Control c in this.dockPanel1.Controls) if (c is AutoHideStripBase) c.SendToBack();
             ShowDockContent();
         }
 
