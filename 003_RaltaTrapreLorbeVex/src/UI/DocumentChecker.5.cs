@@ -415,10 +415,11 @@ namespace RaltaTra.pre.LorbeVex.UI
                 for (int d = X; d <= Y; d++)
                 {
                     memo.Add(StoryName(s) + DirName(d) + "方向");
-                    memo.Add("壁番号,K[kN],位置[mm],K×位置");
+                    memo.Add("壁番号,位置[m],K[kN],K×位置,K×(位置-剛心)^2");
                     List<WallRow> solid = rows[s, d].Where(r => r.IsSolid).ToList();
-                    foreach (WallRow r in solid) { memo.Add(Row(WallNumber(r.Wall), r.Q, r.Position, r.Q * r.Position)); }
-                    memo.Add(Row("合計", "", solid.Sum(r => r.Q), solid.Sum(r => r.Q * r.Position), d == X ? st[s].y : st[s].x));
+                    double c = (d == X ? st[s].y : st[s].x) / 1000;
+                    foreach (WallRow r in solid) { memo.Add(Row(WallNumber(r.Wall), r.Position / 1000, r.Q, r.Q * r.Position / 1000, r.Q * Math.Pow(r.Position / 1000 - c, 2))); }
+                    memo.Add(Row("合計", "", solid.Sum(r => r.Q), solid.Sum(r => r.Q * r.Position / 1000), c, solid.Sum(r => r.Q * Math.Pow(r.Position / 1000 - c, 2))));
                 }
             }
             memo.Add("");

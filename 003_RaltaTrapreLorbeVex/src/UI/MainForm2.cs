@@ -1551,7 +1551,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             for (int i = 0; i < bitmapList.Count; i++)
 			{
                 var fileName = _filePath + "/平面図_" + i.ToString() + ".png";
-                bitmapList[i].Save(fileName, ImageFormat.Png);
+                bitmapList[i].Save(fileName.Replace('\\', System.IO.Path.DirectorySeparatorChar), ImageFormat.Png);
                 bitmapList[i].Dispose();
             }
         }
