@@ -256,7 +256,7 @@ namespace RaltaTra.pre.LorbeVex.UI {
                 }
             }
 
-            if (_pointedData != null && _pointedData.Story == ShownStory) {
+            if (_pointedData != null && _pointedData.Story == ShownStory && Document.Instance.IndexOf(_pointedData) >= 0) {
                 _pointedData.DrawHighlight(g, scale, ox, oy);
             }
 
