@@ -123,6 +123,19 @@ namespace Tests
 
         TreeGridView Tree { get { return Find<TreeGridView>(form).Single(); } }
 
+        // Mono ignores the auto-hide strip's Region: it must lie behind the docked windows of each panel.
+        [Fact]
+        public void DockedWindowsLieAboveTheAutoHideStrip()
+        {
+            var panels = Find<WeifenLuo.WinFormsUI.Docking.DockPanel>(form).ToList();
+            Assert.Equal(3, panels.Count);
+            foreach (var panel in panels)
+            {
+                var strip = panel.Controls.OfType<WeifenLuo.WinFormsUI.Docking.AutoHideStripBase>().Single();
+                Assert.Equal(panel.Controls.Count - 1, panel.Controls.GetChildIndex(strip));
+            }
+        }
+
         [Fact]
         public void EachToolShowsItsHintPanelAndDrawsIntoDocumentAndDataList()
         {
