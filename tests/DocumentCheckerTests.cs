@@ -193,6 +193,32 @@ namespace Tests
         }
 
         [Fact]
+        public void Eccentricity_NoTorsionalStiffness_BraceOnAnotherLineRaisesStrength()
+        {
+            // 8190×5460、間仕切り x=5460。面材は南(X)と西(Y)の一通りずつ：ねじり剛性0で偏心 → 低減係数0
+            var doc = new Document { StoryCount = 2 };
+            DocumentManager.CheckMode = CheckModes.Standard;
+            DocumentManager.CheckMethod = DocumentManager.CheckQrMethods.Precise;
+            DocumentManager.Method_Qe = 0;
+            DocumentManager.SlabGrade = 0;
+            for (int s = 0; s < 2; s++) { doc.Add(new Outline(s, new[] { F(0, 0), F(8190, 0), F(8190, 5460), F(0, 5460) })); }
+            doc.Add(new InternalWall(0, F(5460, 0), F(5460, 5460)));
+            Wall(doc, 0, 0, 0, 1820, 0);
+            Wall(doc, 0, 0, 0, 0, 1820);
+            var dm = new DocumentManager();
+            Func<Point2D> check = () => { dm.Check(DocumentData.DataClasses.Existing); return dm.ExistingChecker.edQu_standard[0]; };
+            var before = check();
+            Assert.Equal(new[] { 0.0, 0.0 }, new[] { before.x, before.y });
+            // 間仕切りに筋かい(Y)：X も Y も下がらない
+            doc.Add(new Brace(0, F(5460, 0), F(5460, 1820), "筋かい") { Spec = new BraceSpec("B", "筋かい", 1, "B", System.Drawing.Color.Red, 1.5, 100, 1.5, 1, 1, 10000) });
+            var braced = check();
+            Assert.True(braced.x > 0 && braced.y > 0);
+            // 北に面材(X)：X は上がる
+            Wall(doc, 0, 0, 5460, 1820, 5460);
+            Assert.True(check().x > braced.x);
+        }
+
+        [Fact]
         public void PreciseMethod_AiDistribution()
         {
             var c = Plan(DocumentManager.CheckQrMethods.AI, CheckModes.Precise);

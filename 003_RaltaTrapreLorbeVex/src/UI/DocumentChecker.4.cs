@@ -224,6 +224,7 @@ namespace RaltaTra.pre.LorbeVex.UI
         public static double EKflByRe(double re, int slabGrade)
         {
             if (re < 0.15) { return 1.0; }
+            if (double.IsPositiveInfinity(re)) { return 0; }
             double f = 1 / (3.3 * re + 0.5);
             double value = f;
             if (re >= 0.3)
@@ -325,8 +326,8 @@ namespace RaltaTra.pre.LorbeVex.UI
             double kr = xs.Sum(r => r.Q * Math.Pow((r.Position - sy) / 1000, 2)) + ys.Sum(r => r.Q * Math.Pow((r.Position - sx) / 1000, 2));
             e[s] = new Point2D(Math.Abs(sx - g[s].x) / 1000, Math.Abs(sy - g[s].y) / 1000);
             re[s] = new Point2D(kx > 0 ? Math.Sqrt(kr / kx) : 0, ky > 0 ? Math.Sqrt(kr / ky) : 0);
-            // X方向の偏心率はY方向の偏心距離による
-            Re[s] = new Point2D(re[s].x > 0 ? e[s].y / re[s].x : 0, re[s].y > 0 ? e[s].x / re[s].y : 0);
+            // X方向の偏心率はY方向の偏心距離による。ねじり剛性がない(re=0)のに偏心していれば無限大
+            Re[s] = new Point2D(re[s].x > 0 ? e[s].y / re[s].x : e[s].y > 0 ? double.PositiveInfinity : 0, re[s].y > 0 ? e[s].x / re[s].y : e[s].x > 0 ? double.PositiveInfinity : 0);
         }
     }
 }
