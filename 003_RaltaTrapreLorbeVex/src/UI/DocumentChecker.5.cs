@@ -427,8 +427,8 @@ namespace RaltaTra.pre.LorbeVex.UI
             memo.Add("階方向,剛心[m],重心[m],偏心距離e[m],弾力半径re[m],偏心率Re");
             for (int s = 0; s < storyCount; s++)
             {
-                memo.Add(Row(StoryName(s) + "X方向", st[s].x / 1000, g[s].x / 1000, e[s].x, re[s].x, Re[s].x));
-                memo.Add(Row(StoryName(s) + "Y方向", st[s].y / 1000, g[s].y / 1000, e[s].y, re[s].y, Re[s].y));
+                memo.Add(Row(StoryName(s) + "X方向", st[s].y / 1000, g[s].y / 1000, e[s].y, re[s].x, Re[s].x));
+                memo.Add(Row(StoryName(s) + "Y方向", st[s].x / 1000, g[s].x / 1000, e[s].x, re[s].y, Re[s].y));
             }
             memo.Add("");
             memo.Add("偏心率と床仕様による低減係数");
