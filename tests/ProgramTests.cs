@@ -72,6 +72,8 @@ namespace Tests
             Directory.CreateDirectory(dir);
             Program.userTypeNo = 0;
             Call("SetWorkURL", dir);
+            // the backup file as the open/save dialogs name it, so that they recognise it
+            Assert.Equal(Path.Combine(dir, "達人Backup.txml"), typeof(HouseOverviewForm).GetField("backupPath", Any).GetValue(f));
             Call("NewData_NoCheck");
             f.navigation.cb_CalcMethod.SelectedIndex = 0;
             f.tbx_ArchName.Text = "試験邸";

@@ -661,6 +661,8 @@ namespace RaltaTra.pre
                 backupPath = !IsJBDP ? string.Format(@"{0}\達人Backup.txml", workURL) : string.Format(@"{0}\達人診断R1Backup.kxml", workURL);
             else
                 backupPath = string.Format(@"{0}\達人Backup.fxml", workURL);
+            // 開く・名前を付けて保存で選ばれたファイル名と比べるため、このシステムの区切り文字にする
+            backupPath = Path.GetFullPath(backupPath);
 
             // An empty backup file is created so the path exists before the first save on close.
             if (!File.Exists(backupPath))
@@ -687,6 +689,8 @@ namespace RaltaTra.pre
                 backupPath = !IsJBDP ? string.Format(@"{0}\達人Backup.txml", workURL) : string.Format(@"{0}\達人診断R1Backup.kxml", workURL);
             else
                 backupPath = string.Format(@"{0}\達人Backup.fxml", workURL);
+            // 開く・名前を付けて保存で選ばれたファイル名と比べるため、このシステムの区切り文字にする
+            backupPath = Path.GetFullPath(backupPath);
 
             if (!File.Exists(backupPath))
                 File.CreateText(backupPath).Dispose();
