@@ -235,7 +235,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                     case 2: value = re < 0.45 ? (3.6 - 6 * re) / 1.8 * f : 0.5 * f; break;
                 }
             }
-            return Math.Min(1.0, value);
+            return Math.Max(0, Math.Min(1.0, value));
         }
 
         private double SoftFactor { get { return DocumentManager.SoftGroundFactor; } }
