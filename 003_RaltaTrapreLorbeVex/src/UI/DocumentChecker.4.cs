@@ -98,22 +98,6 @@ namespace RaltaTra.pre.LorbeVex.UI
         }
 
         /// <summary>
-        /// 見なし壁の壁基準耐力(kN/m)：無開口壁は連続600mm以上、開口は隣に耐力壁があるとき
-        /// </summary>
-        private double FwOf(VirtualWall wall)
-        {
-            if (wall.IsSolidWall)
-            {
-                return wall.IsBoardValid ? wall.WallComposition.Strength(10, InvalidateExistingOnly) : 0;
-            }
-            if (wall.IsTarekabe && wall.IsOpeningStregthValid)
-            {
-                return wall.opening.Walls.Strength(10, InvalidateExistingOnly);
-            }
-            return 0;
-        }
-
-        /// <summary>
         /// 接合部低減係数Kj
         /// </summary>
         public static double JointFactor(double fw, int joint, int foundation, bool isTopStory)
@@ -169,7 +153,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                 foreach (VirtualWall wall in virtualWalls[axis][s].SelectMany(w => w))
                 {
                     double length = wall.EffectiveLength()[d] / 1000;
-                    double fw = FwOf(wall);
+                    double fw = wall.Fw_standard();
                     if (length <= 0 || fw <= 0) { continue; }
                     WallRow row = new WallRow { Wall = wall, Fw = fw, L = length, IsSolid = wall.IsSolidWall };
                     row.Position = axis == d ? wall.Position() : (d == X ? wall.CenterPoint.y : wall.CenterPoint.x);

@@ -228,10 +228,10 @@ namespace RaltaTra.pre.LorbeVex.UI
             {
                 memo.Add(StoryName(s));
                 memo.Add("壁番号,壁構成,始点x,始点y,終点x,終点y,柱1,柱2,基礎,Fw,Sw,Kj1,Kj2,Lx,Ly,Ls1,Ls2,向き,角度");
-                foreach (VirtualWall wall in walls[Diagonal][s].SelectMany(w => w).Where(w => FwOf(w) > 0))
+                foreach (VirtualWall wall in walls[Diagonal][s].SelectMany(w => w).Where(w => w.Fw_standard() > 0))
                 {
                     Point2D length = 0.001 * wall.EffectiveLength();
-                    double fw = FwOf(wall);
+                    double fw = wall.Fw_standard();
                     double rigidity = Enumerable.Range(0, wall.WallComposition.Count).Sum(j => wall.WallComposition[j].ModifiedRigidity(InvalidateExistingOnly));
                     double kj = wall.IsSolidWall ? JointFactor(fw, JointGradeOf(wall), FoundationOf(wall), s == Document.Instance.StoryCount - 1) : 1;
                     memo.Add(Row(WallNumber(wall), wall.Number + 1, F(wall.StartPoint.x, 1), F(wall.StartPoint.y, 1), F(wall.EndPoint.x, 1), F(wall.EndPoint.y, 1),

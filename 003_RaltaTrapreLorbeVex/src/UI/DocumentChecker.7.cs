@@ -150,9 +150,9 @@ namespace RaltaTra.pre.LorbeVex.UI
                 {
                     memo.Add(StoryName(s) + (axis == Diagonal ? "斜め" : DirName(axis)) + "方向");
                     memo.Add("壁番号,壁構成,Sx[mm],Sy[mm],Ex[mm],Ey[mm],柱1,柱2,開口番号,基礎,Fw,Sw,Kj1,Kj2,dKw,Ko,修正Fw1,修正Fw2,修正Sw1,修正Sw2,Lx,Ly,Lsx,Lsy,方向,角度,開口,Fw2,Sw2,Kj2_1,Kj2_2");
-                    foreach (VirtualWall wall in walls[axis][s].SelectMany(w => w).Where(w => FwOf(w) > 0))
+                    foreach (VirtualWall wall in walls[axis][s].SelectMany(w => w).Where(w => w.Fw_standard() > 0))
                     {
-                        double fw = FwOf(wall), sw = Rigidity(wall);
+                        double fw = wall.Fw_standard(), sw = Rigidity(wall);
                         double kj = wall.IsSolidWall ? JointFactor(fw, JointGradeOf(wall), FoundationOf(wall), s == storyCount - 1) : 1;
                         Point2D length = 0.001 * wall.EffectiveLength();
                         bool[] effective = wall.IsEffective();
@@ -177,7 +177,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                     {
                         memo.Add(Row(WallNumber(wall), Window.WindowTypeString(wall.opening.WindowType), F(wall.StartPoint.x, 1), F(wall.StartPoint.y, 1),
                             F(wall.EndPoint.x, 1), F(wall.EndPoint.y, 1), PillarNumber(wall.SPillar), PillarNumber(wall.EPillar), wall.opening.FoundationGrade + 1,
-                            FwOf(wall), Rigidity(wall), wall.IsOpeningStregthValid ? "有効" : ""));
+                            wall.Fw_standard(), Rigidity(wall), wall.IsOpeningStregthValid ? "有効" : ""));
                     }
                 }
             }
