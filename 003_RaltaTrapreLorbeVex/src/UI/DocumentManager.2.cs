@@ -245,15 +245,8 @@ namespace RaltaTra.pre.LorbeVex.UI {
             }
 
             // 柱のない端部
-            foreach (List<BearingWall> walls in ActiveChecker.WallsPillarLess.Where(l => l != null)) {
-                foreach (BearingWall wall in walls.Where(w => w.Story == ShownStory)) {
-                    wall.DrawPillarLess(g, scale, ox, oy);
-                }
-            }
-            foreach (List<Window> windows in ActiveChecker.WindowsPillarLess.Where(l => l != null)) {
-                foreach (Window window in windows.Where(w => w.Story == ShownStory)) {
-                    window.DrawPillarLess(g, scale, ox, oy);
-                }
+            foreach (SegmentData data in PillarLessData(ActiveChecker).Where(d => d.Story == ShownStory)) {
+                data.DrawPillarLess(g, scale, ox, oy);
             }
 
             if (_pointedData != null && _pointedData.Story == ShownStory && Document.Instance.IndexOf(_pointedData) >= 0) {
@@ -696,19 +689,16 @@ namespace RaltaTra.pre.LorbeVex.UI {
         /// 端部に柱のない耐力壁・窓の一覧（階・種類・座標）
         /// </summary>
         public List<string> CheckPillarLessItem() {
-            List<string> items = new List<string>();
-            DocumentChecker checker = ActiveChecker;
-            foreach (List<BearingWall> walls in checker.WallsPillarLess.Where(l => l != null)) {
-                foreach (BearingWall wall in walls) {
-                    items.Add(PillarLessItem(wall));
-                }
-            }
-            foreach (List<Window> windows in checker.WindowsPillarLess.Where(l => l != null)) {
-                foreach (Window window in windows) {
-                    items.Add(PillarLessItem(window));
-                }
-            }
-            return items;
+            return PillarLessData(ActiveChecker).Select(PillarLessItem).ToList();
+        }
+
+        /// <summary>
+        /// 診断で見つかった、端部に柱のない耐力壁、続いて窓（診断前は空）
+        /// </summary>
+        private static IEnumerable<SegmentData> PillarLessData(DocumentChecker checker) {
+            IEnumerable<SegmentData> walls = checker.WallsPillarLess.Where(l => l != null).SelectMany(l => l);
+            IEnumerable<SegmentData> windows = checker.WindowsPillarLess.Where(l => l != null).SelectMany(l => l);
+            return walls.Concat(windows);
         }
 
         private static string PillarLessItem(SegmentData data) {
