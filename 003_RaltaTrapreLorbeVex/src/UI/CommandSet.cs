@@ -11,30 +11,11 @@ namespace RaltaTra.pre.LorbeVex.UI
     {
         private List<Command> _commands = new List<Command>();
 
-        public CommandSet()
-        {
-        }
-
-        public CommandSet(string name)
-        {
-            Name = name;
-        }
-
         public string Name { get; set; }
-
-        public int Count
-        {
-            get { return _commands.Count; }
-        }
 
         public void AddCommands(params Command[] commands)
         {
             _commands.AddRange(commands);
-            // The step is named after its first command unless a name was given.
-            if (string.IsNullOrEmpty(Name) && _commands.Count > 0)
-            {
-                Name = _commands[0].Name;
-            }
         }
 
         public void Undo()
