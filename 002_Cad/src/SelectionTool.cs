@@ -49,12 +49,6 @@ namespace Cad
             }
         }
 
-        public override Glyph Dummy
-        {
-            get { return null; }
-            set { ; }
-        }
-
         /// <summary>
         /// The clone starts with no clicked points; only the mode is copied.
         /// </summary>
