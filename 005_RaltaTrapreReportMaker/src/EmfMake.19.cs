@@ -332,6 +332,7 @@ namespace RaltaTra.pre.ReportMaker
             using (var wpen = new Pen(Color.Black, 0.5f))
             using (var f = new Font("Times New Roman", 8))
             using (var sf = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Far })
+            using (var sfJoint = new StringFormat { LineAlignment = StringAlignment.Far })
             {
                 foreach (int st in Enumerable.Range(1, Story))
                 {
@@ -359,7 +360,7 @@ namespace RaltaTra.pre.ReportMaker
                     foreach (var p in on)
                     {
                         emfg.DrawString($"N={p.N:f2}", f, Brushes.Black, X(p.Pos), yt - 2, sf);
-                        emfg.DrawString(p.Joint[0], f, Brushes.Black, X(p.Pos) + 2, yb - 2, new StringFormat { LineAlignment = StringAlignment.Far });
+                        emfg.DrawString(p.Joint[0], f, Brushes.Black, X(p.Pos) + 2, yb - 2, sfJoint);
                     }
                 }
             }
