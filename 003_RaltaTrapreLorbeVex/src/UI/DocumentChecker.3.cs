@@ -148,28 +148,13 @@ namespace RaltaTra.pre.LorbeVex.UI
         /// <summary>
         /// 多角形を半平面で切り取った面積(m2)。side：North=y≧level、South=y≦level、East=x≧level、West=x≦level
         /// </summary>
-        public static double ClipArea(IList<PointF2D> points, int side, double level)
+        public static double ClipArea(Polygon2D polygon, int side, double level)
         {
-            Func<PointF2D, double> f = p => side == North ? p.y - level : side == South ? level - p.y : side == East ? p.x - level : level - p.x;
-            List<Point2D> clipped = new List<Point2D>();
-            for (int i = 0; i < points.Count; i++)
-            {
-                PointF2D a = points[i], b = points[(i + 1) % points.Count];
-                double fa = f(a), fb = f(b);
-                if (fa >= 0) { clipped.Add(new Point2D(a)); }
-                if ((fa >= 0) != (fb >= 0))
-                {
-                    double r = fa / (fa - fb);
-                    clipped.Add(new Point2D(a.x + r * (b.x - a.x), a.y + r * (b.y - a.y)));
-                }
-            }
-            double area = 0;
-            for (int i = 0; i < clipped.Count; i++)
-            {
-                Point2D p = clipped[i], q = clipped[(i + 1) % clipped.Count];
-                area += p.x * q.y - q.x * p.y;
-            }
-            return Math.Abs(area) / 2 / 1000000;
+            Polygon2D part = side == North ? polygon.horizontalCut(level, "above")
+                : side == South ? polygon.horizontalCut(level, "below")
+                : side == East ? polygon.verticalCut(level, "right")
+                : polygon.verticalCut(level, "left");
+            return part == null ? 0 : part.area() / 1000000;
         }
 
         private static double FloorsArea(List<Floor> floors)
@@ -218,9 +203,9 @@ namespace RaltaTra.pre.LorbeVex.UI
                 _shortSideLength[s] = DocumentManager.FindShortSideLengthByAutomatic ? ShortSideLength_auto[s] : DocumentManager.ShortSideLength[s];
                 for (int e = 0; e < 4; e++)
                 {
-                    edgeArea[e, s, 0] = ClipArea(outline.Points, e, _edgeLine[e, s]);
-                    edgeRoofArea[e, s, 0] = s == storyCount - 1 || _roofs[s + 1] == null ? 0 : _roofs[s + 1].Sum(f => ClipArea(f.Points, e, _edgeLine[e, s]));
-                    edgeBalconyArea[e, s, 0] = _cantiBalcony[s].Sum(f => ClipArea(f.Points, e, _edgeLine[e, s]));
+                    edgeArea[e, s, 0] = ClipArea(outline.Polygon2D, e, _edgeLine[e, s]);
+                    edgeRoofArea[e, s, 0] = s == storyCount - 1 || _roofs[s + 1] == null ? 0 : _roofs[s + 1].Sum(f => ClipArea(f.Polygon2D, e, _edgeLine[e, s]));
+                    edgeBalconyArea[e, s, 0] = _cantiBalcony[s].Sum(f => ClipArea(f.Polygon2D, e, _edgeLine[e, s]));
                     edgeAtticArea[e, s, 0] = edgeArea[e, s, 0] * DocumentManager.AtticStoreRoomRatio[s] * DocumentManager.AtticStoreRoomHeight[s] / 2.1;
                     edgeAreaForQr[e, s] = edgeArea[e, s, 0] + edgeAtticArea[e, s, 0] + 0.4 * edgeBalconyArea[e, s, 0];
                     // 領域の階数：側端部分に上階の床があれば、その階までを数える
@@ -228,7 +213,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                     for (int u = s + 1; u < storyCount; u++)
                     {
                         Outline upper = Document.Instance.GetOutlineOnStory(u);
-                        if (upper == null || ClipArea(upper.Points, e, _edgeLine[e, s]) <= 0) { break; }
+                        if (upper == null || ClipArea(upper.Polygon2D, e, _edgeLine[e, s]) <= 0) { break; }
                         edgeStories[e, s] = u + 1;
                     }
                 }
