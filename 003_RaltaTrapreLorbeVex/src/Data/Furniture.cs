@@ -45,17 +45,6 @@ namespace RaltaTra.pre.LorbeVex.Data
 
         public override void Draw(System.Drawing.Graphics g, CadView view)
         {
-            // n stops at the first limit the height does not exceed, and it is capped at the last
-            // colour index.
-            int n = 0;
-            for (; n < faceColors.Length - 1; n++)
-            {
-                if (height <= heightBorders[n])
-                {
-                    break;
-                }
-            }
-
             Point p0 = view.RealToClient(GetPoint(0));
             Point p1 = view.RealToClient(GetPoint(1));
             int cx = Math.Min(p0.X, p1.X);
@@ -66,7 +55,7 @@ namespace RaltaTra.pre.LorbeVex.Data
             // negative width or height.
             Rectangle rect = new Rectangle(cx, cy, width, rectHeight);
             Pen pen = new Pen(Selected ? DocumentData.SelectionLineColor : Color.Blue, 1f);
-            Brush brush = new SolidBrush(Selected ? DocumentData.SelectionFaceColor : faceColors[n]);
+            Brush brush = new SolidBrush(Selected ? DocumentData.SelectionFaceColor : faceColors[ColorIndex()]);
             g.FillRectangle(brush, rect);
             g.DrawRectangle(pen, rect);
         }
@@ -109,6 +98,10 @@ namespace RaltaTra.pre.LorbeVex.Data
             return furniture;
         }
 
+        /// <summary>
+        /// n stops at the first limit the height does not exceed, and it is capped at the last
+        /// colour index.
+        /// </summary>
         private int ColorIndex()
         {
             int n = 0;
