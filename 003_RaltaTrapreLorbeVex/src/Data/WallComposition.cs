@@ -86,6 +86,19 @@ namespace RaltaTra.pre.LorbeVex.Data
             return Math.Min(max, sum);
         }
 
+        /// <summary>
+        /// 剛性：各壁の剛性(ModifiedRigidity)の和。耐力と違い頭打ちはない。
+        /// </summary>
+        public double Rigidity(bool InvalidateExistingOnly)
+        {
+            double sum = 0;
+            foreach (BearingWall wall in _walls)
+            {
+                sum += wall.ModifiedRigidity(InvalidateExistingOnly);
+            }
+            return sum;
+        }
+
         public bool Match(VirtualWall wall)
         {
             return Match(wall.WallComposition);

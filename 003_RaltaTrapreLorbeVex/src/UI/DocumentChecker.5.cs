@@ -232,7 +232,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                 {
                     Point2D length = 0.001 * wall.EffectiveLength();
                     double fw = wall.Fw_standard();
-                    double rigidity = Enumerable.Range(0, wall.WallComposition.Count).Sum(j => wall.WallComposition[j].ModifiedRigidity(InvalidateExistingOnly));
+                    double rigidity = wall.WallComposition.Rigidity(InvalidateExistingOnly);
                     double kj = wall.IsSolidWall ? JointFactor(fw, JointGradeOf(wall), FoundationOf(wall), s == Document.Instance.StoryCount - 1) : 1;
                     memo.Add(Row(WallNumber(wall), wall.Number + 1, F(wall.StartPoint.x, 1), F(wall.StartPoint.y, 1), F(wall.EndPoint.x, 1), F(wall.EndPoint.y, 1),
                         PillarNumber(wall.SPillar), PillarNumber(wall.EPillar), FoundationOf(wall) + 1, fw, rigidity, kj, kj, length.x, length.y, wall.Width / 1000, wall.Width / 1000,
@@ -334,7 +334,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                                 string kind = r.Wall.DataClass == DocumentData.DataClasses.Reinforce || HasReinforce(r.Wall) ? "補強" : "既存";
                                 if (open == 0)
                                 {
-                                    double sw = Enumerable.Range(0, r.Wall.WallComposition.Count).Sum(j => r.Wall.WallComposition[j].ModifiedRigidity(InvalidateExistingOnly));
+                                    double sw = r.Wall.WallComposition.Rigidity(InvalidateExistingOnly);
                                     bool reverse = Enumerable.Range(0, r.Wall.WallComposition.Count).Any(j => r.Wall.WallComposition[j] is Brace && ((Brace)r.Wall.WallComposition[j]).Inverted);
                                     memo.Add(Row(label, F(r.Position, 1), WallNumber(r.Wall), r.Wall.Number + 1, PillarNumber(r.Wall.SPillar), PillarNumber(r.Wall.EPillar), r.Foundation + 1,
                                         r.Fw, sw, r.Kj, r.L, r.Fw * r.L, r.Q, kind, reverse ? "反転" : "", sum, JointNames[r.Joint], JointNames[r.Joint], r.Fw, sw, r.Kj));

@@ -186,8 +186,7 @@ namespace RaltaTra.pre.LorbeVex.UI
 
         private double Rigidity(VirtualWall wall)
         {
-            WallComposition walls = wall.IsTarekabe ? wall.opening.Walls : wall.WallComposition;
-            return Enumerable.Range(0, walls.Count).Sum(j => walls[j].ModifiedRigidity(InvalidateExistingOnly));
+            return (wall.IsTarekabe ? wall.opening.Walls : wall.WallComposition).Rigidity(InvalidateExistingOnly);
         }
 
         private static bool IsReverse(VirtualWall wall)
