@@ -335,9 +335,8 @@ namespace RaltaTra.pre.LorbeVex.UI
                                 if (open == 0)
                                 {
                                     double sw = r.Wall.WallComposition.Rigidity(InvalidateExistingOnly);
-                                    bool reverse = Enumerable.Range(0, r.Wall.WallComposition.Count).Any(j => r.Wall.WallComposition[j] is Brace && ((Brace)r.Wall.WallComposition[j]).Inverted);
                                     memo.Add(Row(label, F(r.Position, 1), WallNumber(r.Wall), r.Wall.Number + 1, PillarNumber(r.Wall.SPillar), PillarNumber(r.Wall.EPillar), r.Foundation + 1,
-                                        r.Fw, sw, r.Kj, r.L, r.Fw * r.L, r.Q, kind, reverse ? "反転" : "", sum, JointNames[r.Joint], JointNames[r.Joint], r.Fw, sw, r.Kj));
+                                        r.Fw, sw, r.Kj, r.L, r.Fw * r.L, r.Q, kind, IsReverse(r.Wall) ? "反転" : "", sum, JointNames[r.Joint], JointNames[r.Joint], r.Fw, sw, r.Kj));
                                 }
                                 else
                                 {
