@@ -27,18 +27,5 @@ namespace Geometry
         {
             get { return _points[i]; }
         }
-
-        public Rectangle2D bounds()
-        {
-            double maxx = _points[0].x, minx = _points[0].x, maxy = _points[0].y, miny = _points[0].y;
-            for (int i = 1; i < _points.Length; i++)
-            {
-                maxx = Math.Max(maxx, _points[i].x);
-                minx = Math.Min(minx, _points[i].x);
-                maxy = Math.Max(maxy, _points[i].y);
-                miny = Math.Min(miny, _points[i].y);
-            }
-            return new Rectangle2D(miny, maxy, minx, maxx);
-        }
     }
 }
