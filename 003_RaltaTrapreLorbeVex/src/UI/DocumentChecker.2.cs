@@ -960,7 +960,6 @@ namespace RaltaTra.pre.LorbeVex.UI
             SetTopPillar();
             SetUnderPillars();
             SetThroughColumnJoint();
-            SetThroughColumnAtBothEnds();
             CheckPillarsNValue();
         }
 
