@@ -67,13 +67,25 @@ namespace RaltaTra.pre.LorbeVex.UI
         }
 
         /// <summary>
+        /// The bitmap of each icon, made once: cells are formatted on every paint.
+        /// </summary>
+        private static readonly System.Collections.Generic.Dictionary<Icon, Bitmap> _iconBitmaps = new System.Collections.Generic.Dictionary<Icon, Bitmap>();
+
+        /// <summary>
         /// アイコンはビットマップにして描く (Mono の画像セルはアイコンを描けないため)
         /// </summary>
         protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter valueTypeConverter, System.ComponentModel.TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
         {
             if (value is Icon)
             {
-                return ((Icon)value).ToBitmap();
+                Icon icon = (Icon)value;
+                Bitmap bitmap;
+                if (!_iconBitmaps.TryGetValue(icon, out bitmap))
+                {
+                    bitmap = icon.ToBitmap();
+                    _iconBitmaps.Add(icon, bitmap);
+                }
+                return bitmap;
             }
             return base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
         }
