@@ -128,7 +128,8 @@ namespace RaltaTra.pre.LorbeVex.UI
             }
             else
             {
-                WriteEccentricity(memo, WallRows, G_standard, S_standard, E_standard, re_standard, Re_standard, eKfl_standard);
+                WriteEccentricity(memo, WallRows, G_standard, S_standard, E_standard, re_standard, Re_standard);
+                WriteEccentricityReduction(memo, Re_standard, eKfl_standard);
             }
 
             WriteScores(memo, Qu_standard, eKfl_standard, edQu_standard, Qr_standard, Scores_standard);
@@ -380,9 +381,9 @@ namespace RaltaTra.pre.LorbeVex.UI
         }
 
         /// <summary>
-        /// 重心・剛心・偏心率と床仕様による低減係数
+        /// 重心・剛心・偏心率
         /// </summary>
-        private void WriteEccentricity(List<string> memo, List<WallRow>[,] rows, Point2D[] g, Point2D[] st, Point2D[] e, Point2D[] re, Point2D[] Re, Point2D[] ekfl)
+        private void WriteEccentricity(List<string> memo, List<WallRow>[,] rows, Point2D[] g, Point2D[] st, Point2D[] e, Point2D[] re, Point2D[] Re)
         {
             int storyCount = Document.Instance.StoryCount;
             memo.Add("重心の算定");
@@ -430,10 +431,17 @@ namespace RaltaTra.pre.LorbeVex.UI
                 memo.Add(Row(StoryName(s) + "Y方向", st[s].x / 1000, g[s].x / 1000, e[s].x, re[s].y, Re[s].y));
             }
             memo.Add("");
+        }
+
+        /// <summary>
+        /// 偏心率と床仕様による低減係数（一般診断法の書式）
+        /// </summary>
+        private void WriteEccentricityReduction(List<string> memo, Point2D[] Re, Point2D[] ekfl)
+        {
             memo.Add("偏心率と床仕様による低減係数");
             memo.Add(Row("床仕様", SlabGrade + 1));
             memo.Add("階方向,偏心率Re,低減係数eKfl");
-            for (int s = 0; s < storyCount; s++)
+            for (int s = 0; s < Document.Instance.StoryCount; s++)
             {
                 memo.Add(Row(StoryName(s) + "X方向", Re[s].x, ekfl[s].x));
                 memo.Add(Row(StoryName(s) + "Y方向", Re[s].y, ekfl[s].y));

@@ -57,10 +57,8 @@ namespace RaltaTra.pre.LorbeVex.UI
                 memo.Add("");
             }
 
-            WriteEccentricity(memo, WallRows_precise, G_precise, S_precise, E_precise, re_precise, Re_precise, Fe_precise);
-            // 精密診断法の床倍率と偏心率による低減係数（一般診断法の書式を置き換える）
-            int index = memo.IndexOf("偏心率と床仕様による低減係数");
-            memo.RemoveRange(index, memo.Count - index);
+            WriteEccentricity(memo, WallRows_precise, G_precise, S_precise, E_precise, re_precise, Re_precise);
+            // 精密診断法の床倍率と偏心率による低減係数
             memo.Add("偏心率と床仕様による低減係数");
             memo.Add("建物全体の平均床倍率");
             double floorMag = DocumentManager.FloorSpec == null ? 0 : DocumentManager.FloorSpec.Mag;
