@@ -87,10 +87,11 @@ namespace RaltaTra.pre.LorbeVex.UI
                     memo.Add(StoryName(s) + DirName(d) + "方向");
                     memo.Add("エリア,Qw[kN],Qe[kN],Qu[kN]");
                     string[] names = d == X ? AreaNamesX : AreaNamesY;
+                    // 領域ごとの耐力は Check_standard が edgeQw/edgeQe に集めたもの
+                    int[] edges = d == X ? new[] { South, Xcenter, North } : new[] { West, Ycenter, East };
                     for (int a = 0; a < 3; a++)
                     {
-                        double qw = WallRows[s, d].Where(r => r.IsSolid && r.Area == a).Sum(r => r.Q);
-                        double qe = WallRows[s, d].Where(r => !r.IsSolid && r.Area == a).Sum(r => r.Q);
+                        double qw = edgeQw[edges[a], s], qe = edgeQe[edges[a], s];
                         memo.Add(Row(names[a], qw, qe, qw + qe));
                     }
                     Point2D qwTotal = Qw[s], qeTotal = Qe[s];
