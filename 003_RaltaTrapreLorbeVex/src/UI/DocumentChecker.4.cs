@@ -233,18 +233,37 @@ namespace RaltaTra.pre.LorbeVex.UI
         }
 
         /// <summary>
+        /// 積雪による必要耐力の割増(kN/m2)
+        /// </summary>
+        private double SnowQrUnit
+        {
+            get { return IsSnowRegion ? SnowLoadPerMeter * DocumentManager.SnowDepth : 0; }
+        }
+
+        /// <summary>
+        /// 必要耐力の準備（一般診断法・精密診断法）：床面積比Rf1・Rf2と、各階の短辺の割増
+        /// </summary>
+        private void SetFloorRatiosAndShortFactors(int storyCount)
+        {
+            Rf1 = storyCount >= 2 && Area[0] > 0 ? Area[1] / Area[0] : 0;
+            Rf2 = storyCount >= 3 && Area[1] > 0 ? Area[2] / Area[1] : Rf1;
+            for (int s = 0; s < storyCount; s++)
+            {
+                shortFactor_standard[s] = s < storyCount - 1 && _shortSideLength[s] > 0 && _shortSideLength[s] < 4.0 ? ShortSideFactor : 1.0;
+            }
+        }
+
+        /// <summary>
         /// 一般診断法
         /// </summary>
         private void Check_standard()
         {
             int storyCount = Document.Instance.StoryCount;
             bool precise = DocumentManager.Method_Qr != DocumentManager.CheckQrMethods.Simple;
-            Rf1 = storyCount >= 2 && Area[0] > 0 ? Area[1] / Area[0] : 0;
-            Rf2 = storyCount >= 3 && Area[1] > 0 ? Area[2] / Area[1] : Rf1;
-            double qs = IsSnowRegion ? SnowLoadPerMeter * DocumentManager.SnowDepth : 0;
+            SetFloorRatiosAndShortFactors(storyCount);
+            double qs = SnowQrUnit;
             for (int s = 0; s < storyCount; s++)
             {
-                shortFactor_standard[s] = s < storyCount - 1 && _shortSideLength[s] > 0 && _shortSideLength[s] < 4.0 ? ShortSideFactor : 1.0;
                 QrUnit_standard[s] = QrUnit(storyCount, s, precise);
                 SnowUnit_standard[s] = qs;
                 floorLoad_standard[s] = QrUnit_standard[s];

@@ -154,15 +154,13 @@ namespace RaltaTra.pre.LorbeVex.UI
         private void Check_precise()
         {
             int storyCount = Document.Instance.StoryCount;
-            Rf1 = storyCount >= 2 && Area[0] > 0 ? Area[1] / Area[0] : 0;
-            Rf2 = storyCount >= 3 && Area[1] > 0 ? Area[2] / Area[1] : Rf1;
+            SetFloorRatiosAndShortFactors(storyCount);
             SetWeights_precise();
             bool ai = DocumentManager.Method_Qr == DocumentManager.CheckQrMethods.AI;
             if (ai) { SetAi(); }
-            double qs = IsSnowRegion ? SnowLoadPerMeter * DocumentManager.SnowDepth : 0;
+            double qs = SnowQrUnit;
             for (int s = 0; s < storyCount; s++)
             {
-                shortFactor_standard[s] = s < storyCount - 1 && _shortSideLength[s] > 0 && _shortSideLength[s] < 4.0 ? ShortSideFactor : 1.0;
                 SupportWeightInfo[s][2] = shortFactor_standard[s];
                 SnowUnit_standard[s] = ai ? 0 : qs;
                 if (ai)
