@@ -52,13 +52,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             int storyCount = Document.Instance.StoryCount;
             memo.Clear();
             WritePlan(memo);
-            memo.Add("必要耐力算定用床面積");
-            memo.Add("階,合計[m2],床面積[m2],下屋面積[m2],小屋裏物置[m2],CB×0.4[m2],CB[m2]");
-            for (int s = 0; s < storyCount; s++)
-            {
-                memo.Add(Row(StoryName(s), AreaForQr[s], Area[s], RoofArea[s], AtticStoreRoomArea[s], CantiBalconyAreaNet[s], CantiBalconyArea[s]));
-            }
-            memo.Add("");
+            WriteAreaForQr(memo);
             WriteDemand(memo, Qr_standard, QrUnit_standard, SnowUnit_standard);
             WriteCompositions(memo);
             WritePillars(memo);
@@ -66,16 +60,7 @@ namespace RaltaTra.pre.LorbeVex.UI
 
             if (precise)
             {
-                memo.Add("建物の重さ");
-                memo.Add(Row("Rf1", Rf1));
-                memo.Add(Row("Rf2", Rf2));
-                memo.Add("");
-                memo.Add("階,床荷重[kN/m2],係数,K");
-                for (int s = 0; s < storyCount; s++)
-                {
-                    memo.Add(Row(s + 1, QrUnit_standard[s], QrPreciseTable[WeightClass][storyCount - 1][s], k1k2Ratio[0, s]));
-                }
-                memo.Add("");
+                WriteFloorRatios(memo, QrUnit_standard);
             }
 
             // 壁の耐力の合計（領域ごと）
@@ -135,6 +120,39 @@ namespace RaltaTra.pre.LorbeVex.UI
 
             WriteScores(memo, Qu_standard, eKfl_standard, edQu_standard, Qr_standard, Scores_standard);
             WriteCost(memo);
+        }
+
+        /// <summary>
+        /// 必要耐力算定用床面積
+        /// </summary>
+        private void WriteAreaForQr(List<string> memo)
+        {
+            int storyCount = Document.Instance.StoryCount;
+            memo.Add("必要耐力算定用床面積");
+            memo.Add("階,合計[m2],床面積[m2],下屋面積[m2],小屋裏物置[m2],CB×0.4[m2],CB[m2]");
+            for (int s = 0; s < storyCount; s++)
+            {
+                memo.Add(Row(StoryName(s), AreaForQr[s], Area[s], RoofArea[s], AtticStoreRoomArea[s], CantiBalconyAreaNet[s], CantiBalconyArea[s]));
+            }
+            memo.Add("");
+        }
+
+        /// <summary>
+        /// 建物の重さ：床面積比Rf1・Rf2と、各階の床荷重（床面積を考慮した必要耐力）
+        /// </summary>
+        private void WriteFloorRatios(List<string> memo, double[] unit)
+        {
+            int storyCount = Document.Instance.StoryCount;
+            memo.Add("建物の重さ");
+            memo.Add(Row("Rf1", Rf1));
+            memo.Add(Row("Rf2", Rf2));
+            memo.Add("");
+            memo.Add("階,床荷重[kN/m2],係数,K");
+            for (int s = 0; s < storyCount; s++)
+            {
+                memo.Add(Row(s + 1, unit[s], QrPreciseTable[WeightClass][storyCount - 1][s], k1k2Ratio[0, s]));
+            }
+            memo.Add("");
         }
 
         /// <summary>

@@ -18,13 +18,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             bool ai = DocumentManager.Method_Qr == DocumentManager.CheckQrMethods.AI;
             memo.Clear();
             WritePlan(memo);
-            memo.Add("必要耐力算定用床面積");
-            memo.Add("階,合計[m2],床面積[m2],下屋面積[m2],小屋裏物置[m2],CB×0.4[m2],CB[m2]");
-            for (int s = 0; s < storyCount; s++)
-            {
-                memo.Add(Row(StoryName(s), AreaForQr[s], Area[s], RoofArea[s], AtticStoreRoomArea[s], CantiBalconyAreaNet[s], CantiBalconyArea[s]));
-            }
-            memo.Add("");
+            WriteAreaForQr(memo);
             if (ai) { WriteAi(memo); }
             WriteDemand(memo, Qr_precise, QrUnit_precise, SnowUnit_standard);
             WriteCompositions(memo);
@@ -32,16 +26,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             WriteWalls_precise(memo);
             if (!ai)
             {
-                memo.Add("建物の重さ");
-                memo.Add(Row("Rf1", Rf1));
-                memo.Add(Row("Rf2", Rf2));
-                memo.Add("");
-                memo.Add("階,床荷重[kN/m2],係数,K");
-                for (int s = 0; s < storyCount; s++)
-                {
-                    memo.Add(Row(s + 1, QrUnit_precise[s], QrPreciseTable[WeightClass][storyCount - 1][s], k1k2Ratio[0, s]));
-                }
-                memo.Add("");
+                WriteFloorRatios(memo, QrUnit_precise);
             }
 
             memo.Add("剛性率による低減係数");
