@@ -772,6 +772,40 @@ namespace RaltaTra.pre.LorbeVex.Data
             return sb.ToString();
         }
 
+        /// <summary>
+        /// One record line of a story block, read by the type its leading tag names. Any unknown
+        /// leading tag aborts the whole load.
+        /// </summary>
+        private static DocumentData ParseData(string line, int story)
+        {
+            string tag = line.Split(',')[0];
+            switch (tag)
+            {
+                case "OUTLINE":
+                    return Outline.Parse(line, story);
+                case "ROOM":
+                    return Room.Parse(line, story);
+                case "WINDOW":
+                    return Window.Parse(line, story);
+                case "INTWALL":
+                    return InternalWall.Parse(line, story);
+                case "WALL":
+                    return ExternalWall.Parse(line, story);
+                case "BRACE":
+                    return Brace.Parse(line, story);
+                case "PILLAR":
+                    return Pillar.Parse(line, story);
+                case "FURNITURE":
+                    return Furniture.Parse(line, story);
+                case "CAMERA":
+                    return Camera.Parse(line, story);
+                case "STREET":
+                    return StreetData.Parse(line, story);
+                default:
+                    throw new FormatException("不明なデータタイプ文字列: " + tag);
+            }
+        }
+
         public void Load(string filename)
         {
             using (StreamReader reader = new StreamReader(filename, System.Text.Encoding.GetEncoding("Shift_JIS")))
@@ -795,45 +829,7 @@ namespace RaltaTra.pre.LorbeVex.Data
                         string line = reader.ReadLine();
                         if (line == lastLine) break;
 
-                        string[] parsedLine = line.Split(',');
-
-                        DocumentData data;
-                        switch (parsedLine[0])
-                        {
-                            case "OUTLINE":
-                                data = Outline.Parse(line, story);
-                                break;
-                            case "ROOM":
-                                data = Room.Parse(line, story);
-                                break;
-                            case "WINDOW":
-                                data = Window.Parse(line, story);
-                                break;
-                            case "INTWALL":
-                                data = InternalWall.Parse(line, story);
-                                break;
-                            case "WALL":
-                                data = ExternalWall.Parse(line, story);
-                                break;
-                            case "BRACE":
-                                data = Brace.Parse(line, story);
-                                break;
-                            case "PILLAR":
-                                data = Pillar.Parse(line, story);
-                                break;
-                            case "FURNITURE":
-                                data = Furniture.Parse(line, story);
-                                break;
-                            case "CAMERA":
-                                data = Camera.Parse(line, story);
-                                break;
-                            case "STREET":
-                                data = StreetData.Parse(line, story);
-                                break;
-                            default:
-                                // Any unknown leading tag aborts the whole load.
-                                throw new FormatException("不明なデータタイプ文字列: " + parsedLine[0]);
-                        }
+                        DocumentData data = ParseData(line, story);
                         // Loading goes through Add, so elements are reordered by type and a second
                         // OUTLINE in a block replaces the first.
                         Add(data);
@@ -865,46 +861,7 @@ namespace RaltaTra.pre.LorbeVex.Data
                     string line = datas[i++];
                     if (line == lastLine) break;
 
-                    string[] parsedLine = line.Split(',');
-
-                    DocumentData data;
-                    switch (parsedLine[0])
-                    {
-                        case "OUTLINE":
-                            data = Outline.Parse(line, story);
-                            break;
-                        case "ROOM":
-                            data = Room.Parse(line, story);
-                            break;
-                        case "WINDOW":
-                            data = Window.Parse(line, story);
-                            break;
-                        case "INTWALL":
-                            data = InternalWall.Parse(line, story);
-                            break;
-                        case "WALL":
-                            data = ExternalWall.Parse(line, story);
-                            break;
-                        case "BRACE":
-                            data = Brace.Parse(line, story);
-                            break;
-                        case "PILLAR":
-                            data = Pillar.Parse(line, story);
-                            break;
-                        case "FURNITURE":
-                            data = Furniture.Parse(line, story);
-                            break;
-                        case "CAMERA":
-                            data = Camera.Parse(line, story);
-                            break;
-                        case "STREET":
-                            data = StreetData.Parse(line, story);
-                            break;
-
-                        default:
-                            throw new FormatException("不明なデータタイプ文字列: " + parsedLine[0]);
-                    }
-                    Add(data);
+                    Add(ParseData(line, story));
                 }
             }
             // A fixed name in place of a path, marking that the data did not come from a file.
