@@ -120,11 +120,6 @@ namespace RaltaTra.pre.LorbeVex.Data
 			return At(new PointF2D(p)) ? IncludeProperty.True : IncludeProperty.Exclude;
 		}
 
-		public override IncludeProperty Intersects(Rectangle2D bounds)
-		{
-			return bounds.intersects(Bounds());
-		}
-
 		public override Rectangle2D Bounds()
 		{
 			return new Segment2D(GetPoint(0), GetPoint(1)).Bounds();

@@ -53,7 +53,13 @@ namespace RaltaTra.pre.LorbeVex.Data
 		public abstract void Draw(Graphics g, double scale, int ox, int oy, int key);
 
 		public abstract Geometry.IncludeProperty Intersects(Geometry.Point2D p);
-		public abstract Geometry.IncludeProperty Intersects(Geometry.Rectangle2D bounds);
+		/// <summary>
+		/// By default an element meets a rectangle as its bounds do.
+		/// </summary>
+		public virtual Geometry.IncludeProperty Intersects(Geometry.Rectangle2D bounds)
+		{
+			return bounds.intersects(Bounds());
+		}
 		public abstract Geometry.Rectangle2D Bounds();
 
 		public abstract void Move(Geometry.Point2D dp);

@@ -87,11 +87,6 @@ namespace RaltaTra.pre.LorbeVex.Data
             return Polygon2D.Intersects(p, 0);
         }
 
-        public override IncludeProperty Intersects(Rectangle2D bounds)
-        {
-            return bounds.intersects(Bounds());
-        }
-
         public override DocumentData Clone()
         {
             Floor o = new Floor(points);

@@ -146,11 +146,6 @@ namespace RaltaTra.pre.LorbeVex.Data
             return At(new PointF2D(p)) ? IncludeProperty.True : IncludeProperty.Exclude;
         }
 
-        public override IncludeProperty Intersects(Rectangle2D bounds)
-        {
-            return bounds.intersects(Bounds());
-        }
-
         public override Rectangle2D Bounds()
         {
             PointF2D p0 = GetPoint(0);

@@ -99,11 +99,6 @@ namespace RaltaTra.pre.LorbeVex.Data
             return At(new PointF2D(p)) ? IncludeProperty.True : IncludeProperty.Exclude;
         }
 
-        public override IncludeProperty Intersects(Rectangle2D bounds)
-        {
-            return bounds.intersects(Bounds());
-        }
-
         public override DocumentData Clone()
         {
             Outline o = new Outline(Story, points.ConvertAll(p => new PointF2D(p)));

@@ -297,11 +297,6 @@ namespace RaltaTra.pre.LorbeVex.Data
             return Bounds().intersects(p);
         }
 
-        public override IncludeProperty Intersects(Rectangle2D bounds)
-        {
-            return bounds.intersects(Bounds());
-        }
-
         public override Rectangle2D Bounds()
         {
             return new Rectangle2D(_point.y - width / 2, _point.y + width / 2, _point.x - width / 2, _point.x + width / 2);

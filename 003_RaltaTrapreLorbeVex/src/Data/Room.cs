@@ -128,11 +128,6 @@ namespace RaltaTra.pre.LorbeVex.Data
             return Polygon2D.Intersects(p, 0);
         }
 
-        public override IncludeProperty Intersects(Rectangle2D bounds)
-        {
-            return bounds.intersects(Bounds());
-        }
-
         public override DocumentData Clone()
         {
             Room o = new Room(Story, points.ConvertAll(p => new PointF2D(p)), _type);

@@ -202,11 +202,6 @@ namespace RaltaTra.pre.LorbeVex.Data
             return Appearance().Intersects(p, 100) ? IncludeProperty.True : IncludeProperty.Exclude;
         }
 
-        public override IncludeProperty Intersects(Rectangle2D bounds)
-        {
-            return bounds.intersects(Bounds());
-        }
-
         public override Rectangle2D Bounds()
         {
             return Segment2D.Bounds();
