@@ -960,6 +960,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             SetTopPillar();
             SetUnderPillars();
             SetThroughColumnJoint();
+            SetThroughColumnAtBothEnds();
             CheckPillarsNValue();
         }
 

@@ -655,9 +655,30 @@ namespace RaltaTra.pre.LorbeVex.UI
         /// <summary>
         /// 両端が通し柱の見なし壁（接合部仕様IIIとIVの区別）
         /// </summary>
+        private HashSet<VirtualWall> _throughColumnAtBothEnds = new HashSet<VirtualWall>();
+
+        void SetThroughColumnAtBothEnds()
+        {
+            _throughColumnAtBothEnds.Clear();
+            for (int s = 0; s < Document.Instance.StoryCount; s++)
+            {
+                for (int axis = 0; axis <= 2; axis++)
+                {
+                    foreach (VirtualWall wall in _VirtualWalls[axis][s].SelectMany(w => w))
+                    {
+                        if (wall.SPillar != null && wall.EPillar != null && wall.SPillar.IsThroughColumn && wall.EPillar.IsThroughColumn)
+                        {
+                            _throughColumnAtBothEnds.Add(wall);
+                        }
+                    }
+                }
+            }
+        }
+
         private bool IsThroughColumnAtBothEnds(VirtualWall wall)
         {
-            return wall.SPillar != null && wall.EPillar != null && wall.SPillar.IsThroughColumn && wall.EPillar.IsThroughColumn;
+            return _throughColumnAtBothEnds.Contains(wall)
+                || (wall.SPillar != null && wall.EPillar != null && wall.SPillar.IsThroughColumn && wall.EPillar.IsThroughColumn);
         }
 
         /// <summary>
