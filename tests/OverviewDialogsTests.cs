@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using RaltaTra.pre;
+using RaltaTra.pre.LorbeVex.Data;
 using RaltaTra.pre.LorbeVex.UI;
 using Xunit;
 
@@ -91,6 +93,62 @@ namespace Tests
             WhileModal<SpoiledCheckForm>(d => Tick(d, "cb_Spoiled", true, Enumerable.Range(0, 13).ToArray()),
                 () => Call("現況診断用ToolStripMenuItem_Click", null, EventArgs.Empty));
             Assert.Equal(0.7, dm.ExistingChecker.dK, 6);
+        }
+
+        /// <summary>Runs <paramref name="open"/>, answering each modal window it shows with <paramref name="answer"/>; returns the texts of the message boxes.</summary>
+        static List<string> Answering(Action open, Action<Form> answer)
+        {
+            var seen = new List<string>();
+            var answered = new HashSet<Form>();
+            using (var t = new Timer { Interval = 100 })
+            {
+                t.Tick += (s, e) =>
+                {
+                    var d = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Modal);
+                    if (d == null || !answered.Add(d)) return;
+                    var text = d.GetType().GetField("msgbox_text", Any);
+                    if (text != null) seen.Add((string)text.GetValue(d));
+                    answer(d);
+                };
+                t.Start();
+                open();
+            }
+            return seen;
+        }
+
+        [Fact]
+        public void NewProjectDropsThePreviousDegradationFactor()
+        {
+            WhileModal<SpoiledCheckForm>(d => { Tick(d, "cb_Existence", true, 0, 3); Tick(d, "cb_Spoiled", true, 3); },
+                () => Call("現況診断用ToolStripMenuItem_Click", null, EventArgs.Empty));
+            Assert.Equal(0.7, HouseOverviewForm.e_cad._documentManager.ExistingChecker.dK, 6);
+            // 新規作成, not saving the open project
+            Answering(() => Call("新規作成ToolStripMenuItem_Click", null, EventArgs.Empty), d => d.DialogResult = DialogResult.No);
+            Assert.Equal(1.0, HouseOverviewForm.e_cad._documentManager.ExistingChecker.dK, 6);
+            Assert.Equal(1.0, HouseOverviewForm.e_cad._documentManager.ReinforceChecker.dK, 6);
+        }
+
+        [Fact]
+        public void OpeningAOneStoreyProjectAsksNothingAndKeepsItsStoreys()
+        {
+            Call("NewData_NoCheck");
+            Answering(() => f.cb_Story.SelectedIndex = 0, d => d.DialogResult = DialogResult.OK);
+            string path = Path.Combine(dir, "平屋.txml");
+            typeof(HouseOverviewForm).GetField("workFilePath", Any).SetValue(f, path);
+            Call("上書き保存ToolStripMenuItem_Click", null, EventArgs.Empty);
+            Call("NewData_NoCheck");
+
+            // 開く: confirm, choose the file, and cancel any other question
+            var asked = Answering(() => Call("開くOToolStripMenuItem_Click", null, EventArgs.Empty), d =>
+            {
+                var name = d.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                if (name != null) { name.Text = path; ((Button)d.AcceptButton).PerformClick(); return; }
+                var text = (string)d.GetType().GetField("msgbox_text", Any)?.GetValue(d);
+                d.DialogResult = text != null && text.StartsWith("既存ファイル開きますか") ? DialogResult.OK : DialogResult.Cancel;
+            });
+            Assert.DoesNotContain(asked, m => m.Contains("削除します"));
+            Assert.Equal(0, f.cb_Story.SelectedIndex);
+            Assert.Equal(1, Document.Instance.StoryCount);
         }
 
         [Fact]

@@ -53,6 +53,8 @@ namespace RaltaTra.pre
                 {
                     f.Init();
                 }
+                e_cad._documentManager.SetdKExisting(spoiledForm[0].spoiledPointD);
+                e_cad._documentManager.SetdKReinforce(spoiledForm[1].spoiledPointD);
                 e_cad.AccessNewFile();
                 ret = true;
 
@@ -83,7 +85,6 @@ namespace RaltaTra.pre
             {
                 return;
             }
-            IsPreparation = true ;
 
             OpenFileDialog fdlg = new OpenFileDialog();
             fdlg.InitialDirectory = workURL;
@@ -115,6 +116,7 @@ namespace RaltaTra.pre
                     workFilePath = string.Empty;
                 }
                 FileDataInit();
+                IsPreparation = true ;
                 LoadFile(fdlg.FileName);
                 if (fdlg.FileName.Equals(backupPath)) { workFilePath = string.Empty; e_cad.WorkFilePath = workFilePath; StatusBarLabelUpDate(); }
 
@@ -365,6 +367,8 @@ namespace RaltaTra.pre
                 {
                     f.Init();
                 }
+                e_cad._documentManager.SetdKExisting(spoiledForm[0].spoiledPointD);
+                e_cad._documentManager.SetdKReinforce(spoiledForm[1].spoiledPointD);
                 e_cad.AccessNewFile();
             }
 
@@ -724,7 +728,9 @@ namespace RaltaTra.pre
             if (isCheck)
             {
                 SetWorkURL(Path.GetDirectoryName(currentWorkFilePathTXT));
+                IsPreparation = true;
                 LoadFile(currentWorkFilePathTXT);
+                IsPreparation = false;
             }
             else
             {
