@@ -1,7 +1,7 @@
 // Stand-in for the AdvancedDataGridView tree grid (TreeGridView, TreeGridNode, TreeGridColumn, TreeGridNodeCollection),
 // which is not to be had as a package in this form. Written from the callers in 003 (DataTreeView.cs, TreeGridDataNode.cs):
 // a DataGridView whose rows are tree nodes; the rows of expanded nodes are shown, the tree column draws the indent,
-// the +/- box (click it to expand or collapse) and the node image; a mouse click in another column raises NodeClicked.
+// the +/- box (click it to expand or collapse) and the node image; a mouse click in another column raises NodeClicked, in place of the cell's own click.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -42,6 +42,12 @@ namespace AdvancedDataGridView
             {
                 NodeClicked(this, node, new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta));
             }
+        }
+
+        // A click in another column is handled by NodeClicked alone: the cell's own click would change it a second time.
+        protected override void OnCellClick(DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex < 0 || Columns[e.ColumnIndex] is TreeGridColumn) base.OnCellClick(e);
         }
 
         // Inserts the rows of node and of its shown descendants at index; returns the index after them.

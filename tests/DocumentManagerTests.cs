@@ -187,6 +187,28 @@ namespace Tests
             Assert.Single(dm.CheckPillarLessItem());
         }
 
+        // 必要金物を表示: the checked pillars' required joints are drawn only while the flag is set.
+        [Fact]
+        public void RequiredJointsAreDrawnOnlyWhenShown()
+        {
+            Click(new PillarTool(), P(0, 0));
+            dm.Check(DocumentData.DataClasses.Existing);
+            Assert.NotNull(DocumentManager.GetVisibleData<Pillar>(0).Single().RequiredJoint);
+            var pixels = new[] { false, true }.Select(show =>
+            {
+                DocumentManager.ShowRequiredJoint = show;
+                using (var bmp = new Bitmap(200, 160))
+                using (var g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.White);
+                    dm.Draw(g, 0.04, 20, 130, DocumentData.DataClasses.Existing, 0);
+                    return Enumerable.Range(0, bmp.Width * bmp.Height).Count(i => bmp.GetPixel(i % bmp.Width, i / bmp.Width).ToArgb() != Color.White.ToArgb());
+                }
+            }).ToList();
+            DocumentManager.ShowRequiredJoint = false;
+            Assert.True(pixels[1] > pixels[0]);
+        }
+
         [Fact]
         public void StoreyPlanImageIsDrawn()
         {

@@ -224,6 +224,24 @@ namespace Tests
             Assert.Equal(2, Data<Pillar>(0).Single().DeteriorationGrade);
         }
 
+        // One left click on the eye icon of the data list's 柱 row hides the pillars, the next shows them.
+        [Fact]
+        public void ALeftClickOnAVisibilityIconChangesItOnce()
+        {
+            var pillars = Tree.Nodes.Cast<TreeGridNode>().Single(n => (string)n.Cells[0].Value == "柱");
+            var icon = (DataGridViewIconCell)pillars.Cells[1];
+            var r = Tree.GetCellDisplayRectangle(1, pillars.Index, false);
+            var e = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+            foreach (var expected in new[] { DataViewModes.InVisible, DataViewModes.Visible })
+            {
+                onMouseDown.Invoke(Tree, new object[] { e });
+                onMouseUp.Invoke(Tree, new object[] { e });
+                typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Tree, new object[] { e });
+                Assert.Equal(expected, icon.DataViewMode);
+                Assert.Equal(expected == DataViewModes.Visible, Pillar.IsVisible);
+            }
+        }
+
         void SendEscape()
         {
             typeof(MainForm2).GetMethod("MainForm2_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)

@@ -272,8 +272,18 @@ namespace RaltaTra.pre.LorbeVex.Data
         {
         }
 
+        /// <summary>
+        /// 必要金物を表示する時、N値から求めた必要な接合部を告示1460号の記号で柱の右上に書く
+        /// </summary>
         public override void DrawMarker(Graphics g, double scale, int ox, int oy)
         {
+            if (!DocumentManager.ShowRequiredJoint || RequiredJoint == null || !IsVisible) return;
+            RectangleF r = Rect(scale, ox, oy);
+            using (Font font = new Font(SystemFonts.DefaultFont.FontFamily, 8))
+            using (Brush brush = new SolidBrush(DocumentManager.AccentColor))
+            {
+                g.DrawString("(" + RequiredJoint.Name1460 + ")", font, brush, r.Right, r.Top - font.Height);
+            }
         }
 
         public override void DrawHighlight(Graphics g, double scale, int ox, int oy)

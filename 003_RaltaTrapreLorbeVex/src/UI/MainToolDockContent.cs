@@ -51,6 +51,12 @@ namespace RaltaTra.pre.LorbeVex.UI {
 		/// <summary> 警告・診断の表示 </summary>
 		public bool ShowDataValidation { get { return _inputTool.ShowDataValidation; } set { _inputTool.ShowDataValidation = value; } }
 
+		/// <summary> Mono's Refresh repaints the direct children only; the input palette sits inside the dock panel. </summary>
+		public override void Refresh() {
+			base.Refresh();
+			_inputTool.Refresh();
+		}
+
 		/// <summary> 使用中のリソースをすべてクリーンアップします。 </summary>
 		protected override void Dispose(bool disposing) {
 			if (disposing && (components != null)) {
