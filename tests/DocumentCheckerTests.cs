@@ -219,6 +219,26 @@ namespace Tests
         }
 
         [Fact]
+        public void NValue_BraceCorrectionByWhereTheBraceMeetsThePillar()
+        {
+            // 平屋 3640×2730、南の 0～910 に 45×90 の筋かい（倍率2.0）だけ、両端に柱
+            Func<Brace.BraceShapes, double[]> a1 = shape =>
+            {
+                var doc = new Document { StoryCount = 1 };
+                DocumentManager.CheckMode = CheckModes.Standard;
+                doc.Add(new Outline(0, new[] { F(0, 0), F(3640, 0), F(3640, 2730), F(0, 2730) }));
+                doc.Add(new Brace(F(0, 0), F(910, 0), "筋かい", new BraceSpec("B", "筋かい45×90", 1, "B", System.Drawing.Color.Red, 3.2, 100, 2.0, 1, 0, 0), shape) { Story = 0 });
+                Pillars(doc, 0, 0, 0, 910, 0);
+                var c = new DocumentManager().ExistingChecker;
+                c.Check();
+                return doc.GetDataOnStory<Pillar>(0).Select(p => c.NValues[p][DocumentChecker.X]).Select(n => n.A1 - n.SideRatio.Sum()).ToArray();
+            };
+            // 右上がり：柱頭は x=910 の柱、柱脚は x=0 の柱
+            Assert.Equal(new[] { -0.5, 0.5 }, a1(Brace.BraceShapes.Right).Select(v => Math.Round(v, 6)));
+            Assert.Equal(new[] { 0.0, 0.0 }, a1(Brace.BraceShapes.Cross).Select(v => Math.Round(v, 6)));
+        }
+
+        [Fact]
         public void PreciseMethod_AiDistribution()
         {
             var c = Plan(DocumentManager.CheckQrMethods.AI, CheckModes.Precise);

@@ -688,7 +688,7 @@ namespace RaltaTra.pre.LorbeVex.UI
         {
             public List<VirtualWall>[] SideWalls = new List<VirtualWall>[2];
             public double[] SideRatio = new double[2];
-            public double A1, B1, A2, B2, L, N;
+            public double A1, B1, A2, B2, L, N, Correction;
         }
 
         public Dictionary<Pillar, PillarNValue[]> NValues = new Dictionary<Pillar, PillarNValue[]>();
@@ -714,10 +714,32 @@ namespace RaltaTra.pre.LorbeVex.UI
             n.SideWalls[1] = d == X ? pillar.EastWalls : pillar.NorthWalls;
             n.SideRatio[0] = n.SideWalls[0].Sum(w => WallRatio(w));
             n.SideRatio[1] = n.SideWalls[1].Sum(w => WallRatio(w));
-            n.A1 = Math.Abs(n.SideRatio[1] - n.SideRatio[0]);
+            n.Correction = BraceCorrection(pillar, d);
+            n.A1 = Math.Abs(n.SideRatio[1] - n.SideRatio[0]) + n.Correction;
             n.B1 = pillar.IsCorner ? 0.8 : 0.5;
             n.L = pillar.IsTop ? (pillar.IsCorner ? 0.4 : 0.6) : (pillar.IsCorner ? 1.0 : 1.6);
             return n;
+        }
+
+        /// <summary>
+        /// 筋かいの補正値（平成12年告示1460号の表）：d方向の筋かいで柱に取り付くもの。倍率(WallRatio) 1.0以下は補正なし、
+        /// 片筋かい1本の値は90×90(倍率3.0)が2.0、30×90・45×90が0.5。柱の片側だけなら柱頭側が＋、柱脚側が－、たすきは0。
+        /// 両側にあれば、柱脚側の片筋かいがある時は0、ない時は柱頭側の値の和。
+        /// </summary>
+        private double BraceCorrection(Pillar pillar, int d)
+        {
+            double head = 0, foot = 0;
+            bool[] sides = new bool[2];
+            foreach (Brace brace in DocumentManager.GetVisibleData<Brace>(pillar.Story, _dataClass))
+            {
+                if (brace.Spec == null || brace.Spec.WallRatio <= 1.0 || brace.BraceShape == Brace.BraceShapes.Null || AxisOf(brace) != d || !brace.JointToPillar(pillar)) continue;
+                PointF2D other = brace.StartPoint == pillar.Point ? brace.EndPoint : brace.StartPoint;
+                sides[(d == X ? other.x > pillar.Point.x : other.y > pillar.Point.y) ? 1 : 0] = true;
+                double c = brace.Spec.WallRatio >= 3.0 ? 2.0 : 0.5;
+                if (brace.JointToCapital(pillar)) head += c;
+                else if (brace.BraceShape != Brace.BraceShapes.Cross) foot += c;
+            }
+            return sides[0] && sides[1] ? (foot > 0 ? 0 : head) : head - foot;
         }
 
         /// <summary>

@@ -297,7 +297,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                                     values.Add(has ? WallRatio(n.SideWalls[side][i]) : 0.0);
                                 }
                             }
-                            values.AddRange(new object[] { "", "", n.A1, 0.0, n.A1, n.B1, n.L, n.N, n.A2 * n.B2 });
+                            values.AddRange(new object[] { "", "", n.A1 - n.Correction, n.Correction, n.A1, n.B1, n.L, n.N, n.A2 * n.B2 });
                             foreach (Pillar under in new[] { pillar.UnderJustPillar, pillar.UnderEastPillar, pillar.UnderWestPillar, pillar.UnderNorthPillar, pillar.UnderSouthPillar })
                             {
                                 values.Add(PillarNumber(under));
