@@ -27,9 +27,11 @@ namespace Tests
 
         static PointF2D F(float x, float y) { return new PointF2D(x, y); }
 
+        static double ks = 100;
+
         static BoardSpec Board(double strength)
         {
-            return new BoardSpec { Info = "板" + strength, Name = "W" + strength, Sign = "W", WallStrengthRatio = strength, Ks = 100, WallListNo = "" };
+            return new BoardSpec { Info = "板" + strength, Name = "W" + strength, Sign = "W", WallStrengthRatio = strength, Ks = ks, WallListNo = "" };
         }
 
         static void Wall(Document doc, int story, float x1, float y1, float x2, float y2, double strength = 2.5)
@@ -264,6 +266,20 @@ namespace Tests
             Assert.Equal(c.WallRows_precise[0, 0].Count, new WallList_Precise(firstBlock("壁リスト")).Info.Count);
             var floor = memo.Skip(memo.IndexOf("偏心率と床仕様による低減係数") + 2).TakeWhile(l => l != "").ToList();
             Assert.Equal(2, new FloorStiffRatio_Average_Precise(floor).FloorStiffRatio_ave.Count);
+        }
+
+        [Fact]
+        public void PreciseMethod_NoRigidity_StoreysCountAsAlike()
+        {
+            // 剛性の入力がない仕様（同梱の仕様リスト）：剛性率は全階1、低減なし、メモに NaN や無限大は出ない
+            ks = 0;
+            try
+            {
+                var c = Plan(DocumentManager.CheckQrMethods.Precise, CheckModes.Precise);
+                Assert.Equal(new[] { 1.0, 1.0, 1.0, 1.0 }, new[] { c.Rs_precise[0].x, c.Rs_precise[1].y, c.Fs_precise[0].x, c.Fs_precise[1].y });
+                Assert.DoesNotContain(c.ReportMemo_Precise, l => l.Contains("NaN") || l.Contains("∞") || l.Contains("Infinity"));
+            }
+            finally { ks = 100; }
         }
 
         [Fact]

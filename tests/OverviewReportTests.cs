@@ -79,6 +79,51 @@ namespace Tests
             Call("上書き保存ToolStripMenuItem_Click", null, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// 診断書作成's readers put each memo value under the heading that names it: the side letters of the general report's
+        /// table 5.1 (壁の耐力) agree with table 6 (north/south rows); the precise stiffness-ratio rows hold Qr, Rs and Fs in
+        /// their columns; the precise scores keep Fs and Fe apart.
+        /// </summary>
+        [Fact]
+        public void ReportTablesHoldTheValuesTheirHeadingsName()
+        {
+            Action make = () =>
+            {
+                using (var t = new Timer { Interval = 100 })
+                {
+                    t.Tick += (s, e) =>
+                    {
+                        var top = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Modal);
+                        if (top is PrintLogForm && Field<Button>(top, "bt_Print").Enabled) top.Close();
+                    };
+                    t.Start();
+                    Call("診断書作成ToolStripMenuItem_Click", null, EventArgs.Empty);
+                }
+            };
+            SavedProject(0);
+            make();   // the last report read is the presentation sheet's, from the existing standard memo
+            var areas = f.report_.wallStrength0.Where(w => w.Item1 == 1 && w.Item2 == "X").ToList();
+            var sides = f.report_.wallReducInfo_.qw_p.Where(q => q.Item1 == 1 && q.Item2 == 0).OrderBy(q => q.Item3).ToList();
+            Assert.NotEqual(areas[0].Item4[0], areas[2].Item4[0], 2);
+            Assert.Equal(sides[0].Item4, areas[0].Item4[0], 2);   // a
+            Assert.Equal(sides[1].Item4, areas[2].Item4[0], 2);   // b
+
+            SavedProject(1);
+            make();   // the last one read is the reinforcement design's precise memo
+            var c = HouseOverviewForm.e_cad._documentManager.ReinforceChecker;
+            var y = f.report_.stiffDist.Single(d => !d.IsDirectX);
+            var row = y.data.Single(d => d.Item1 == 1).Item2;
+            Assert.Equal(c.Qr_precise[0], row[0], 2);
+            Assert.Equal(1, row[1] / row[0] / row[3], 3);   // rs = K / Qr
+            Assert.Equal(row[3] / y.Average, row[4], 2);   // Rs = rs / average
+            Assert.Equal(c.Fs_precise[0].y, row[5], 2);
+            Assert.Equal(c.rs_bar.y, y.Average, 2);
+            var scores = f.report_.superStJudge_;
+            Assert.NotEqual(c.Fs_precise[1].x, c.Fe_precise[1].x, 2);   // the 2nd floor is eccentric
+            Assert.Equal(c.Fs_precise[1].x, scores.ekfl_p.Single(d => d.Item1 == 2 && d.Item2 == 0).Item3, 2);
+            Assert.Equal(c.Fe_precise[1].x, scores.dk_p.Single(d => d.Item1 == 2 && d.Item2 == 0).Item3, 2);
+        }
+
         [Theory]
         [InlineData(0, "一般診断法_標準法_現況診断", "一般診断法_標準法_補強設計", "一般診断法_詳細法_現況診断", "一般診断法_詳細法_補強設計")]
         [InlineData(1, "精密診断法1_精算法_現況診断", "精密診断法1_精算法_補強設計")]

@@ -206,7 +206,8 @@ namespace RaltaTra.pre.ReportMaker
         }
 
         /// <summary>
-        /// プレゼンシート：rows は "種別,多雪,階,方向,Qu,eKfl,dK,edQu,Qr,評点"（種別 0:一般診断法標準法の現況 1:現況 2:補強、多雪 1）
+        /// プレゼンシート：rows は "種別,多雪,階,方向,Qu,eKfl,dK,edQu,Qr,評点"（精密診断法の行は eKfl,dK に代えて Fs,Fe）
+        /// （種別 0:一般診断法標準法の現況 1:現況 2:補強、多雪 1）
         /// </summary>
         /// <param name="calcType">0:一般診断法 1:精密診断法(精算法) 2:精密診断法(Ai法)</param>
         public void PresentationSheet(string dir_, List<string> rows, int calcType)
@@ -242,7 +243,8 @@ namespace RaltaTra.pre.ReportMaker
                 AddVerticalSpacing(ref bp_y, 5);
                 var list = g.OrderByDescending(d => d.Story).ThenBy(d => !d.IsDirectX).ToList();
                 AddListTable(ref bp_y, wrt, $"【{kinds[g.Key.CalcType]}{(g.Key.IsHeavySnow ? "(多雪)" : "")}】",
-                    new List<string> { "階", "方向", "Qw[kN]", "配置低減", "劣化低減", "Qu[kN]", "必要耐力[kN]", "評点", "判定" },
+                    new List<string> { "階", "方向", "Qw[kN]", calcType != 0 && g.Key.CalcType > 0 ? "剛性率低減" : "配置低減", calcType != 0 && g.Key.CalcType > 0 ? "偏心率・床低減" : "劣化低減",
+                        "Qu[kN]", "必要耐力[kN]", "評点", "判定" },
                     list.Select(d => new List<string> { d.Story.ToString(), d.IsDirectX ? "X" : "Y", d.Qw.ToString("f2"), d.StateReduction.ToString("f2"),
                         d.DegradReduction.ToString("f2"), d.Qu.ToString("f2"), d.Qun.ToString("f2"), d.JudgePoint.ToString("f2"), judge(d.JudgePoint) }).ToList(),
                     new float[] { 0.6f, 0.6f, 1, 1, 1, 1, 1.2f, 0.8f, 2.2f });

@@ -12,8 +12,11 @@ namespace RaltaTra.pre.LorbeVex.UI
     /// </summary>
     public partial class DocumentChecker
     {
-        private static readonly string[] AreaNamesX = { "側端部(南)", "中央部", "側端部(北)" };
-        private static readonly string[] AreaNamesY = { "側端部(西)", "中央部", "側端部(東)" };
+        /// <summary>
+        /// 領域の行の並び：報告書の a(イ)・中央部・b(ロ)。a・イは北・東、b・ロは南・西（面の並び 北,南,東,西 と同じ）
+        /// </summary>
+        private static readonly string[] AreaNamesX = { "側端部(北)", "中央部", "側端部(南)" };
+        private static readonly string[] AreaNamesY = { "側端部(東)", "中央部", "側端部(西)" };
         private static readonly string[] EdgeNames = { "北", "南", "東", "西" };
         private static readonly string[] JointNames = { "", "接合部I", "接合部II", "接合部III", "接合部IV" };
 
@@ -73,7 +76,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                     memo.Add("エリア,Qw[kN],Qe[kN],Qu[kN]");
                     string[] names = d == X ? AreaNamesX : AreaNamesY;
                     // 領域ごとの耐力は Check_standard が edgeQw/edgeQe に集めたもの
-                    int[] edges = d == X ? new[] { South, Xcenter, North } : new[] { West, Ycenter, East };
+                    int[] edges = d == X ? new[] { North, Xcenter, South } : new[] { East, Ycenter, West };
                     for (int a = 0; a < 3; a++)
                     {
                         double qw = edgeQw[edges[a], s], qe = edgeQe[edges[a], s];
@@ -343,7 +346,8 @@ namespace RaltaTra.pre.LorbeVex.UI
                         double total = 0;
                         for (int a = 0; a < 3; a++)
                         {
-                            List<WallRow> areaRows = rows[s, d].Where(r => r.Area == a && r.IsSolid == (open == 0)).ToList();
+                            // WallRow.Area は 0 が南・西なので、北・東から
+                            List<WallRow> areaRows = rows[s, d].Where(r => r.Area == 2 - a && r.IsSolid == (open == 0)).ToList();
                             if (areaRows.Count == 0) { memo.Add(names[a]); }
                             double sum = 0;
                             for (int i = 0; i < areaRows.Count; i++)
@@ -471,15 +475,18 @@ namespace RaltaTra.pre.LorbeVex.UI
         /// <summary>
         /// 上部構造評点
         /// </summary>
-        private void WriteScores(List<string> memo, Point2D[] qu, Point2D[] ekfl, Point2D[] edQu, double[] qr, Point2D[] scores)
+        /// <summary>
+        /// 上部構造評点：一般診断法は Qu, eKfl, dK、精密診断法は fe を渡して Qu, 剛性率低減Fs(ekfl), 偏心率・床仕様低減Fe
+        /// </summary>
+        private void WriteScores(List<string> memo, Point2D[] qu, Point2D[] ekfl, Point2D[] edQu, double[] qr, Point2D[] scores, Point2D[] fe = null)
         {
             memo.Add("上部構造評点");
-            memo.Add("階,方向,Qu[kN],eKfl,dK,edQu[kN],Qr[kN],評点");
+            memo.Add(fe == null ? "階,方向,Qu[kN],eKfl,dK,edQu[kN],Qr[kN],評点" : "階,方向,Qu[kN],Fs,Fe,edQu[kN],Qr[kN],評点");
             for (int s = 0; s < Document.Instance.StoryCount; s++)
             {
                 for (int d = X; d <= Y; d++)
                 {
-                    memo.Add(Row(StoryName(s), DirName(d), qu[s][d], ekfl[s][d], dK, edQu[s][d], qr[s], scores[s][d]));
+                    memo.Add(Row(StoryName(s), DirName(d), qu[s][d], ekfl[s][d], fe == null ? dK : fe[s][d], edQu[s][d], qr[s], scores[s][d]));
                 }
             }
             memo.Add("");

@@ -182,18 +182,22 @@ namespace RaltaTra.pre.LorbeVex.UI
                 SetEccentricity(s, WallRows_precise, G_precise, S_precise, E_precise, re_precise, Re_precise);
                 Fe_precise[s] = new Point2D(EKflByRe(Re_precise[s].x, SlabGrade), EKflByRe(Re_precise[s].y, SlabGrade));
             }
-            // 剛性率：各階の壁の耐力/階高の、全階平均に対する比
+            // 剛性率：階の壁の剛性 Sw(kN/rad) = Σ壁の剛性(長さあたり kN/mm/m)×長さ(m)×階高(mm)、rs = Sw/Qr（層間変形角 Qr/Sw の逆数）、
+            // Rs = rs/rsの平均。剛性のない階の rs は0。どの階にも剛性がなければ階の差はなく Rs = 1
             double[] rsx = new double[storyCount], rsy = new double[storyCount];
             for (int s = 0; s < storyCount; s++)
             {
-                rsx[s] = Qu_precise[s].x / DocumentManager.StoryHeight[s];
-                rsy[s] = Qu_precise[s].y / DocumentManager.StoryHeight[s];
+                double h = DocumentManager.StoryHeight[s] * 1000;
+                Func<int, double> sw = d => WallRows_precise[s, d].Sum(r => r.Wall.WallComposition.Rigidity(InvalidateExistingOnly) * r.L) * h;
+                Sw_precise[s] = new Point2D(sw(X), sw(Y));
+                rsx[s] = Qr_precise[s] > 0 ? Sw_precise[s].x / Qr_precise[s] : 0;
+                rsy[s] = Qr_precise[s] > 0 ? Sw_precise[s].y / Qr_precise[s] : 0;
                 rs_precise[s] = new Point2D(rsx[s], rsy[s]);
             }
             rs_bar = new Point2D(rsx.Average(), rsy.Average());
             for (int s = 0; s < storyCount; s++)
             {
-                Rs_precise[s] = new Point2D(rs_bar.x > 0 ? rsx[s] / rs_bar.x : 0, rs_bar.y > 0 ? rsy[s] / rs_bar.y : 0);
+                Rs_precise[s] = new Point2D(rs_bar.x > 0 ? rsx[s] / rs_bar.x : 1, rs_bar.y > 0 ? rsy[s] / rs_bar.y : 1);
                 Fs_precise[s] = new Point2D(StiffnessFactor(Rs_precise[s].x), StiffnessFactor(Rs_precise[s].y));
                 delta_precise[s] = new Point2D(Fe_precise[s].x * Fs_precise[s].x, Fe_precise[s].y * Fs_precise[s].y);
                 edQu_precise[s] = new Point2D(Qu_precise[s].x * delta_precise[s].x * dK, Qu_precise[s].y * delta_precise[s].y * dK);

@@ -33,11 +33,12 @@ namespace RaltaTra.pre.LorbeVex.UI
             for (int d = X; d <= Y; d++)
             {
                 memo.Add(DirName(d) + "方向");
-                memo.Add("階,rs[kN/m],Rs,Fs,Qu[kN],階高[m],低減係数");
+                memo.Add("階,必要耐力Qr[kN],壁の剛性[kN/rad],層間変形角[rad],rs(層間変形角の逆数),剛性率Rs,Fs");
                 memo.Add(Row("平均値", "", "", "", rs_bar[d]));
                 for (int s = 0; s < storyCount; s++)
                 {
-                    memo.Add(Row(StoryName(s) + DirName(d), rs_precise[s][d], Rs_precise[s][d], Fs_precise[s][d], Qu_precise[s][d], DocumentManager.StoryHeight[s], delta_precise[s][d]));
+                    double k = Sw_precise[s][d];
+                    memo.Add(Row(StoryName(s) + DirName(d), Qr_precise[s], k, F(k > 0 ? Qr_precise[s] / k : 0, 6), rs_precise[s][d], Rs_precise[s][d], Fs_precise[s][d]));
                 }
                 memo.Add("");
             }
@@ -65,7 +66,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             }
             memo.Add("");
 
-            WriteScores(memo, Qu_precise, delta_precise, edQu_precise, Qr_precise, Scores_precise);
+            WriteScores(memo, Qu_precise, Fs_precise, edQu_precise, Qr_precise, Scores_precise, Fe_precise);
             WriteCost(memo);
         }
 
