@@ -473,9 +473,6 @@ namespace RaltaTra.pre.LorbeVex.UI
         }
 
         /// <summary>
-        /// 上部構造評点
-        /// </summary>
-        /// <summary>
         /// 上部構造評点：一般診断法は Qu, eKfl, dK、精密診断法は fe を渡して Qu, 剛性率低減Fs(ekfl), 偏心率・床仕様低減Fe
         /// </summary>
         private void WriteScores(List<string> memo, Point2D[] qu, Point2D[] ekfl, Point2D[] edQu, double[] qr, Point2D[] scores, Point2D[] fe = null)
