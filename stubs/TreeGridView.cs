@@ -33,7 +33,7 @@ namespace AdvancedDataGridView
         protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
         {
             base.OnCellMouseClick(e);
-            if (e.RowIndex < 0 || e.ColumnIndex < 0 || Columns[e.ColumnIndex] is TreeGridColumn)
+            if (!IsNodeClickCell(e.RowIndex, e.ColumnIndex))
             {
                 return;
             }
@@ -47,7 +47,13 @@ namespace AdvancedDataGridView
         // A click in another column is handled by NodeClicked alone: the cell's own click would change it a second time.
         protected override void OnCellClick(DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex < 0 || e.ColumnIndex < 0 || Columns[e.ColumnIndex] is TreeGridColumn) base.OnCellClick(e);
+            if (!IsNodeClickCell(e.RowIndex, e.ColumnIndex)) base.OnCellClick(e);
+        }
+
+        // A data cell outside the tree column: its clicks go to NodeClicked.
+        private bool IsNodeClickCell(int row, int column)
+        {
+            return row >= 0 && column >= 0 && !(Columns[column] is TreeGridColumn);
         }
 
         // Inserts the rows of node and of its shown descendants at index; returns the index after them.

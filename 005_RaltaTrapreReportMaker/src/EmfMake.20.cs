@@ -242,9 +242,9 @@ namespace RaltaTra.pre.ReportMaker
             {
                 AddVerticalSpacing(ref bp_y, 5);
                 var list = g.OrderByDescending(d => d.Story).ThenBy(d => !d.IsDirectX).ToList();
+                bool precise = calcType != 0 && g.Key.CalcType > 0;   // 精密診断法の行は Fs, Fe
                 AddListTable(ref bp_y, wrt, $"【{kinds[g.Key.CalcType]}{(g.Key.IsHeavySnow ? "(多雪)" : "")}】",
-                    new List<string> { "階", "方向", "Qw[kN]", calcType != 0 && g.Key.CalcType > 0 ? "剛性率低減" : "配置低減", calcType != 0 && g.Key.CalcType > 0 ? "偏心率・床低減" : "劣化低減",
-                        "Qu[kN]", "必要耐力[kN]", "評点", "判定" },
+                    new List<string> { "階", "方向", "Qw[kN]", precise ? "剛性率低減" : "配置低減", precise ? "偏心率・床低減" : "劣化低減", "Qu[kN]", "必要耐力[kN]", "評点", "判定" },
                     list.Select(d => new List<string> { d.Story.ToString(), d.IsDirectX ? "X" : "Y", d.Qw.ToString("f2"), d.StateReduction.ToString("f2"),
                         d.DegradReduction.ToString("f2"), d.Qu.ToString("f2"), d.Qun.ToString("f2"), d.JudgePoint.ToString("f2"), judge(d.JudgePoint) }).ToList(),
                     new float[] { 0.6f, 0.6f, 1, 1, 1, 1, 1.2f, 0.8f, 2.2f });
