@@ -116,16 +116,51 @@ namespace Tests
             return seen;
         }
 
-        [Fact]
-        public void NewProjectDropsThePreviousDegradationFactor()
+        /// <summary>開く: confirms, chooses <paramref name="path"/> in the file dialog and cancels any other question; returns the message texts.</summary>
+        List<string> Open(string path)
         {
-            WhileModal<SpoiledCheckForm>(d => { Tick(d, "cb_Existence", true, 0, 3); Tick(d, "cb_Spoiled", true, 3); },
+            return Answering(() => Call("開くOToolStripMenuItem_Click", null, EventArgs.Empty), d =>
+            {
+                var name = d.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                if (name != null) { name.Text = path; ((Button)d.AcceptButton).PerformClick(); return; }
+                var text = (string)d.GetType().GetField("msgbox_text", Any)?.GetValue(d);
+                d.DialogResult = text != null && text.StartsWith("既存ファイル開きますか") ? DialogResult.OK : DialogResult.Cancel;
+            });
+        }
+
+        void SaveAs(string path)
+        {
+            typeof(HouseOverviewForm).GetField("workFilePath", Any).SetValue(f, path);
+            Call("上書き保存ToolStripMenuItem_Click", null, EventArgs.Empty);
+        }
+
+        [Fact]
+        public void NewProjectAndAFailedOpenDropThePreviousDegradationFactor()
+        {
+            var dm = HouseOverviewForm.e_cad._documentManager;
+            Action degrade = () => WhileModal<SpoiledCheckForm>(d => { Tick(d, "cb_Existence", true, 0, 3); Tick(d, "cb_Spoiled", true, 3); },
                 () => Call("現況診断用ToolStripMenuItem_Click", null, EventArgs.Empty));
-            Assert.Equal(0.7, HouseOverviewForm.e_cad._documentManager.ExistingChecker.dK, 6);
+            string previous = Path.Combine(dir, "前の作業.txml");
+            SaveAs(previous);
+            Open(previous);
+            degrade();
+            Assert.Equal(0.7, dm.ExistingChecker.dK, 6);
+            // 開く of a file that another program holds: the read fails with an I/O error
+            string locked = Path.Combine(dir, "使用中.txml");
+            using (File.Create(locked))
+            {
+                Assert.Contains(Open(locked), m => m.StartsWith("ファイルオープンに失敗しました"));
+            }
+            Assert.Equal(1.0, dm.ExistingChecker.dK, 6);
+            Assert.Equal(1.0, dm.ReinforceChecker.dK, 6);
+
+            degrade();
+            Assert.EndsWith("前の作業.txml]", HouseOverviewForm.e_cad.Text);
             // 新規作成, not saving the open project
             Answering(() => Call("新規作成ToolStripMenuItem_Click", null, EventArgs.Empty), d => d.DialogResult = DialogResult.No);
-            Assert.Equal(1.0, HouseOverviewForm.e_cad._documentManager.ExistingChecker.dK, 6);
-            Assert.Equal(1.0, HouseOverviewForm.e_cad._documentManager.ReinforceChecker.dK, 6);
+            Assert.Equal(1.0, dm.ExistingChecker.dK, 6);
+            Assert.Equal(1.0, dm.ReinforceChecker.dK, 6);
+            Assert.EndsWith("-[]", HouseOverviewForm.e_cad.Text);
         }
 
         [Fact]
@@ -134,18 +169,10 @@ namespace Tests
             Call("NewData_NoCheck");
             Answering(() => f.cb_Story.SelectedIndex = 0, d => d.DialogResult = DialogResult.OK);
             string path = Path.Combine(dir, "平屋.txml");
-            typeof(HouseOverviewForm).GetField("workFilePath", Any).SetValue(f, path);
-            Call("上書き保存ToolStripMenuItem_Click", null, EventArgs.Empty);
+            SaveAs(path);
             Call("NewData_NoCheck");
 
-            // 開く: confirm, choose the file, and cancel any other question
-            var asked = Answering(() => Call("開くOToolStripMenuItem_Click", null, EventArgs.Empty), d =>
-            {
-                var name = d.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                if (name != null) { name.Text = path; ((Button)d.AcceptButton).PerformClick(); return; }
-                var text = (string)d.GetType().GetField("msgbox_text", Any)?.GetValue(d);
-                d.DialogResult = text != null && text.StartsWith("既存ファイル開きますか") ? DialogResult.OK : DialogResult.Cancel;
-            });
+            var asked = Open(path);
             Assert.DoesNotContain(asked, m => m.Contains("削除します"));
             Assert.Equal(0, f.cb_Story.SelectedIndex);
             Assert.Equal(1, Document.Instance.StoryCount);

@@ -873,6 +873,7 @@ namespace RaltaTra.pre
         {
             // Cleared before Init so the new data is not tied to the previous file's path.
             workFilePath = string.Empty;
+            e_cad.WorkFilePath = workFilePath;
             Init();     // 色々初期設定のためサンプル表示を除外。
 
             // 住宅仕様を設定。

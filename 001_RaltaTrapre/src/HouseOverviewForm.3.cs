@@ -33,6 +33,7 @@ namespace RaltaTra.pre
                     Save();
                 }
                 workFilePath = string.Empty;
+                e_cad.WorkFilePath = workFilePath;
                 Init();
                 int spojudge = 2;
                 if (buildingSpec_ == BuildingSpec.light)
@@ -200,6 +201,8 @@ namespace RaltaTra.pre
             {
                 f.Init();
             }
+            e_cad._documentManager.SetdKExisting(spoiledForm[0].spoiledPointD);
+            e_cad._documentManager.SetdKReinforce(spoiledForm[1].spoiledPointD);
             e_cad.AccessNewFile();
         }
 
