@@ -264,8 +264,16 @@ namespace Tests
                 .Select(l => Tuple.Create(1, "X", l.Split(',').ToList())).ToList();
             Assert.Equal(c.WallRows_precise[0, 0].Sum(r => r.Q), new WallStrength_precise(firstBlock("壁の耐力")).Sig_Qw, 2);
             Assert.Equal(c.WallRows_precise[0, 0].Count, new WallList_Precise(firstBlock("壁リスト")).Info.Count);
-            var floor = memo.Skip(memo.IndexOf("偏心率と床仕様による低減係数") + 2).TakeWhile(l => l != "").ToList();
-            Assert.Equal(2, new FloorStiffRatio_Average_Precise(floor).FloorStiffRatio_ave.Count);
+            // 平均床倍率：下の階は床構面、最上階は屋根構面
+            DocumentManager.FloorSpec = DiaphragmSpec.GetFloorSpec(0);
+            DocumentManager.RoofSpec = DiaphragmSpec.GetRoofSpec(0);
+            try
+            {
+                memo = Plan(DocumentManager.CheckQrMethods.Precise, CheckModes.Precise).ReportMemo_Precise;
+                var floor = memo.Skip(memo.IndexOf("偏心率と床仕様による低減係数") + 2).TakeWhile(l => l != "").ToList();
+                Assert.Equal(new[] { 2.0, 0.7 }, new FloorStiffRatio_Average_Precise(floor).FloorStiffRatio_ave);
+            }
+            finally { DocumentManager.FloorSpec = DocumentManager.RoofSpec = null; }
         }
 
         [Fact]

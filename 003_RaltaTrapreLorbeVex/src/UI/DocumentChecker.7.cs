@@ -47,10 +47,12 @@ namespace RaltaTra.pre.LorbeVex.UI
             // 精密診断法の床倍率と偏心率による低減係数
             memo.Add("偏心率と床仕様による低減係数");
             memo.Add("建物全体の平均床倍率");
-            double floorMag = DocumentManager.FloorSpec == null ? 0 : DocumentManager.FloorSpec.Mag;
             double braceMag = DocumentManager.AngleBraceSpec == null ? 0 : DocumentManager.AngleBraceSpec.Mag;
             for (int s = 0; s < storyCount; s++)
             {
+                // 最上階の床構面は屋根構面
+                DiaphragmSpec plane = s == storyCount - 1 ? DocumentManager.RoofSpec : DocumentManager.FloorSpec;
+                double floorMag = plane == null ? 0 : plane.Mag;
                 memo.Add(StoryName(s) + ",");
                 memo.Add("名称,面積[m2],床構面倍率,火打構面倍率,合計床倍率,面積×倍率");
                 memo.Add(Row("床", Area[s], floorMag, braceMag, floorMag + braceMag, Area[s] * (floorMag + braceMag)));
