@@ -209,6 +209,38 @@ namespace Tests
             Assert.True(pixels[1] > pixels[0]);
         }
 
+        // 壁・柱番号を表示: a checked pillar's and deemed wall's numbers are written beside them only while the flag is set.
+        [Fact]
+        public void WallAndPillarNumbersAreDrawnOnlyWhenShown()
+        {
+            Click(new PillarTool(), P(0, 0));
+            Click(new PillarTool(), P(910, 0));
+            Create(new BraceTool(), NewBrace(0, 0, 910, 0));
+            dm.Check(DocumentData.DataClasses.Existing);
+            Pillar pillar = DocumentManager.GetVisibleData<Pillar>(0).First(p => p.Number > 0);
+            VirtualWall wall = dm.ActiveChecker.CurrentVirtualWalls[0][0].SelectMany(w => w).First();
+            var images = new[] { false, true, false }.Select(show =>
+            {
+                DocumentManager.ShowWallPillarNumber = show;
+                var bmp = new Bitmap(200, 160);
+                using (var g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.White);
+                    dm.Draw(g, 0.04, 20, 130);
+                }
+                return bmp;
+            }).ToList();
+            DocumentManager.ShowWallPillarNumber = false;
+            System.Func<Bitmap, Bitmap, PointF2D, int> changed = (a, b, at) =>
+            {
+                PointF q = at.pointF(0.04, 20, 130);
+                return Enumerable.Range(0, 64).Count(i => a.GetPixel((int)q.X + i % 8, (int)q.Y + 2 + i / 8).ToArgb() != b.GetPixel((int)q.X + i % 8, (int)q.Y + 2 + i / 8).ToArgb());
+            };
+            Assert.True(changed(images[0], images[1], pillar.Point) > 0);
+            Assert.True(changed(images[0], images[1], wall.CenterPoint) > 0);
+            Assert.Equal(0, Enumerable.Range(0, 200 * 160).Count(i => images[0].GetPixel(i % 200, i / 200) != images[2].GetPixel(i % 200, i / 200)));
+        }
+
         [Fact]
         public void StoreyPlanImageIsDrawn()
         {

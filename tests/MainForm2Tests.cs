@@ -242,6 +242,22 @@ namespace Tests
             }
         }
 
+        // The advisor closed with its × shows again at one click of 表示 → アドバイザーの表示.
+        [Fact]
+        public void TheAdvisorClosedWithItsCrossShowsAgainAtOneMenuClick()
+        {
+            var item = (ToolStripMenuItem)typeof(MainForm2).GetField("AdvisorToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            var advisor = (Form)typeof(MainForm2).GetField("_advisor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            item.PerformClick();
+            Application.DoEvents();
+            advisor.Close();
+            Application.DoEvents();
+            Assert.False(advisor.Visible);
+            item.PerformClick();
+            Application.DoEvents();
+            Assert.True(advisor.Visible);
+        }
+
         void SendEscape()
         {
             typeof(MainForm2).GetMethod("MainForm2_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)

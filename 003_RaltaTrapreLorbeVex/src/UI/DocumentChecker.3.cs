@@ -581,7 +581,7 @@ namespace RaltaTra.pre.LorbeVex.UI
         /// </summary>
         private Dictionary<VirtualWall, int> _wallNumbers = new Dictionary<VirtualWall, int>();
 
-        private int WallNumber(VirtualWall wall)
+        internal int WallNumber(VirtualWall wall)
         {
             int number;
             return _wallNumbers.TryGetValue(wall, out number) ? number : 0;

@@ -244,6 +244,19 @@ namespace RaltaTra.pre.LorbeVex.UI {
                 }
             }
 
+            // 柱と見なし壁の番号（診断メモの番号）
+            if (ShowWallPillarNumber) {
+                using (Font font = new Font(SystemFonts.DefaultFont.FontFamily, 8))
+                using (Brush brush = new SolidBrush(AccentColor)) {
+                    foreach (Pillar p in GetVisibleData<Pillar>(ShownStory, DataClass).Where(p => p.Visible && p.Number > 0)) {
+                        g.DrawString(p.Number.ToString(), font, brush, p.Point.pointF(scale, ox, oy));
+                    }
+                    foreach (VirtualWall vw in ShownVirtualWalls().Where(vw => ActiveChecker.WallNumber(vw) > 0)) {
+                        g.DrawString(ActiveChecker.WallNumber(vw).ToString(), font, brush, vw.CenterPoint.pointF(scale, ox, oy));
+                    }
+                }
+            }
+
             // 柱のない端部
             foreach (SegmentData data in PillarLessData(ActiveChecker).Where(d => d.Story == ShownStory)) {
                 data.DrawPillarLess(g, scale, ox, oy);

@@ -1294,6 +1294,7 @@ namespace RaltaTra.pre.LorbeVex.UI
         /// <param name="e"></param>
         public void HandleAdviceHide(object sender, EventArgs e)
         {
+            AdvisorToolStripMenuItem.Checked = false;
             if (_documentManager.ShowXAdvice || _documentManager.ShowYAdvice)
             {
                 _documentManager.ShowXAdvice = false;
