@@ -7,6 +7,7 @@ using Geometry;
 using RaltaTra.pre;
 using RaltaTra.pre.LorbeVex.Data;
 using RaltaTra.pre.LorbeVex.UI;
+using RaltaTra.pre.ReportMaker;
 using Xunit;
 
 namespace Tests
@@ -28,10 +29,12 @@ namespace Tests
 
         T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, Any).GetValue(o); }
 
-        static void Wall(Document doc, int story, float x1, float y1, float x2, float y2, DocumentData.DataClasses cls = DocumentData.DataClasses.Existing)
+        static ExternalWall Wall(Document doc, int story, float x1, float y1, float x2, float y2, DocumentData.DataClasses cls = DocumentData.DataClasses.Existing)
         {
             var spec = new BoardSpec { Info = "板2.5", Name = "W2.5", Sign = "W", WallStrengthRatio = 2.5, Ks = 100, WallListNo = "" };
-            doc.Add(new ExternalWall(story, new PointF2D(x1, y1), new PointF2D(x2, y2), 1, "板", spec) { DataClass = cls });
+            var wall = new ExternalWall(story, new PointF2D(x1, y1), new PointF2D(x2, y2), 1, "板", spec) { DataClass = cls };
+            if (doc != null) doc.Add(wall);
+            return wall;
         }
 
         /// <summary>
@@ -63,6 +66,9 @@ namespace Tests
                 float[] xy = { 0, 0, 3640, 0, 7280, 0, 7280, 1820, 7280, 3640, 0, 5460, 7280, 5460 };
                 for (int i = 0; i < xy.Length; i += 2) doc.Add(new Pillar(s, new PointF2D(xy[i], xy[i + 1])));
             }
+            var window = new Window(1, new PointF2D(3640, 0), new PointF2D(7280, 0), WindowType.KoshiMado);
+            window.AddWall(Wall(null, 1, 3640, 0, 7280, 0));
+            doc.Add(window);
             Wall(doc, 0, 7280, 1820, 7280, 3640, DocumentData.DataClasses.Reinforce);
             Wall(doc, 0, 3640, 0, 7280, 0, DocumentData.DataClasses.Reinforce);
             HouseOverviewForm.e_cad.SetFormDatas(false);
@@ -107,6 +113,11 @@ namespace Tests
             Assert.NotEqual(areas[0].Item4[0], areas[2].Item4[0], 2);
             Assert.Equal(sides[0].Item4, areas[0].Item4[0], 2);   // a
             Assert.Equal(sides[1].Item4, areas[2].Item4[0], 2);   // b
+            Assert.All(f.report_.nonOpenWallStrengths.SelectMany(w => w.Info), w => Assert.Equal(0, w.BaseSpec));   // foundation I
+            // 補強設計: only the walls that hold reinforcement read 補強
+            var memo = HouseOverviewForm.e_cad._documentManager.ReinforceChecker.ReportMemo_GeneSimple;
+            var rows = memo.Skip(memo.IndexOf("無開口壁の耐力") + 3).TakeWhile(l => !l.StartsWith("1階Y")).Select(l => Tuple.Create(1, "X", l.Split(',').ToList())).ToList();
+            Assert.Equal(new[] { false, true }, new NonOpenWallStrength(rows).Info.Select(w => w.IsReinforce).Distinct().OrderBy(b => b));
 
             SavedProject(1);
             make();   // the last one read is the reinforcement design's precise memo
@@ -118,6 +129,14 @@ namespace Tests
             Assert.Equal(row[3] / y.Average, row[4], 2);   // Rs = rs / average
             Assert.Equal(c.Fs_precise[0].y, row[5], 2);
             Assert.Equal(c.rs_bar.y, y.Average, 2);
+            // K = ΣSw×L over the storey's walls, the window's too; 剛性 holds Sw×L; the centre of rigidity (7.2) takes the stiffness
+            var walls = f.report_.wallStrengths_pre.Single(w => w.Story == 2 && w.Direct == "X").Info;
+            Assert.Contains(walls, w => w.OpenType != "無開口壁" && w.Sw > 0);
+            Assert.All(walls, w => Assert.Equal(w.Sw * w.L, w.sw_, 1));
+            Assert.Equal(walls.Sum(w => w.sw_), f.report_.stiffDist.Single(d => d.IsDirectX).data.Single(d => d.Item1 == 2).Item2[1], 1);
+            var centre = f.report_.eccentricity.stiffCenterInfos.Single(d => d.Story == 2 && d.Direct == "X");
+            Assert.Equal(walls.Where(w => w.OpenType == "無開口壁").Sum(w => w.sw_), centre.Data.Sum(d => d.Item2[1]), 1);
+            Assert.All(f.report_.wallList_pre.SelectMany(w => w.Info), w => Assert.Equal(0, w.BaseSpec));
             var scores = f.report_.superStJudge_;
             Assert.NotEqual(c.Fs_precise[1].x, c.Fe_precise[1].x, 2);   // the 2nd floor is eccentric
             Assert.Equal(c.Fs_precise[1].x, scores.ekfl_p.Single(d => d.Item1 == 2 && d.Item2 == 0).Item3, 2);

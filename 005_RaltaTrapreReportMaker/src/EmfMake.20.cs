@@ -9,6 +9,14 @@ namespace RaltaTra.pre.ReportMaker
     public partial class EmfMake
     {
         /// <summary>
+        /// 基礎仕様の番号（0:I 1:II 2:III）の表示名
+        /// </summary>
+        public static string FoundationName(int grade)
+        {
+            return new[] { "I", "II", "III" }[grade];
+        }
+
+        /// <summary>
         /// 見出し＋表（1行目は項目名、行高6mm、列幅は比率）を出力リストに追加し、bp_yを表の下端へ進める
         /// </summary>
         private void AddListTable(ref float bp_y, List<WriteGroup> hangar, string title, List<string> head, List<List<string>> rows, float[] widths)
@@ -79,7 +87,7 @@ namespace RaltaTra.pre.ReportMaker
                 AddVerticalSpacing(ref bp_y, 4);
                 AddListTable(ref bp_y, hangar, $"{story}階 {dir}方向 壁リスト", new List<string> { "壁", "SX", "SY", "EX", "EY", "柱1", "柱2", "開口", "基礎", "Fw", "Sw", "Kj" },
                     wl.Select(d => new List<string> { $"{d.No}({d.Name})", d.Sx.ToString("f0"), d.Sy.ToString("f0"), d.Ex.ToString("f0"), d.Ey.ToString("f0"),
-                        d.PillarNo[0].ToString(), d.PillarNo[1].ToString(), d.OpenNo, d.BaseSpec.ToString(), d.Fw.ToString("f2"), d.Sw.ToString("f2"), $"{d.Kj[0]:f2}/{d.Kj[1]:f2}" }).ToList(),
+                        d.PillarNo[0].ToString(), d.PillarNo[1].ToString(), d.OpenNo, FoundationName(d.BaseSpec), d.Fw.ToString("f2"), d.Sw.ToString("f2"), $"{d.Kj[0]:f2}/{d.Kj[1]:f2}" }).ToList(),
                     new float[] { 2.4f, 1, 1, 1, 1, 0.7f, 0.7f, 0.8f, 0.7f, 1, 1, 1.4f });
             }
             var ol = wm_.openingInfo_Precises.Where(d => d.Story == story && d.Direct == dir).SelectMany(d => d.Info).ToList();
@@ -88,7 +96,7 @@ namespace RaltaTra.pre.ReportMaker
                 AddVerticalSpacing(ref bp_y, 4);
                 AddListTable(ref bp_y, hangar, $"{story}階 {dir}方向 開口部リスト", new List<string> { "開口", "SX", "SY", "EX", "EY", "柱1", "柱2", "基礎", "Fw", "Sw", "判定" },
                     ol.Select(d => new List<string> { $"{d.No}({d.Name})", d.Sx.ToString("f0"), d.Sy.ToString("f0"), d.Ex.ToString("f0"), d.Ey.ToString("f0"),
-                        d.PillarNo[0].ToString(), d.PillarNo[1].ToString(), d.BaseSpec.ToString(), d.Fw.ToString("f2"), d.Sw.ToString("f2"), d.IsEnable ? "○" : "-" }).ToList(),
+                        d.PillarNo[0].ToString(), d.PillarNo[1].ToString(), FoundationName(d.BaseSpec), d.Fw.ToString("f2"), d.Sw.ToString("f2"), d.IsEnable ? "○" : "-" }).ToList(),
                     new float[] { 2.4f, 1, 1, 1, 1, 0.7f, 0.7f, 0.7f, 1, 1, 0.8f });
             }
         }

@@ -439,7 +439,7 @@ namespace RaltaTra.pre.ReportMaker
 				(this.PosS.X / 1000).ToString("f2"), (this.PosS.Y / 1000).ToString("f2"),
 				(this.PosE.X / 1000).ToString("f2"), (this.PosE.Y / 1000).ToString("f2"),
 				this.PillarNo[0].ToString(), this.PillarNo[1].ToString(),
-				this.BaseType,
+				EmfMake.FoundationName(int.Parse(this.BaseType)),
 				this.Fw.ToString("f2"), this.Sw.ToString("f2"), this.Kj[k].ToString("f2"),
 				this.Direct,
 				this.L[k].ToString("f2"), this.Ls[k].ToString("f2")

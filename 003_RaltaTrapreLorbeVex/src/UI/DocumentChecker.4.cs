@@ -78,6 +78,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             public int Area;            // 0:側端部(南・西) 1:中央部 2:側端部(北・東)
             public double Position;     // mm
             public double Fw, Kj = 1, L, Q;
+            public double K;            // 剛心の算定に使う剛性（一般診断法と壁の剛性のない階は耐力Q）
             public int Joint = 1;       // 接合部仕様 1～4
             public int Foundation;      // 基礎仕様 0～2
             public bool IsSolid;
@@ -164,7 +165,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                         row.Joint = JointGradeOf(wall);
                         row.Kj = JointFactor(fw, row.Joint, row.Foundation, isTop);
                     }
-                    row.Q = fw * length * row.Kj;
+                    row.K = row.Q = fw * length * row.Kj;
                     rows.Add(row);
                 }
             }
@@ -314,19 +315,19 @@ namespace RaltaTra.pre.LorbeVex.UI
         }
 
         /// <summary>
-        /// 重心・剛心・偏心率（壁の耐力を剛性とみなす）
+        /// 重心・剛心・偏心率（壁の剛性は WallRow.K）
         /// </summary>
         private void SetEccentricity(int s, List<WallRow>[,] rows, Point2D[] g, Point2D[] st, Point2D[] e, Point2D[] re, Point2D[] Re)
         {
             Outline outline = Document.Instance.GetOutlineOnStory(s);
             g[s] = outline == null ? new Point2D(0, 0) : outline.Polygon2D.centroid();
             List<WallRow> xs = rows[s, X].Where(r => r.IsSolid).ToList(), ys = rows[s, Y].Where(r => r.IsSolid).ToList();
-            double kx = xs.Sum(r => r.Q), ky = ys.Sum(r => r.Q);
-            double sy = kx > 0 ? xs.Sum(r => r.Q * r.Position) / kx : g[s].y;
-            double sx = ky > 0 ? ys.Sum(r => r.Q * r.Position) / ky : g[s].x;
+            double kx = xs.Sum(r => r.K), ky = ys.Sum(r => r.K);
+            double sy = kx > 0 ? xs.Sum(r => r.K * r.Position) / kx : g[s].y;
+            double sx = ky > 0 ? ys.Sum(r => r.K * r.Position) / ky : g[s].x;
             st[s] = new Point2D(sx, sy);
             // ねじり剛性(m2)
-            double kr = xs.Sum(r => r.Q * Math.Pow((r.Position - sy) / 1000, 2)) + ys.Sum(r => r.Q * Math.Pow((r.Position - sx) / 1000, 2));
+            double kr = xs.Sum(r => r.K * Math.Pow((r.Position - sy) / 1000, 2)) + ys.Sum(r => r.K * Math.Pow((r.Position - sx) / 1000, 2));
             e[s] = new Point2D(Math.Abs(sx - g[s].x) / 1000, Math.Abs(sy - g[s].y) / 1000);
             re[s] = new Point2D(kx > 0 ? Math.Sqrt(kr / kx) : 0, ky > 0 ? Math.Sqrt(kr / ky) : 0);
             // X方向の偏心率はY方向の偏心距離による。ねじり剛性がない(re=0)のに偏心していれば無限大

@@ -258,7 +258,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                     double rigidity = wall.WallComposition.Rigidity(InvalidateExistingOnly);
                     double kj = wall.IsSolidWall ? JointFactor(fw, JointGradeOf(wall), FoundationOf(wall), s == Document.Instance.StoryCount - 1) : 1;
                     memo.Add(Row(WallNumber(wall), wall.Number + 1, F(wall.StartPoint.x, 1), F(wall.StartPoint.y, 1), F(wall.EndPoint.x, 1), F(wall.EndPoint.y, 1),
-                        PillarNumber(wall.SPillar), PillarNumber(wall.EPillar), FoundationOf(wall) + 1, fw, rigidity, kj, kj, length.x, length.y, wall.Width / 1000, wall.Width / 1000,
+                        PillarNumber(wall.SPillar), PillarNumber(wall.EPillar), FoundationOf(wall), fw, rigidity, kj, kj, length.x, length.y, wall.Width / 1000, wall.Width / 1000,
                         wall.IsEffective()[X] && wall.IsEffective()[Y] ? "XY" : wall.IsEffective()[X] ? "X" : "Y", (double)wall.Angle));
                 }
             }
@@ -355,11 +355,11 @@ namespace RaltaTra.pre.LorbeVex.UI
                                 WallRow r = areaRows[i];
                                 sum += r.Q;
                                 string label = i == 0 ? names[a] : "";
-                                string kind = r.Wall.DataClass == DocumentData.DataClasses.Reinforce || HasReinforce(r.Wall) ? "補強" : "既存";
+                                string kind = HasReinforce(r.Wall) ? "補強" : "既存";
                                 if (open == 0)
                                 {
                                     double sw = r.Wall.WallComposition.Rigidity(InvalidateExistingOnly);
-                                    memo.Add(Row(label, F(r.Position, 1), WallNumber(r.Wall), r.Wall.Number + 1, PillarNumber(r.Wall.SPillar), PillarNumber(r.Wall.EPillar), r.Foundation + 1,
+                                    memo.Add(Row(label, F(r.Position, 1), WallNumber(r.Wall), r.Wall.Number + 1, PillarNumber(r.Wall.SPillar), PillarNumber(r.Wall.EPillar), r.Foundation,
                                         r.Fw, sw, r.Kj, r.L, r.Fw * r.L, r.Q, kind, IsReverse(r.Wall) ? "反転" : "", sum, JointNames[r.Joint], JointNames[r.Joint], r.Fw, sw, r.Kj));
                                 }
                                 else
@@ -441,8 +441,8 @@ namespace RaltaTra.pre.LorbeVex.UI
                     memo.Add("壁番号,位置[m],K[kN],K×位置,K×(位置-剛心)^2");
                     List<WallRow> solid = rows[s, d].Where(r => r.IsSolid).ToList();
                     double c = (d == X ? st[s].y : st[s].x) / 1000;
-                    foreach (WallRow r in solid) { memo.Add(Row(WallNumber(r.Wall), r.Position / 1000, r.Q, r.Q * r.Position / 1000, r.Q * Math.Pow(r.Position / 1000 - c, 2))); }
-                    memo.Add(Row("合計", "", solid.Sum(r => r.Q), solid.Sum(r => r.Q * r.Position / 1000), c, solid.Sum(r => r.Q * Math.Pow(r.Position / 1000 - c, 2))));
+                    foreach (WallRow r in solid) { memo.Add(Row(WallNumber(r.Wall), r.Position / 1000, r.K, r.K * r.Position / 1000, r.K * Math.Pow(r.Position / 1000 - c, 2))); }
+                    memo.Add(Row("合計", "", solid.Sum(r => r.K), solid.Sum(r => r.K * r.Position / 1000), c, solid.Sum(r => r.K * Math.Pow(r.Position / 1000 - c, 2))));
                 }
             }
             memo.Add("");

@@ -114,13 +114,13 @@ namespace RaltaTra.pre.LorbeVex.UI
                 for (int d = X; d <= Y; d++)
                 {
                     memo.Add(StoryName(s) + DirName(d) + "方向");
-                    memo.Add("座標,壁番号,壁構成,柱1,柱2,基礎,Fw,Sw,Kj,dKw,Ko,L,Fw×L,Qw,区分,反転,開口,接合部1,接合部2,Fw2,Sw2,Kj2");
+                    memo.Add("座標,壁番号,壁構成,柱1,柱2,基礎,Fw,Sw,Kj,dKw,Ko,L,Sw×L,Qw,区分,反転,開口,接合部1,接合部2,Fw2,Sw2,Kj2");
                     foreach (WallRow r in WallRows_precise[s, d])
                     {
                         double sw = Rigidity(r.Wall);
                         string open = r.IsSolid ? "無開口壁" : Window.WindowTypeString(r.Wall.opening.WindowType);
-                        memo.Add(Row(F(r.Position, 1), WallNumber(r.Wall), r.Wall.Number + 1, PillarNumber(r.Wall.SPillar), PillarNumber(r.Wall.EPillar), r.Foundation + 1,
-                            r.Fw, sw, r.Kj, 1.0, 1.0, r.L, r.Fw * r.L, r.Q, HasReinforce(r.Wall) ? "補強" : "既存", IsReverse(r.Wall) ? "反転" : "", open,
+                        memo.Add(Row(F(r.Position, 1), WallNumber(r.Wall), r.Wall.Number + 1, PillarNumber(r.Wall.SPillar), PillarNumber(r.Wall.EPillar), r.Foundation,
+                            r.Fw, sw, r.Kj, 1.0, 1.0, r.L, sw * r.L, r.Q, HasReinforce(r.Wall) ? "補強" : "既存", IsReverse(r.Wall) ? "反転" : "", open,
                             JointNames[r.Joint], JointNames[r.Joint], r.Fw, sw, r.Kj));
                     }
                     memo.Add(Row("合計", WallRows_precise[s, d].Sum(r => r.Q)));
@@ -144,7 +144,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                         bool[] effective = wall.IsEffective();
                         memo.Add(Row(WallNumber(wall), wall.IsSolidWall ? (wall.Number + 1).ToString() : Window.WindowTypeString(wall.opening.WindowType),
                             F(wall.StartPoint.x, 1), F(wall.StartPoint.y, 1), F(wall.EndPoint.x, 1), F(wall.EndPoint.y, 1), PillarNumber(wall.SPillar), PillarNumber(wall.EPillar),
-                            wall.IsTarekabe ? WallNumber(wall).ToString() : "", FoundationOf(wall) + 1, fw, sw, kj, kj, 1.0, 1.0, fw, fw, sw, sw,
+                            wall.IsTarekabe ? WallNumber(wall).ToString() : "", FoundationOf(wall), fw, sw, kj, kj, 1.0, 1.0, fw, fw, sw, sw,
                             length.x, length.y, wall.Width / 1000, wall.Width / 1000, effective[X] && effective[Y] ? "XY" : effective[X] ? "X" : "Y", (double)wall.Angle,
                             wall.IsTarekabe ? 1 : 0, fw, sw, kj, kj));
                     }
@@ -162,7 +162,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                     foreach (VirtualWall wall in walls[axis][s].SelectMany(w => w).Where(w => w.IsTarekabe))
                     {
                         memo.Add(Row(WallNumber(wall), Window.WindowTypeString(wall.opening.WindowType), F(wall.StartPoint.x, 1), F(wall.StartPoint.y, 1),
-                            F(wall.EndPoint.x, 1), F(wall.EndPoint.y, 1), PillarNumber(wall.SPillar), PillarNumber(wall.EPillar), wall.opening.FoundationGrade + 1,
+                            F(wall.EndPoint.x, 1), F(wall.EndPoint.y, 1), PillarNumber(wall.SPillar), PillarNumber(wall.EPillar), wall.opening.FoundationGrade,
                             wall.Fw_standard(), Rigidity(wall), wall.IsOpeningStregthValid ? "有効" : ""));
                     }
                 }
