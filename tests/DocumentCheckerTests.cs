@@ -23,6 +23,7 @@ namespace Tests
             DocumentManager.IsSnowRegion = false;
             DocumentManager.SnowDepth = 0;
             DocumentManager.PillarJointGrade = PillarJointGrade.First;
+            DocumentManager.FloorSpec = DocumentManager.RoofSpec = null;
         }
 
         static PointF2D F(float x, float y) { return new PointF2D(x, y); }
@@ -256,6 +257,8 @@ namespace Tests
         [Fact]
         public void PreciseMemo_ParsesWithReportReaders()
         {
+            DocumentManager.FloorSpec = DiaphragmSpec.GetFloorSpec(0);
+            DocumentManager.RoofSpec = DiaphragmSpec.GetRoofSpec(0);
             var c = Plan(DocumentManager.CheckQrMethods.Precise, CheckModes.Precise);
             var memo = c.ReportMemo_Precise;
             // 腰窓は隣の耐力壁で有効（見なし壁の組でも）
@@ -265,15 +268,8 @@ namespace Tests
             Assert.Equal(c.WallRows_precise[0, 0].Sum(r => r.Q), new WallStrength_precise(firstBlock("壁の耐力")).Sig_Qw, 2);
             Assert.Equal(c.WallRows_precise[0, 0].Count, new WallList_Precise(firstBlock("壁リスト")).Info.Count);
             // 平均床倍率：下の階は床構面、最上階は屋根構面
-            DocumentManager.FloorSpec = DiaphragmSpec.GetFloorSpec(0);
-            DocumentManager.RoofSpec = DiaphragmSpec.GetRoofSpec(0);
-            try
-            {
-                memo = Plan(DocumentManager.CheckQrMethods.Precise, CheckModes.Precise).ReportMemo_Precise;
-                var floor = memo.Skip(memo.IndexOf("偏心率と床仕様による低減係数") + 2).TakeWhile(l => l != "").ToList();
-                Assert.Equal(new[] { 2.0, 0.7 }, new FloorStiffRatio_Average_Precise(floor).FloorStiffRatio_ave);
-            }
-            finally { DocumentManager.FloorSpec = DocumentManager.RoofSpec = null; }
+            var floor = memo.Skip(memo.IndexOf("偏心率と床仕様による低減係数") + 2).TakeWhile(l => l != "").ToList();
+            Assert.Equal(new[] { 2.0, 0.7 }, new FloorStiffRatio_Average_Precise(floor).FloorStiffRatio_ave);
         }
 
         [Fact]

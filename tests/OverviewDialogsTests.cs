@@ -27,22 +27,35 @@ namespace Tests
         }
     }
 
-    /// <summary>001: the overview's dialogs (degradation, Ai weights, precise findings) and what they hand on.</summary>
-    [Collection("LorbeVexDocument")]
-    public class OverviewDialogsTests : IClassFixture<DialogsFixture>
+    /// <summary>The fixture's overview window, with its handlers called as its menus call them.</summary>
+    public abstract class OverviewTests : IClassFixture<DialogsFixture>
     {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        readonly HouseOverviewForm f;
-        readonly string dir;
+        protected const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        protected readonly HouseOverviewForm f;
+        protected readonly string dir;
 
-        public OverviewDialogsTests(DialogsFixture fixture) { f = fixture.Form; dir = fixture.Dir; }
+        protected OverviewTests(DialogsFixture fixture) { f = fixture.Form; dir = fixture.Dir; }
 
-        void Call(string name, params object[] args)
+        protected void Call(string name, params object[] args)
         {
             typeof(HouseOverviewForm).GetMethod(name, Any, null, args.Select(a => a == null ? typeof(object) : a.GetType()).ToArray(), null).Invoke(f, args);
         }
 
-        static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, Any).GetValue(o); }
+        protected static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, Any).GetValue(o); }
+
+        /// <summary>上書き保存 under <paramref name="path"/>.</summary>
+        protected void SaveAs(string path)
+        {
+            typeof(HouseOverviewForm).GetField("workFilePath", Any).SetValue(f, path);
+            Call("上書き保存ToolStripMenuItem_Click", null, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>001: the overview's dialogs (degradation, Ai weights, precise findings) and what they hand on.</summary>
+    [Collection("LorbeVexDocument")]
+    public class OverviewDialogsTests : OverviewTests
+    {
+        public OverviewDialogsTests(DialogsFixture fixture) : base(fixture) { }
 
         SpoiledCheckForm Spoiled(int no) { return Field<SpoiledCheckForm[]>(f, "spoiledForm")[no]; }
 
@@ -126,12 +139,6 @@ namespace Tests
                 var text = (string)d.GetType().GetField("msgbox_text", Any)?.GetValue(d);
                 d.DialogResult = text != null && text.StartsWith("既存ファイル開きますか") ? DialogResult.OK : DialogResult.Cancel;
             });
-        }
-
-        void SaveAs(string path)
-        {
-            typeof(HouseOverviewForm).GetField("workFilePath", Any).SetValue(f, path);
-            Call("上書き保存ToolStripMenuItem_Click", null, EventArgs.Empty);
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Geometry;
 using RaltaTra.pre;
@@ -14,27 +13,15 @@ namespace Tests
 {
     /// <summary>001: the report menu (診断書作成) for each method, from the handler through PrintLogForm to the page files.</summary>
     [Collection("LorbeVexDocument")]
-    public class OverviewReportTests : IClassFixture<DialogsFixture>
+    public class OverviewReportTests : OverviewTests
     {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        readonly HouseOverviewForm f;
-        readonly string dir;
+        public OverviewReportTests(DialogsFixture fixture) : base(fixture) { }
 
-        public OverviewReportTests(DialogsFixture fixture) { f = fixture.Form; dir = fixture.Dir; }
+        static BoardSpec Board() { return new BoardSpec { Info = "板2.5", Name = "W2.5", Sign = "W", WallStrengthRatio = 2.5, Ks = 100, WallListNo = "" }; }
 
-        void Call(string name, params object[] args)
+        static void Wall(Document doc, int story, float x1, float y1, float x2, float y2, DocumentData.DataClasses cls = DocumentData.DataClasses.Existing)
         {
-            typeof(HouseOverviewForm).GetMethod(name, Any, null, args.Select(a => a == null ? typeof(object) : a.GetType()).ToArray(), null).Invoke(f, args);
-        }
-
-        T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, Any).GetValue(o); }
-
-        static ExternalWall Wall(Document doc, int story, float x1, float y1, float x2, float y2, DocumentData.DataClasses cls = DocumentData.DataClasses.Existing)
-        {
-            var spec = new BoardSpec { Info = "板2.5", Name = "W2.5", Sign = "W", WallStrengthRatio = 2.5, Ks = 100, WallListNo = "" };
-            var wall = new ExternalWall(story, new PointF2D(x1, y1), new PointF2D(x2, y2), 1, "板", spec) { DataClass = cls };
-            if (doc != null) doc.Add(wall);
-            return wall;
+            doc.Add(new ExternalWall(story, new PointF2D(x1, y1), new PointF2D(x2, y2), 1, "板", Board()) { DataClass = cls });
         }
 
         /// <summary>
@@ -67,7 +54,7 @@ namespace Tests
                 for (int i = 0; i < xy.Length; i += 2) doc.Add(new Pillar(s, new PointF2D(xy[i], xy[i + 1])));
             }
             var window = new Window(1, new PointF2D(3640, 0), new PointF2D(7280, 0), WindowType.KoshiMado);
-            window.AddWall(Wall(null, 1, 3640, 0, 7280, 0));
+            window.AddWall(new ExternalWall(1, new PointF2D(3640, 0), new PointF2D(7280, 0), 1, "腰壁", Board()));
             doc.Add(window);
             Wall(doc, 0, 7280, 1820, 7280, 3640, DocumentData.DataClasses.Reinforce);
             Wall(doc, 0, 3640, 0, 7280, 0, DocumentData.DataClasses.Reinforce);
@@ -81,8 +68,7 @@ namespace Tests
             pc.CheckState();
             f.navigation.UppdateCheckMemo_Preci(pc.NonEffective_elem.ToList());
 
-            typeof(HouseOverviewForm).GetField("workFilePath", Any).SetValue(f, Path.Combine(dir, "報告書" + method + ".txml"));
-            Call("上書き保存ToolStripMenuItem_Click", null, EventArgs.Empty);
+            SaveAs(Path.Combine(dir, "報告書" + method + ".txml"));
         }
 
         /// <summary>

@@ -896,8 +896,7 @@ namespace RaltaTra.pre
             {
                 i.Init();
             }
-            e_cad._documentManager.SetdKExisting(spoiledForm[0].spoiledPointD);
-            e_cad._documentManager.SetdKReinforce(spoiledForm[1].spoiledPointD);
+            SetdKFromSpoiledForms();
             e_cad.AccessNewFile();
             // Reset after AccessNewFile so the new file starts with no deterioration grade, which
             // lets the grade be requested again when reinforcement is chosen.

@@ -54,8 +54,7 @@ namespace RaltaTra.pre
                 {
                     f.Init();
                 }
-                e_cad._documentManager.SetdKExisting(spoiledForm[0].spoiledPointD);
-                e_cad._documentManager.SetdKReinforce(spoiledForm[1].spoiledPointD);
+                SetdKFromSpoiledForms();
                 e_cad.AccessNewFile();
                 ret = true;
 
@@ -201,9 +200,17 @@ namespace RaltaTra.pre
             {
                 f.Init();
             }
+            SetdKFromSpoiledForms();
+            e_cad.AccessNewFile();
+        }
+
+        /// <summary>
+        /// 劣化度（現況・補強）の低減係数を診断へ渡す
+        /// </summary>
+        private void SetdKFromSpoiledForms()
+        {
             e_cad._documentManager.SetdKExisting(spoiledForm[0].spoiledPointD);
             e_cad._documentManager.SetdKReinforce(spoiledForm[1].spoiledPointD);
-            e_cad.AccessNewFile();
         }
 
         /// <summary>
@@ -370,8 +377,7 @@ namespace RaltaTra.pre
                 {
                     f.Init();
                 }
-                e_cad._documentManager.SetdKExisting(spoiledForm[0].spoiledPointD);
-                e_cad._documentManager.SetdKReinforce(spoiledForm[1].spoiledPointD);
+                SetdKFromSpoiledForms();
                 e_cad.AccessNewFile();
             }
 

@@ -174,10 +174,11 @@ namespace RaltaTra.pre.LorbeVex.UI
                     Qr_precise[s] = AreaForQr[s] * (QrUnit_precise[s] + qs) * FactorZ * SoftFactor * shortFactor_standard[s] * HybridFactor[s];
                 }
                 for (int d = X; d <= Y; d++) { WallRows_precise[s, d] = MakeWallRows(s, d, _VirtualWalls_precise); }
-                // 剛心は壁の剛性 Sw×L による。階に壁の剛性がなければ耐力による
+                // 壁の剛性 Sw×L：階の剛性(剛性率)と剛心に使う。階に壁の剛性がなければ剛心は耐力による
                 List<WallRow> storyRows = WallRows_precise[s, X].Concat(WallRows_precise[s, Y]).ToList();
-                bool stiff = storyRows.Any(r => Rigidity(r.Wall) > 0);
-                storyRows.ForEach(r => r.K = stiff ? Rigidity(r.Wall) * r.L : r.Q);
+                storyRows.ForEach(r => r.K = Rigidity(r.Wall) * r.L);
+                Sw_precise[s] = new Point2D(WallRows_precise[s, X].Sum(r => r.K), WallRows_precise[s, Y].Sum(r => r.K));
+                if (storyRows.All(r => r.K == 0)) { storyRows.ForEach(r => r.K = r.Q); }
                 double qwx = WallRows_precise[s, X].Where(r => r.IsSolid).Sum(r => r.Q), qwy = WallRows_precise[s, Y].Where(r => r.IsSolid).Sum(r => r.Q);
                 double qex = WallRows_precise[s, X].Where(r => !r.IsSolid).Sum(r => r.Q), qey = WallRows_precise[s, Y].Where(r => !r.IsSolid).Sum(r => r.Q);
                 Qw_precise[s] = new Point2D(qwx, qwy);
@@ -186,13 +187,11 @@ namespace RaltaTra.pre.LorbeVex.UI
                 SetEccentricity(s, WallRows_precise, G_precise, S_precise, E_precise, re_precise, Re_precise);
                 Fe_precise[s] = new Point2D(EKflByRe(Re_precise[s].x, SlabGrade), EKflByRe(Re_precise[s].y, SlabGrade));
             }
-            // 剛性率：階の壁の剛性 K(kN/rad) = Σ壁基準剛性 Sw(kN/rad/m)×長さ(m)、rs = K/Qr（層間変形角 Qr/K の逆数）、
+            // 剛性率：階の壁の剛性 K(kN/rad) = Sw_precise = Σ壁基準剛性 Sw(kN/rad/m)×長さ(m)、rs = K/Qr（層間変形角 Qr/K の逆数）、
             // Rs = rs/rsの平均。剛性のない階の rs は0。どの階にも剛性がなければ階の差はなく Rs = 1
             double[] rsx = new double[storyCount], rsy = new double[storyCount];
             for (int s = 0; s < storyCount; s++)
             {
-                Func<int, double> sw = d => WallRows_precise[s, d].Sum(r => Rigidity(r.Wall) * r.L);
-                Sw_precise[s] = new Point2D(sw(X), sw(Y));
                 rsx[s] = Qr_precise[s] > 0 ? Sw_precise[s].x / Qr_precise[s] : 0;
                 rsy[s] = Qr_precise[s] > 0 ? Sw_precise[s].y / Qr_precise[s] : 0;
                 rs_precise[s] = new Point2D(rsx[s], rsy[s]);

@@ -251,8 +251,9 @@ namespace RaltaTra.pre.LorbeVex.UI {
                     foreach (Pillar p in GetVisibleData<Pillar>(ShownStory, DataClass).Where(p => p.Visible && p.Number > 0)) {
                         g.DrawString(p.Number.ToString(), font, brush, p.Point.pointF(scale, ox, oy));
                     }
-                    foreach (VirtualWall vw in ShownVirtualWalls().Where(vw => ActiveChecker.WallNumber(vw) > 0)) {
-                        g.DrawString(ActiveChecker.WallNumber(vw).ToString(), font, brush, vw.CenterPoint.pointF(scale, ox, oy));
+                    foreach (VirtualWall vw in ShownVirtualWalls()) {
+                        int number = ActiveChecker.WallNumber(vw);
+                        if (number > 0) g.DrawString(number.ToString(), font, brush, vw.CenterPoint.pointF(scale, ox, oy));
                     }
                 }
             }
