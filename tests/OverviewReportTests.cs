@@ -123,6 +123,11 @@ namespace Tests
             var centre = f.report_.eccentricity.stiffCenterInfos.Single(d => d.Story == 2 && d.Direct == "X");
             Assert.Equal(walls.Where(w => w.OpenType == "無開口壁").Sum(w => w.sw_), centre.Data.Sum(d => d.Item2[1]), 1);
             Assert.All(f.report_.wallList_pre.SelectMany(w => w.Info), w => Assert.Equal(0, w.BaseSpec));
+            // 7.3 (剛心, 重心, 偏心距離 per direction): 2F's centre of mass is the outline's (3.64, 2.73); the solid walls of one
+            // board give the centre of rigidity x = 7.28×1.82 / (5.46+1.82) = 1.82 and y = 5.46×7.28 / (7.28+3.64) = 3.64
+            foreach (var d in new[] { Tuple.Create("X", new[] { 1.82, 3.64, 1.82 }), Tuple.Create("Y", new[] { 3.64, 2.73, 0.91 }) })
+                Assert.Equal(d.Item2, f.report_.eccentricity.Re.Single(r => r.Item1 == 2 && r.Item2 == d.Item1).Item3.Take(3).Select(v => Math.Round(v, 2)));
+            Assert.Contains("壁番号,位置[m],K[kN/rad.],K×位置,K×(位置-剛心)^2", c.ReportMemo_Precise);   // its heading names Sw×L's unit
             var scores = f.report_.superStJudge_;
             Assert.NotEqual(c.Fs_precise[1].x, c.Fe_precise[1].x, 2);   // the 2nd floor is eccentric
             Assert.Equal(c.Fs_precise[1].x, scores.ekfl_p.Single(d => d.Item1 == 2 && d.Item2 == 0).Item3, 2);

@@ -438,7 +438,7 @@ namespace RaltaTra.pre.LorbeVex.UI
                 for (int d = X; d <= Y; d++)
                 {
                     memo.Add(StoryName(s) + DirName(d) + "方向");
-                    memo.Add("壁番号,位置[m],K[kN],K×位置,K×(位置-剛心)^2");
+                    memo.Add("壁番号,位置[m],K[" + (rows == WallRows_precise && Sw_precise[s].x + Sw_precise[s].y > 0 ? "kN/rad." : "kN") + "],K×位置,K×(位置-剛心)^2");
                     List<WallRow> solid = rows[s, d].Where(r => r.IsSolid).ToList();
                     double c = (d == X ? st[s].y : st[s].x) / 1000;
                     foreach (WallRow r in solid) { memo.Add(Row(WallNumber(r.Wall), r.Position / 1000, r.K, r.K * r.Position / 1000, r.K * Math.Pow(r.Position / 1000 - c, 2))); }
@@ -450,8 +450,8 @@ namespace RaltaTra.pre.LorbeVex.UI
             memo.Add("階方向,剛心[m],重心[m],偏心距離e[m],弾力半径re[m],偏心率Re");
             for (int s = 0; s < storyCount; s++)
             {
-                memo.Add(Row(StoryName(s) + "X方向", st[s].y / 1000, g[s].y / 1000, e[s].y, re[s].x, Re[s].x));
-                memo.Add(Row(StoryName(s) + "Y方向", st[s].x / 1000, g[s].x / 1000, e[s].x, re[s].y, Re[s].y));
+                memo.Add(Row(StoryName(s) + "X方向", st[s].x / 1000, g[s].x / 1000, e[s].x, re[s].x, Re[s].x));
+                memo.Add(Row(StoryName(s) + "Y方向", st[s].y / 1000, g[s].y / 1000, e[s].y, re[s].y, Re[s].y));
             }
             memo.Add("");
         }
