@@ -221,6 +221,11 @@ namespace Tests
             Call("NewData_NoCheck");
             Assert.Equal(0, Spoiled(0).ExistenceScore.Sum());
             Assert.Equal("", c.tb_pBase.Text);
+            // an older file holds outer and inner wall in one combined text
+            var xml = System.Xml.Linq.XDocument.Load(new MemoryStream(ChangeMyFile.ChangeMyFile.DecryptFile2(path, "")));
+            xml.Root.Element("Overview").Add(new System.Xml.Linq.XElement("combx_WallSpec", "サイディング外壁＋ボード内壁"));
+            xml.Save(path + ".xml");
+            ChangeMyFile.ChangeMyFile.EncryptFile(path + ".xml", path, "");
 
             Call("FileDataInit");
             Call("LoadFile", path);
@@ -231,6 +236,8 @@ namespace Tests
             Assert.Equal("布基礎\r\nひび割れなし", c.tb_pBase.Text);
             Assert.True(c.cb_pBase22.Checked);
             Assert.DoesNotContain("基礎の破損・亀裂等", c.NonEffective_elem);
+            Assert.Equal("サイディング壁", Field<TextBox>(f, "tb_OWallSpec").Text);
+            Assert.Equal("ボード壁", Field<TextBox>(f, "tb_IWallSpec").Text);
         }
     }
 

@@ -181,7 +181,7 @@ namespace RaltaTra.pre
                             if (val.Contains("サイディング外壁＋ボード内壁"))
                             {
                                 this.tb_OWallSpec.Text = "サイディング壁";
-                                this.tb_IWallSpec.Text = "サイディング壁";
+                                this.tb_IWallSpec.Text = "ボード壁";
                             }
                             else if (val.Contains("タイル仕上げ外壁+ボード内壁"))
                             {
