@@ -584,11 +584,11 @@ namespace RaltaTra.pre
 
                     idx = data.IndexOf("偏心率と床仕様による低減係数");
                     // The floor rank is the last comma field on the line after the heading. On the
-                    // heavy-snow pass, idx comes from that list but the row is read from _data.
+                    // heavy-snow pass, idx and the row both come from the heavy-snow list.
                     if (index == 0)
-                        report_.eccentricity.FloorRank = int.Parse(_data.Skip(idx + 1).First().Split(',').Last());
+                        report_.eccentricity.FloorRank = int.Parse(data.Skip(idx + 1).First().Split(',').Last());
                     else
-                        report_.eccentricity_heavySnow.FloorRank = int.Parse(_data.Skip(idx + 1).First().Split(',').Last());
+                        report_.eccentricity_heavySnow.FloorRank = int.Parse(data.Skip(idx + 1).First().Split(',').Last());
 
                     // This skips the heading, the floor-rank line and the column-heading line, so
                     // the loop starts at the first story/direction row.
