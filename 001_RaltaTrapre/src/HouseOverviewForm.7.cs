@@ -431,23 +431,22 @@ namespace RaltaTra.pre
 
                         item.FloorSpec = new string[7];
                         // The floor text is split on the Japanese comma. The first part goes on
-                        // line 0, and the rest goes on line 1 only when there are at least three
-                        // parts. With exactly two parts, the second part does not appear at all.
+                        // line 0, and the rest goes on line 1 when there are at least two
+                        // parts.
                         var ss = combx_FloorPlane.Text.Split('、');
                         var sa = ss.Length > 1 ? ss[0] : combx_FloorPlane.Text;
                         item.FloorSpec[0] = $"床    : {sa}";
-                        sa = ss.Length > 2 ? string.Join("、", ss.Skip(1)) : "";
+                        sa = ss.Length > 1 ? string.Join("、", ss.Skip(1)) : "";
                         item.FloorSpec[1] = $"        {sa}";
                         ss = combx_RoofPlane.Text.Split('、');
                         sa = ss.Length > 1 ? ss[0] : combx_RoofPlane.Text;
                         item.FloorSpec[2] = $"屋根  : {sa}";
                         // The roof keeps the first part on line 2, the second on line 3 when there
-                        // are at least 3 parts, and from the third on, on line 4 when there are at
-                        // least 4 parts. With exactly two parts, the second part is dropped, and
-                        // with exactly three, the third is.
-                        sa = ss.Length > 2 ? ss[1] : "";
+                        // are at least 2 parts, and from the third on, on line 4 when there are at
+                        // least 3 parts.
+                        sa = ss.Length > 1 ? ss[1] : "";
                         item.FloorSpec[3] = $"        {sa}";
-                        sa = ss.Length > 3 ? string.Join("、", ss.Skip(2)) : "";
+                        sa = ss.Length > 2 ? string.Join("、", ss.Skip(2)) : "";
                         item.FloorSpec[4] = $"        {sa}";
                         // Brace text has its 火打ち、 prefix removed before splitting. When there are
                         // no more than 2 parts, the original text, still carrying the prefix, is
