@@ -824,7 +824,7 @@ namespace RaltaTra.pre {
                             // The total row is read from its third column; the value at index 2 of
                             // what remains is taken out as the stiffness center, so Sig_Data holds
                             // the other totals.
-                            var tmp__ = vals_.Skip(2).Select(d => double.Parse(d)).ToList();
+                            var tmp__ = vals_.Skip(2).Where(d => !string.IsNullOrEmpty(d)).Select(d => double.Parse(d)).ToList();
                             var stc_ = tmp__[2];
                             tmp__.RemoveAt(2);
                             if (num_ == 0) {
