@@ -191,7 +191,7 @@ namespace RaltaTra.pre
             // Storeys are processed in ascending order, so SigW, MomentW and WeightCenter line up
             // with storey 1, 2 and so on. OutModelInfo and CheckData index SigW by position and
             // depend on this order.
-            foreach(int st in Enumerable.Range(1,weight_info.Max(d=>d.Story)))
+            foreach(int st in Enumerable.Range(1,weight_info.Select(d=>d.Story).DefaultIfEmpty(Story).Max()))
             {
                 var list = weight_info.Where(d => d.Story == st).ToList();
                 double w = 0;
