@@ -733,19 +733,19 @@ namespace Cad
                         break;
 
                     case SELECTINGMODE:
-                        _cadTool.DrawRubberBand(defaultGraphics, anchorBeforeI[anchorBeforeI.Count - 1], _currentViewPoint);
+                        _cadTool?.DrawRubberBand(defaultGraphics, anchorBeforeI[anchorBeforeI.Count - 1], _currentViewPoint);
                         // _rectangleSelection becomes true only after a move during a drag.
                         // HandleMouseUp uses it to tell a click from a rubber-band drag.
                         _rectangleSelection = true;
                         break;
 
                     case ENLARGINGMODE:
-                        _cadTool.DrawRubberBand(defaultGraphics, anchorBeforeI[anchorBeforeI.Count - 1], _currentViewPoint);
+                        _cadTool?.DrawRubberBand(defaultGraphics, anchorBeforeI[anchorBeforeI.Count - 1], _currentViewPoint);
                         _rectangleSelection = true;
                         break;
 
                     case REDUCINGMODE:
-                        _cadTool.DrawRubberBand(defaultGraphics, anchorBeforeI[anchorBeforeI.Count - 1], _currentViewPoint);
+                        _cadTool?.DrawRubberBand(defaultGraphics, anchorBeforeI[anchorBeforeI.Count - 1], _currentViewPoint);
                         _rectangleSelection = true;
                         break;
 
@@ -772,7 +772,7 @@ namespace Cad
                 {
                     drawPointer(defaultGraphics);
 
-                    PointerMoved(this, new PointF(_currentViewPoint.X, _currentViewPoint.Y));
+                    PointerMoved?.Invoke(this, new PointF(_currentViewPoint.X, _currentViewPoint.Y));
                 }
                 g.DrawImage(bitmap, 0, 0);
                 g.Dispose();
@@ -2304,8 +2304,8 @@ namespace Cad
                 pd.DefaultPageSettings.PaperSource = pd.PrinterSettings.PaperSources[1];
                 PageSetupDialog psd = new PageSetupDialog();
                 psd.Document = pd;
-                psd.ShowDialog();
-                pd.Print();
+                if (psd.ShowDialog() == DialogResult.OK)
+                    pd.Print();
             }
             catch (Exception ex)
             {
