@@ -29,7 +29,7 @@ namespace Cad
 		[NonSerialized] protected GlyphListener _listener;
 		[NonSerialized] protected GlyphViewMode _viewMode;
 		public string sign;
-		public event EventHandler ValueChanged;
+		[field: NonSerialized] public event EventHandler ValueChanged;
 
 		public RectangleGlyph(int vertexCount)
 		{
