@@ -114,9 +114,10 @@ namespace RaltaTra.pre.LorbeVex.Data {
             // Story and end points come from the base; only the fields of this class are copied
             // here.
             type = org.type;
-            // BraceSpec is copied, but _shape and layer are not, so a copy starts with the default
-            // shape Right and layer 0.
+            // BraceSpec, _shape and layer are copied as well.
             _spec = new BraceSpec(org._spec);
+            _shape = org._shape;
+            layer = org.layer;
         }
 
         //...プロパティ
