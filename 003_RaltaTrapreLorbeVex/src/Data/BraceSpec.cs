@@ -42,7 +42,7 @@ namespace RaltaTra.pre.LorbeVex.Data
 			this.WallRatio = org.WallRatio;
 			this.WallStrengthRatio = org.WallStrengthRatio;
 			this.UseType = org.UseType;
-			this.EbisuwallType = org.EbisuwallType;
+			this.EffectiveState = org.EffectiveState;
 			this.SoilWallType = org.SoilWallType;
 			this.UnitPrice = org.UnitPrice;
 		}
@@ -63,7 +63,7 @@ namespace RaltaTra.pre.LorbeVex.Data
 			this.WallRatio = org.WallRatio;
 			this.WallStrengthRatio = org.WallStrengthRatio;
 			this.UseType = org.UseType;
-			this.EbisuwallType = org.EbisuwallType;
+			this.EffectiveState = org.EffectiveState;
 			this.SoilWallType = org.SoilWallType;
 			this.UnitPrice = org.UnitPrice;
 			this.Sign = org.Sign;
