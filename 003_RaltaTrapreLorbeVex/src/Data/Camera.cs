@@ -78,8 +78,8 @@ namespace RaltaTra.pre.LorbeVex.Data
 		{
 			string[] items = s.Split(',');
 
-			PointF2D s2 = new PointF2D((float)Math.Round(float.Parse(items[1]), 1), (float)Math.Round(float.Parse(items[2]), Decimals));
-			PointF2D e2 = new PointF2D((float)Math.Round(float.Parse(items[3]), 1), (float)Math.Round(float.Parse(items[4]), Decimals));
+			PointF2D s2 = new PointF2D((float)Math.Round(float.Parse(items[1]), Decimals), (float)Math.Round(float.Parse(items[2]), Decimals));
+			PointF2D e2 = new PointF2D((float)Math.Round(float.Parse(items[3]), Decimals), (float)Math.Round(float.Parse(items[4]), Decimals));
 			float h = (float)Math.Round(float.Parse(items[5]),Decimals);
 
 			Camera l = new Camera(story, s2, e2, h);
