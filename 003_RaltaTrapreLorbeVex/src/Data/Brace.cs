@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Globalization;
 using System.Drawing.Text;
 
 using RaltaTra.pre.LorbeVex.Data;
@@ -339,7 +340,7 @@ namespace RaltaTra.pre.LorbeVex.Data {
             var p2 = GetPoint(1);
             // Coordinates are rounded to 0.1 mm so that Parse, which rounds the same way, gives
             // back the same points. The field order must stay in step with Parse.
-            return string.Format("BRACE,{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11}",
+            return string.Format(CultureInfo.InvariantCulture, "BRACE,{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11}",
                 ((float)System.Math.Round(p1.x,1)), ((float)System.Math.Round(p1.y, 1)), ((float)System.Math.Round(p2.x, 1)), ((float)System.Math.Round(p2.y, 1)),
                 Spec.Info, BraceShape, DeteriorationGrade, FoundationGrade, IsTarekabe, IsShortWall, InvalidateShortWall, DataClass);
 }
@@ -355,8 +356,8 @@ namespace RaltaTra.pre.LorbeVex.Data {
             // grade, tarekabe flag, short-wall flag, invalidate-short-wall flag and data class,
             // the order ToString writes. A line with fewer than 13 fields throws.
             var tmp = s.Split(',');
-            var p1 = new PointF2D((float)System.Math.Round(float.Parse(tmp[1]), 1), (float)System.Math.Round(float.Parse(tmp[2]), 1));
-            var p2 = new PointF2D((float)System.Math.Round(float.Parse(tmp[3]), 1), (float)System.Math.Round(float.Parse(tmp[4]), 1));
+            var p1 = new PointF2D((float)System.Math.Round(float.Parse(tmp[1], CultureInfo.InvariantCulture), 1), (float)System.Math.Round(float.Parse(tmp[2], CultureInfo.InvariantCulture), 1));
+            var p2 = new PointF2D((float)System.Math.Round(float.Parse(tmp[3], CultureInfo.InvariantCulture), 1), (float)System.Math.Round(float.Parse(tmp[4], CultureInfo.InvariantCulture), 1));
             // Only the spec info text is read back into Type, so Spec stays unset until it is
             // assigned.
             var type = tmp[5];

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Geometry;
 using System.Drawing;
 
@@ -70,7 +71,7 @@ namespace RaltaTra.pre.LorbeVex.Data
 
 			// Writes the fields in this order: tag, start x, start y, end x, end y, height, data
 			// class. Parse reads them back at indexes 1 to 6.
-			return string.Format("CAMERA,{0},{1},{2},{3},{4},{5}", Math.Round(s.x, Decimals), Math.Round(s.y, Decimals)
+			return string.Format(CultureInfo.InvariantCulture, "CAMERA,{0},{1},{2},{3},{4},{5}", Math.Round(s.x, Decimals), Math.Round(s.y, Decimals)
 				, Math.Round(e.x, Decimals), Math.Round(e.y, Decimals), Math.Round(height, Decimals), DataClass);
 		}
 
@@ -78,9 +79,9 @@ namespace RaltaTra.pre.LorbeVex.Data
 		{
 			string[] items = s.Split(',');
 
-			PointF2D s2 = new PointF2D((float)Math.Round(float.Parse(items[1]), Decimals), (float)Math.Round(float.Parse(items[2]), Decimals));
-			PointF2D e2 = new PointF2D((float)Math.Round(float.Parse(items[3]), Decimals), (float)Math.Round(float.Parse(items[4]), Decimals));
-			float h = (float)Math.Round(float.Parse(items[5]),Decimals);
+			PointF2D s2 = new PointF2D((float)Math.Round(float.Parse(items[1], CultureInfo.InvariantCulture), Decimals), (float)Math.Round(float.Parse(items[2], CultureInfo.InvariantCulture), Decimals));
+			PointF2D e2 = new PointF2D((float)Math.Round(float.Parse(items[3], CultureInfo.InvariantCulture), Decimals), (float)Math.Round(float.Parse(items[4], CultureInfo.InvariantCulture), Decimals));
+			float h = (float)Math.Round(float.Parse(items[5], CultureInfo.InvariantCulture),Decimals);
 
 			Camera l = new Camera(story, s2, e2, h);
 			l.DataClass = (DataClasses)Enum.Parse(typeof(DataClasses), items[6]);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Drawing;
 using Geometry;
@@ -106,7 +107,7 @@ namespace RaltaTra.pre.LorbeVex.Data {
             PointF2D p1 = GetPoint(1);
             // Field order here must match the token indexes read in SetValue; the dowel count is
             // the last field, token 13.
-            return string.Format("WALL,{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12}",
+            return string.Format(CultureInfo.InvariantCulture, "WALL,{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12}",
                 (float)Math.Round(p0.x, 1), (float)Math.Round(p0.y, 1),
                 (float)Math.Round(p1.x, 1), (float)Math.Round(p1.y, 1), type, Layer, DeteriorationGrade, FoundationGrade, IsTarekabe, IsShortWall, InvalidateShortWall, DataClass, _dowellCount);
         }
@@ -123,8 +124,8 @@ namespace RaltaTra.pre.LorbeVex.Data {
         /// </summary>
         protected virtual void SetValue(string s, int story) {
             string[] toks = s.Split(',');
-            var startPoint = new PointF2D((float)Math.Round(float.Parse(toks[1]), 1), (float)Math.Round(float.Parse(toks[2]), 1));
-            var endPoint = new PointF2D((float)Math.Round(float.Parse(toks[3]), 1), (float)Math.Round(float.Parse(toks[4]), 1));
+            var startPoint = new PointF2D((float)Math.Round(float.Parse(toks[1], CultureInfo.InvariantCulture), 1), (float)Math.Round(float.Parse(toks[2], CultureInfo.InvariantCulture), 1));
+            var endPoint = new PointF2D((float)Math.Round(float.Parse(toks[3], CultureInfo.InvariantCulture), 1), (float)Math.Round(float.Parse(toks[4], CultureInfo.InvariantCulture), 1));
 
             Story = story;
             StartPoint = startPoint;

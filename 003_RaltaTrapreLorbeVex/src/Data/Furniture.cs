@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using Geometry;
 using RaltaTra.pre.LorbeVex.UI;
 
@@ -77,7 +78,7 @@ namespace RaltaTra.pre.LorbeVex.Data
         {
             PointF2D p0 = GetPoint(0);
             PointF2D p1 = GetPoint(1);
-            return string.Format("FURNITURE,{0},{1},{2},{3},{4},{5},{6}",
+            return string.Format(CultureInfo.InvariantCulture, "FURNITURE,{0},{1},{2},{3},{4},{5},{6}",
                 (float)Math.Round(p0.x, 1), (float)Math.Round(p0.y, 1),
                 (float)Math.Round(p1.x, 1), (float)Math.Round(p1.y, 1), (float)Math.Round(height, 1), (float)Math.Round(weight, 1), DataClass);
         }
@@ -87,11 +88,11 @@ namespace RaltaTra.pre.LorbeVex.Data
             // Tokens 1 to 4 are the corners, 5 the height, 6 the weight and 7 the data class, the
             // same order ToString writes; token 0 is the tag.
             string[] toks = s.Split(',');
-            var startPoint = new PointF2D((float)Math.Round(float.Parse(toks[1]), 1), (float)Math.Round(float.Parse(toks[2]), 1));
-            var endPoint = new PointF2D((float)Math.Round(float.Parse(toks[3]), 1), (float)Math.Round(float.Parse(toks[4]), 1));
+            var startPoint = new PointF2D((float)Math.Round(float.Parse(toks[1], CultureInfo.InvariantCulture), 1), (float)Math.Round(float.Parse(toks[2], CultureInfo.InvariantCulture), 1));
+            var endPoint = new PointF2D((float)Math.Round(float.Parse(toks[3], CultureInfo.InvariantCulture), 1), (float)Math.Round(float.Parse(toks[4], CultureInfo.InvariantCulture), 1));
 
-            float height = (float)Math.Round(float.Parse(toks[5]), 1);
-            float weight = (float)Math.Round(float.Parse(toks[6]), 1);
+            float height = (float)Math.Round(float.Parse(toks[5], CultureInfo.InvariantCulture), 1);
+            float weight = (float)Math.Round(float.Parse(toks[6], CultureInfo.InvariantCulture), 1);
 
             var furniture = new Furniture(story, startPoint, endPoint, height, weight);
             furniture.DataClass = (DocumentData.DataClasses)Enum.Parse(typeof(DocumentData.DataClasses), toks[7]);

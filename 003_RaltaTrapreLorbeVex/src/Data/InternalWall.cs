@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Drawing;
 using Geometry;
 using RaltaTra.pre.LorbeVex.UI;
@@ -33,7 +34,7 @@ namespace RaltaTra.pre.LorbeVex.Data
 
         public override string ToString()
         {
-            return string.Format("INTWALL,{0},{1},{2},{3},{4}",
+            return string.Format(CultureInfo.InvariantCulture, "INTWALL,{0},{1},{2},{3},{4}",
                 (float)Math.Round(StartPoint.x, 1), (float)Math.Round(StartPoint.y, 1),
                 (float)Math.Round(EndPoint.x, 1), (float)Math.Round(EndPoint.y, 1), DataClass);
         }
@@ -41,8 +42,8 @@ namespace RaltaTra.pre.LorbeVex.Data
         public static InternalWall Parse(string s, int story)
         {
             string[] toks = s.Split(',');
-            var p1 = new PointF2D((float)Math.Round(float.Parse(toks[1]), 1), (float)Math.Round(float.Parse(toks[2]), 1));
-            var p2 = new PointF2D((float)Math.Round(float.Parse(toks[3]), 1), (float)Math.Round(float.Parse(toks[4]), 1));
+            var p1 = new PointF2D((float)Math.Round(float.Parse(toks[1], CultureInfo.InvariantCulture), 1), (float)Math.Round(float.Parse(toks[2], CultureInfo.InvariantCulture), 1));
+            var p2 = new PointF2D((float)Math.Round(float.Parse(toks[3], CultureInfo.InvariantCulture), 1), (float)Math.Round(float.Parse(toks[4], CultureInfo.InvariantCulture), 1));
             InternalWall wall = new InternalWall(story, p1, p2);
             wall.DataClass = (DataClasses)Enum.Parse(typeof(DataClasses), toks[5]);
             return wall;

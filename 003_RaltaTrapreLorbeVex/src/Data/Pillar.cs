@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Drawing;
 using Geometry;
@@ -215,7 +216,7 @@ namespace RaltaTra.pre.LorbeVex.Data
 
         public override string ToString()
         {
-            return string.Format("PILLAR,{0},{1},{2},{3},{4},{5}",
+            return string.Format(CultureInfo.InvariantCulture, "PILLAR,{0},{1},{2},{3},{4},{5}",
                 (float)Math.Round(_point.x, 1), (float)Math.Round(_point.y, 1),
                 _topJointName, _bottomJointName, DeteriorationGrade, DataClass);
         }
@@ -227,7 +228,7 @@ namespace RaltaTra.pre.LorbeVex.Data
         public static Pillar Parse(string s, int story)
         {
             string[] toks = s.Split(',');
-            PointF2D p = new PointF2D((float)Math.Round(float.Parse(toks[1]), 1), (float)Math.Round(float.Parse(toks[2]), 1));
+            PointF2D p = new PointF2D((float)Math.Round(float.Parse(toks[1], CultureInfo.InvariantCulture), 1), (float)Math.Round(float.Parse(toks[2], CultureInfo.InvariantCulture), 1));
             Pillar pillar = new Pillar(story, p);
             pillar.TopJoint = toks[3] == "" ? null : PillarJoint.FindByName(toks[3]);
             pillar.BottomJoint = toks[4] == "" ? null : PillarJoint.FindByName(toks[4]);

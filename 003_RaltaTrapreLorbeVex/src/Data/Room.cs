@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Drawing;
 using Geometry;
@@ -67,7 +68,7 @@ namespace RaltaTra.pre.LorbeVex.Data
         public override string ToString()
         {
             Rectangle2D b = Bounds();
-            return string.Format("ROOM,{0},{1},{2},{3},{4},{5},{6},{7}",
+            return string.Format(CultureInfo.InvariantCulture, "ROOM,{0},{1},{2},{3},{4},{5},{6},{7}",
                 (float)Math.Round(b.left(), 1), (float)Math.Round(b.bottom(), 1),
                 (float)Math.Round(b.right(), 1), (float)Math.Round(b.top(), 1),
                 _type, RoomName, DataClass, PolygonData.PointsString(points));

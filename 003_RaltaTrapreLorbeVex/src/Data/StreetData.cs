@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -111,7 +112,7 @@ namespace RaltaTra.pre.LorbeVex.Data
 
         public override string ToString()
         {
-            return string.Format("STREET,{0},{1},{2},{3},{4},{5},{6}", _slopeType,
+            return string.Format(CultureInfo.InvariantCulture, "STREET,{0},{1},{2},{3},{4},{5},{6}", _slopeType,
                 (float)_points[0].x, (float)_points[0].y, (float)_points[1].x, (float)_points[1].y, Name, DataClass);
         }
 
@@ -119,8 +120,8 @@ namespace RaltaTra.pre.LorbeVex.Data
         {
             string[] toks = s.Split(',');
             List<Point2D> points = new List<Point2D>();
-            points.Add(new Point2D(double.Parse(toks[2]), double.Parse(toks[3])));
-            points.Add(new Point2D(double.Parse(toks[4]), double.Parse(toks[5])));
+            points.Add(new Point2D(double.Parse(toks[2], CultureInfo.InvariantCulture), double.Parse(toks[3], CultureInfo.InvariantCulture)));
+            points.Add(new Point2D(double.Parse(toks[4], CultureInfo.InvariantCulture), double.Parse(toks[5], CultureInfo.InvariantCulture)));
             StreetData street = new StreetData((SlopeTypes)Enum.Parse(typeof(SlopeTypes), toks[1]), points);
             street.Story = story;
             street.Name = toks[6];
