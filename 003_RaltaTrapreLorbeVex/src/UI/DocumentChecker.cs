@@ -371,6 +371,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             catch (Exception e)
             {
                 Console.WriteLine(e.StackTrace);
+                return false;
             }
             return true;
         }
@@ -503,6 +504,7 @@ namespace RaltaTra.pre.LorbeVex.UI
             catch (Exception e)
             {
                 Console.WriteLine(e.StackTrace);
+                return false;
             }
             return true;
         }
