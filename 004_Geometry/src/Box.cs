@@ -72,15 +72,15 @@ public class Box {
 	public void setFaceColor(Color c) { faceColor = c; }
 
 	/// <summary>
-	/// The offset points are computed with the old E3 here. getSurface recomputes them after
-	/// setCoordinate has updated E3.
+	/// The offset points are computed with the E3 that setCoordinate has just updated.
+	/// getSurface recomputes them as well.
 	/// </summary>
 	public void setPosition(Point3D s, Point3D e) {
 		startNode = new Point3D(s);
 		endNode = new Point3D(e);
+		setCoordinate();
 		startPoint = startNode + sOffset * E3;
 		endPoint = endNode + eOffset * E3;
-		setCoordinate();
 	}
 
 	private void setCoordinate2() {
@@ -136,8 +136,10 @@ public class Box {
 		E3 = endNode - startNode;
 		E3.normalize();
 		Axis = Point3D.outerProduct(initialE3, E3);
-		// A zero cross product means E3 is parallel or opposite to initialE3. In both cases all
-		// axes fall back to their initial values with an identity matrix.
+		// An opposite direction is reached by a half-turn about initialE1.
+		if (Axis.norm() == 0 && Point3D.innerProduct(initialE3, E3) < 0) Axis = new Point3D(initialE1);
+		// A zero cross product here means E3 is parallel to initialE3. Then all axes fall back
+		// to their initial values with an identity matrix.
 		if (Axis.norm() == 0) {
 			E3 = new Point3D(initialE3);
 			E1 = new Point3D(initialE1);
@@ -147,7 +149,7 @@ public class Box {
 			return;
 		}
 		// The cross product's length is sin(angle) only if initialE3 has unit length.
-		sina = Axis.norm();
+		sina = Point3D.outerProduct(initialE3, E3).norm();
 		cosa = Point3D.innerProduct(initialE3, E3);
 		Axis.normalize();
 		double x = Axis.x;
