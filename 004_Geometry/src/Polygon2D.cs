@@ -1040,6 +1040,8 @@ namespace Geometry
                             }
                         }
                     }
+                    if (!next)
+                        break;
                 }	// 線分がつながっている間実行
                 // Each segment contributes its start point. The closing point is not repeated,
                 // which matches standardForm's rule.
@@ -1088,6 +1090,8 @@ namespace Geometry
                             }
                         }
                     }
+                    if (!next)
+                        break;
                 }	// 線分がつながっている間実行
                 Polygon2D pp = new Polygon2D(al.Count);
                 for (int k = 0; k < al.Count; k++)
@@ -1470,6 +1474,8 @@ namespace Geometry
                             }
                         }
                     }
+                    if (!next)
+                        break;
                 }	// 線分がつながっている間実行
                 Polygon2D pp = new Polygon2D(al.Count);
                 for (int k = 0; k < al.Count; k++)
@@ -1514,6 +1520,8 @@ namespace Geometry
                             }
                         }
                     }
+                    if (!next)
+                        break;
                 }	// 線分がつながっている間実行
                 Polygon2D pp = new Polygon2D(al.Count);
                 for (int k = 0; k < al.Count; k++)
