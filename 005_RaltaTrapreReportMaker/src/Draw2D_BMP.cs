@@ -143,12 +143,12 @@ namespace RaltaTra.pre.ReportMaker
             // The transform is reset before and after the call so that no rotation leaks into
             // later draws on the same Graphics.
             g.ResetTransform();
-            // The rectangle is still drawn at x,y after translating by the origin plus x,y, so the
-            // offsets are added twice.
-            g.TranslateTransform(_orgX + x, _orgY + y);
+            // The rectangle is drawn at 0,0 after translating to x,y, so it rotates about its
+            // top-left corner.
+            g.TranslateTransform(x, y);
             g.RotateTransform(45);
-            g.FillRectangle(brush, x, y, width, height);
-            g.DrawRectangle(pen, x, y, width, height);
+            g.FillRectangle(brush, 0, 0, width, height);
+            g.DrawRectangle(pen, 0, 0, width, height);
             g.ResetTransform();
         }
         public void DrawRectangle(Pen pen, RectangleF rect0, float orgX = -1, float orgY = -1, float gratX = -1, float gratY = -1)
