@@ -351,7 +351,7 @@ namespace RaltaTra.pre.ReportMaker
             }
 
             // 次のブロックで使う情報
-            bp_y = t_row.Last();
+            bp_y = IsHeavySnow ? curr_y : t_row.Last();
 
             // hangarに追加
             hangar.Add(WT);
