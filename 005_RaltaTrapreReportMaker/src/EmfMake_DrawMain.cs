@@ -154,7 +154,7 @@ namespace RaltaTra.pre.ReportMaker
                         var ds = new int[4];
                         foreach (int k in Enumerable.Range(0, 3))
                         {
-                            ds[k] = bw.Info.Count(d => d.Area == k);
+                            ds[k] = bw.Info.Count(d => d.Area == k && d.Qei > 0);
                         }
                         ds[3] = 1;
                         dms1.Add(new Tuple<int, bool, int[]>(i, xy == "X", ds));
