@@ -110,6 +110,16 @@ namespace Tests
         }
 
         [Fact]
+        public void PreciseReport_FloorRatioTableGivesAStoreyWithoutRoomsItsRow()
+        {
+            var dir = NewDir();
+            var wm = SamplePrecise(dir);
+            wm.eccentricity.fStiffR_ave = new FloorStiffRatio_Average_Precise(new List<string> { "1階,", "合計,0,,,,0", "平均床倍率,0", "2階,", "床2,20,1,0.5,1.5,30", "合計,20,,,,30", "平均床倍率,1.5" });
+            wm.Work_emf_Precise(new Tuple<int, int>(1, 0), true);
+            Assert.Equal(16, Directory.GetFiles(Path.Combine(dir, "精密診断法1_精算法_現況診断")).Length);
+        }
+
+        [Fact]
         public void AiMethod_SupportedWeightsSumFromTheTopStorey()
         {
             var em = SamplePrecise(NewDir()).emfMake;

@@ -94,7 +94,8 @@ namespace RaltaTra.pre.ReportMaker
 
 				List<Tuple<int, int>> 階と行位置 = new List<Tuple<int, int>>();
 				// The data rows start at row index 2. Each storey's starting row is its first data
-				// row plus its room count, so it marks where the next storey begins.
+				// row plus its room count, or one row if it has no rooms, so it marks where the
+				// next storey begins.
 				var 起点位置 = 2;
 
 				foreach (var i in Enumerable.Range(1, Story))
@@ -102,21 +103,22 @@ namespace RaltaTra.pre.ReportMaker
 					// In a mixed-structure building the first storey is left out here and in every
 					// other loop below, so the table rows and the data rows stay aligned.
 					if (wm_.IsMixedStructure && i == 1) { continue; }
-					起点位置 += target.data.Count(d => d.Item1 == i);
+					起点位置 += Math.Max(1, target.data.Count(d => d.Item1 == i));
 
-					// If a storey has no rooms, its start equals the previous one, so it is not
-					// added again.
+					// A start that is already listed is not added again.
 					if (!階と行位置.Exists(d => d.Item2 == 起点位置))
 					{
 						階と行位置.Add(new Tuple<int, int>(i, 起点位置));
 					}
 				}
 
-				// The data row count must match the rooms drawn in the loop below. In mixed
-				// structures the rooms of storey 1 are left out of the count.
+				// The data row count must match the rows drawn in the loop below: one per room and
+				// one for each drawn storey with no rooms. In mixed structures the rooms of storey
+				// 1 are left out of the count.
 				var DataCount = wm_.IsMixedStructure
 					? target.data.Count(d => d.Item1 != 1)
 					: 	target.data.Count;
+				DataCount += Enumerable.Range(1, Story).Count(s => !(wm_.IsMixedStructure && s == 1) && !target.data.Any(d => d.Item1 == s));
 
 				foreach (var i in Enumerable.Range(0, DataCount))
 				{
@@ -274,8 +276,8 @@ namespace RaltaTra.pre.ReportMaker
 
 					bool 最初の行 = true;
 					var dataculumns = target.data.Where(d => d.Item1 == stairs).ToList();
-					// A storey with no rooms still needs its number written. It takes one row, but
-					// the row-count loop above gave it none, so the rows below move down by one.
+					// A storey with no rooms still needs its number written. It takes one row,
+					// which the row-count loop above allocates for it.
 					if (dataculumns.Count == 0)
 					{
 						flow = (RowLine[RowCount] + RowLine[RowCount + 1]) / 2;
