@@ -40,12 +40,12 @@ namespace Tests
         public void ShippedCsvBecomesXmlThatLoadsBack()
         {
             string repo = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(repo, "006_RaltaTrapreWallCharaTable")))
+            while (!Directory.Exists(Path.Combine(repo, "RaltaTra.pre.WallCharaTable")))
             {
                 repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
             }
             string dir = TempDir();
-            RunTool(dir, File.ReadAllBytes(Path.Combine(repo, "006_RaltaTrapreWallCharaTable", "in", "wallCharaList.csv")));
+            RunTool(dir, File.ReadAllBytes(Path.Combine(repo, "RaltaTra.pre.WallCharaTable", "in", "wallCharaList.csv")));
 
             var db = Document.Instance;
             db.Load(Path.Combine(dir, "in", "WallCharaList.xml"));

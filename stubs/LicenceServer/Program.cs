@@ -1,4 +1,4 @@
-// Stand-in for the licence server that clsCertification (001_RaltaTrapre) posts its "encData" form to.
+// Stand-in for the licence server that clsCertification (RaltaTra.pre) posts its "encData" form to.
 // It listens on the loopback address only and refuses every request: it answers 200 with an empty body, which
 // the client decrypts to no fields at all, so ExecCertification takes its own failure branch (result code 90,
 // returns false) and the program runs as the trial. It never accepts anything and holds no key.
