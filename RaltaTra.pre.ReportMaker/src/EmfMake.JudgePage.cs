@@ -199,10 +199,10 @@ namespace RaltaTra.pre.ReportMaker
 
             //施行度　丸字
             ps_x = (pos[2] + pos[3]) / 2F;
-            // The mark row follows jpi.geoMark at 5mm per step. For example, a value of 2 puts the
+            // The mark row follows jpi.groundMark at 5mm per step. For example, a value of 2 puts the
             // circle at 40mm, on the third measure line. The value needs to stay within the rows
             // drawn, or the circle falls outside the table.
-            ps_y = Mm(30F + 5F * jpi.geoMark);
+            ps_y = Mm(30F + 5F * jpi.groundMark);
             d_BMP.DrawString("〇", font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
 
             //備考記載
@@ -277,9 +277,9 @@ namespace RaltaTra.pre.ReportMaker
 
             //施行度　丸字
             ps_x = (pos[2] + pos[3]) / 2F;
-            // This uses the same 5mm-per-step rule as the ground mark, with jpi.groundMark placed
+            // This uses the same 5mm-per-step rule as the ground mark, with jpi.geoMark placed
             // from a 67mm base. A value of 1 gives 72mm.
-            ps_y = Mm(67F + 5F * jpi.groundMark);
+            ps_y = Mm(67F + 5F * jpi.geoMark);
             d_BMP.DrawString("〇", font12, System.Drawing.Color.Black, new System.Drawing.PointF(ps_x, -ps_y), StringPoint.CenterCenter, this.origin.X, this.origin.Y, 1, 1);   // 要領化対応　マージンぶんずらす
 
             //備考記載

@@ -12,8 +12,8 @@ namespace RaltaTra.pre.ReportMaker
         public string groundMessage { get; set; }
         public string foundMessage { get; set; }
         public string otherMessage { get; set; }
-        public int geoMark { get; set; }
         public int groundMark { get; set; }
+        public int geoMark { get; set; }
         public int foundMark { get; set; }
     }
 }

@@ -306,8 +306,8 @@ namespace RaltaTra.pre.ReportMaker
             jp.otherMessage = "1階Ⅹ方向とＹ方向に耐震上有効な壁の量が少なく、配置のバランスも力ないため、「倒壊する可能性が高い」という判定となりました。";
 
             // Marks select a rating shown beside each message.
-            jp.geoMark = 1;
             jp.groundMark = 1;
+            jp.geoMark = 1;
             jp.foundMark = 2;
 
             // 通り芯・柱（7280×5460の総2階）と平面図フォルダ

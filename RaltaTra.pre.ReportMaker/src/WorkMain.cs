@@ -531,8 +531,8 @@ namespace RaltaTra.pre.ReportMaker
             judgeInfo_.groundMessage = "特になし";
             judgeInfo_.foundMessage = "ひび割れが発生している場合、内部の鉄筋が錆びて、コンクリートを壊す可能性があります。補修が必要です。";
             judgeInfo_.otherMessage = "1階Ⅹ方向とＹ方向に耐震上有効な壁の量が少なく、配置のバランスも力ないため、「倒壊する可能性が高い」という判定となりました。";
-            judgeInfo_.geoMark = 1;
             judgeInfo_.groundMark = 1;
+            judgeInfo_.geoMark = 1;
             judgeInfo_.foundMark = 2;
         }
 

@@ -90,8 +90,8 @@ namespace RaltaTra.pre
             judgeInfo.groundMessage = tb_GroundStateMemo.Text;
             judgeInfo.foundMessage = tb_BaseStateMemo.Text;
             judgeInfo.otherMessage = tb_OtherMemo.Text;
-            judgeInfo.geoMark = cb_GroundState.SelectedIndex / 2;
-            judgeInfo.groundMark = cb_GeoState.SelectedIndex;
+            judgeInfo.groundMark = cb_GroundState.SelectedIndex / 2;
+            judgeInfo.geoMark = cb_GeoState.SelectedIndex;
             judgeInfo.foundMark = cb_BaseState.SelectedIndex;
         }
     }
