@@ -104,16 +104,16 @@ namespace Cad
             return Bounds_implement();
         }
         /// <summary>
-        /// Only the first two vertices count. Top is the smaller y, so y grows downward here, as on
-        /// screen.
+        /// Only the first two vertices count. Bottom is the smaller y and top the larger, as in
+        /// model coordinates.
         /// </summary>
         protected virtual Rectangle2D Bounds_implement()    
         {
             double l  = Math.Min(this._points[0].x,this._points[1].x);
             double r = Math.Max(this._points[0].x,this._points[1].x);
-            double b = Math.Max(this._points[0].y,this._points[1].y);
-            double t = Math.Min(this._points[0].y,this._points[1].y);
-            return new Rectangle2D(t,b,l,r);
+            double t = Math.Max(this._points[0].y,this._points[1].y);
+            double b = Math.Min(this._points[0].y,this._points[1].y);
+            return new Rectangle2D(b,t,l,r);
         }
 
         public bool Selected

@@ -236,16 +236,16 @@ namespace Geometry
         }
 
         /// <summary>
-        /// Here y grows downward on screen: top is the smaller y and bottom the larger.
+        /// Bottom is the smaller y and top the larger, as in model coordinates.
         /// </summary>
         public Rectangle2D Bounds()
         {
             double left = Math.Min(this._start.x, this._end.x);
             double right = Math.Max(this._start.x, this._end.x);
-            double bottom = Math.Max(this._start.y, this._end.y);
-            double top = Math.Min(this._start.y, this._end.y);
+            double top = Math.Max(this._start.y, this._end.y);
+            double bottom = Math.Min(this._start.y, this._end.y);
 
-            return new Rectangle2D(top, bottom, left, right);
+            return new Rectangle2D(bottom, top, left, right);
         }
 
         public Point2D Center
