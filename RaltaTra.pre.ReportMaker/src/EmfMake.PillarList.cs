@@ -206,12 +206,7 @@ namespace RaltaTra.pre.ReportMaker
                 {
                     var startIndex = 0;
                     var EndIndex = n_;
-                    // Column lines 4 and 5 run from the top line down to the bottom row line.
-                    if (i == 4 || i == 5)
-                    {
-                        EndIndex = n_;
-                    }
-                    else if ((i >= 7 & i <= 8) || (i >= 13 & i <= 15))
+                    if ((i >= 7 & i <= 8) || (i >= 13 & i <= 15))
                     {
                         startIndex = 1;
                     }

@@ -506,7 +506,6 @@ namespace RaltaTra.pre.LorbeVex.UI
                 Console.WriteLine(e.StackTrace);
                 return false;
             }
-            return true;
         }
         private DocumentManager _documentManager;
         /// <summary>
