@@ -110,6 +110,21 @@ namespace Tests
         }
 
         [Fact]
+        public void OpeningWallTable_ReservesRowsOnlyForTheWallsItPrints()
+        {
+            var wm = Sample(NewDir());
+            // 1F X: an opening wall without strength (not printed) before one with strength
+            wm.openWallStrengths.Add(new OpenWallStrength(new[] { "側端部,455,1,掃出し窓,1,2,0,0.91,0,既存,0,0", ",1365,2,腰窓,2,3,0.6,0.91,0.55,既存,0.55,0.55", "中央部", "側端部", "合計,0.55" }
+                .Select(r => Tuple.Create(1, "X", r.Split(',').ToList())).ToList()));
+            var hangar = new List<WriteGroup>();
+            typeof(EmfMake).GetMethod("OpenWallStrength", Priv).Invoke(new EmfMake(wm), new object[] { 0f, hangar });
+            var table = hangar.OfType<WriteTable>().Single();
+            var rows = table.RowLinePos;
+            // the 合計 row is the table's last row
+            Assert.Equal((rows[rows.Count - 2] + rows[rows.Count - 1]) / 2, table.text.Single(t => t.text == "合 計").pos.Y);
+        }
+
+        [Fact]
         public void PreciseReport_FloorRatioTableGivesAStoreyWithoutRoomsItsRow()
         {
             var dir = NewDir();
