@@ -34,45 +34,53 @@ namespace Tests
         [Fact]
         public void TwoStoreyPlanRoundTripsThroughTheProjectFile()
         {
-            var doc = new Document();
-            var brace = new Brace(0, F(0, 0), F(0, 1820), "筋かい") { Spec = BraceSpec(), BraceShape = Brace.BraceShapes.Cross };
-            var data = new List<DocumentData>
+            // also where the decimal separator is a comma
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
             {
-                new Outline(0, Rect(7280, 5460)),
-                new Room(0, Rect(3640, 2730), RoomType.Japanese) { RoomName = "客間" },
-                new InternalWall(0, F(3640, 0), F(3640, 2730)),
-                new Window(0, F(910, 0), F(2730, 0), WindowType.Door) { DoorHingeSide = DoorHingeSides.Left, FoundationGrade = 1, DeteriorationGrade = 2 },
-                new ExternalWall(0, F(7280, 0), F(7280, 1820), 1, "構造用合板", Board(5.2)) { DeteriorationGrade = 1, DowellCount = 3 },
-                brace,
-                new Pillar(0, F(7280, 5460)) { TopJoint = PillarJoint.FindByName("通し柱"), DeteriorationGrade = 2, DataClass = DocumentData.DataClasses.Reinforce },
-                new Furniture(0, F(100, 100), F(900, 500), 1800, 50),
-                new Camera(0, F(0, 0), F(1000, 1000), 1500),
-                new StreetData(SlopeTypes.Horizontal, new List<Point2D> { new Point2D(0, 1820) }) { Name = "Y2.0" },
-                new Outline(1, Rect(7280, 3640)) { DataClass = DocumentData.DataClasses.Modified },
-                new Pillar(1, F(7280, 3640)),
-            };
-            foreach (var d in data) doc.Add(d);
+                var doc = new Document();
+                var brace = new Brace(0, F(0, 0), F(0, 1820), "筋かい") { Spec = BraceSpec(), BraceShape = Brace.BraceShapes.Cross };
+                var data = new List<DocumentData>
+                {
+                    new Outline(0, Rect(7280, 5460)),
+                    new Room(0, Rect(3640, 2730), RoomType.Japanese) { RoomName = "客間" },
+                    new InternalWall(0, F(3640, 0), F(3640, 2730)),
+                    new Window(0, F(910, 0), F(2730, 0), WindowType.Door) { DoorHingeSide = DoorHingeSides.Left, FoundationGrade = 1, DeteriorationGrade = 2 },
+                    new ExternalWall(0, F(7280, 0), F(7280, 1820), 1, "構造用合板", Board(5.2)) { DeteriorationGrade = 1, DowellCount = 3 },
+                    brace,
+                    new Pillar(0, F(7280, 5460)) { TopJoint = PillarJoint.FindByName("通し柱"), DeteriorationGrade = 2, DataClass = DocumentData.DataClasses.Reinforce },
+                    new Furniture(0, F(100.5f, 100), F(900, 500), 1800, 50),
+                    new Camera(0, F(0, 0), F(1000, 1000), 1500),
+                    new StreetData(SlopeTypes.Horizontal, new List<Point2D> { new Point2D(0, 1820) }) { Name = "Y2.0" },
+                    new Outline(1, Rect(7280, 3640)) { DataClass = DocumentData.DataClasses.Modified },
+                    new Pillar(1, F(7280, 3640)),
+                };
+                foreach (var d in data) doc.Add(d);
 
-            // What 001 stores in <CAD> and hands back to LoadTatujin: the lines without blanks.
-            string text = doc.SaveInfo();
-            var loaded = new Document();
-            loaded.LoadTatujin(text.Replace("\r", "").Split('\n').Where(s => s != "").ToArray());
-            // The brace spec is not in the record; the window restores it, as here.
-            loaded.GetDataOnStory<Brace>(-1).Single().Spec = brace.Spec;
+                // What 001 stores in <CAD> and hands back to LoadTatujin: the lines without blanks.
+                string text = doc.SaveInfo();
+                var loaded = new Document();
+                loaded.LoadTatujin(text.Replace("\r", "").Split('\n').Where(s => s != "").ToArray());
+                // The brace spec is not in the record; the window restores it, as here.
+                loaded.GetDataOnStory<Brace>(-1).Single().Spec = brace.Spec;
 
-            Assert.Equal(2, loaded.StoryCount);
-            for (int story = 0; story < 2; story++)
-            {
-                Assert.Equal(doc.GetDataOnStory(story).Select(d => d.GetType().Name + d),
-                    loaded.GetDataOnStory(story).Select(d => d.GetType().Name + d));
+                Assert.Equal(2, loaded.StoryCount);
+                for (int story = 0; story < 2; story++)
+                {
+                    Assert.Equal(doc.GetDataOnStory(story).Select(d => d.GetType().Name + d),
+                        loaded.GetDataOnStory(story).Select(d => d.GetType().Name + d));
+                }
+                Assert.Equal(12, loaded.DataList.Count);
+                var pillar = loaded.GetDataOnStory<Pillar>(0).Single();
+                Assert.True(pillar.IsThroughColumn);
+                Assert.Equal("客間", loaded.GetDataOnStory<Room>(0).Single().RoomName);
+                // The report reads the room's corners from fields 1-4 and its name from field 6.
+                Assert.StartsWith("ROOM,0,0,3640,2730,Japanese,客間,Existing,", loaded.GetDataOnStory<Room>(0).Single().ToString());
+                Assert.StartsWith("OUTLINE,4,0,0,7280,0,", loaded.GetOutlineOnStory(1).ToString());
+                Assert.StartsWith("FURNITURE,100.5,100,", loaded.GetDataOnStory<Furniture>(0).Single().ToString());
             }
-            Assert.Equal(12, loaded.DataList.Count);
-            var pillar = loaded.GetDataOnStory<Pillar>(0).Single();
-            Assert.True(pillar.IsThroughColumn);
-            Assert.Equal("客間", loaded.GetDataOnStory<Room>(0).Single().RoomName);
-            // The report reads the room's corners from fields 1-4 and its name from field 6.
-            Assert.StartsWith("ROOM,0,0,3640,2730,Japanese,客間,Existing,", loaded.GetDataOnStory<Room>(0).Single().ToString());
-            Assert.StartsWith("OUTLINE,4,0,0,7280,0,", loaded.GetOutlineOnStory(1).ToString());
+            finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
         }
 
         [Fact]
