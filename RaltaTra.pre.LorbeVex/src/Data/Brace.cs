@@ -341,7 +341,7 @@ namespace RaltaTra.pre.LorbeVex.Data {
             // Coordinates are rounded to 0.1 mm so that Parse, which rounds the same way, gives
             // back the same points. The field order must stay in step with Parse.
             return string.Format(CultureInfo.InvariantCulture, "BRACE,{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11}",
-                ((float)System.Math.Round(p1.x,1)), ((float)System.Math.Round(p1.y, 1)), ((float)System.Math.Round(p2.x, 1)), ((float)System.Math.Round(p2.y, 1)),
+                ((float)System.Math.Round(p1.x, Decimals)), ((float)System.Math.Round(p1.y, Decimals)), ((float)System.Math.Round(p2.x, Decimals)), ((float)System.Math.Round(p2.y, Decimals)),
                 Spec.Info, BraceShape, DeteriorationGrade, FoundationGrade, IsTarekabe, IsShortWall, InvalidateShortWall, DataClass);
 }
 
@@ -356,8 +356,8 @@ namespace RaltaTra.pre.LorbeVex.Data {
             // grade, tarekabe flag, short-wall flag, invalidate-short-wall flag and data class,
             // the order ToString writes. A line with fewer than 13 fields throws.
             var tmp = s.Split(',');
-            var p1 = new PointF2D((float)System.Math.Round(float.Parse(tmp[1], CultureInfo.InvariantCulture), 1), (float)System.Math.Round(float.Parse(tmp[2], CultureInfo.InvariantCulture), 1));
-            var p2 = new PointF2D((float)System.Math.Round(float.Parse(tmp[3], CultureInfo.InvariantCulture), 1), (float)System.Math.Round(float.Parse(tmp[4], CultureInfo.InvariantCulture), 1));
+            var p1 = new PointF2D((float)System.Math.Round(float.Parse(tmp[1], CultureInfo.InvariantCulture), Decimals), (float)System.Math.Round(float.Parse(tmp[2], CultureInfo.InvariantCulture), Decimals));
+            var p2 = new PointF2D((float)System.Math.Round(float.Parse(tmp[3], CultureInfo.InvariantCulture), Decimals), (float)System.Math.Round(float.Parse(tmp[4], CultureInfo.InvariantCulture), Decimals));
             // Only the spec info text is read back into Type, so Spec stays unset until it is
             // assigned.
             var type = tmp[5];

@@ -108,8 +108,8 @@ namespace RaltaTra.pre.LorbeVex.Data {
             // Field order here must match the token indexes read in SetValue; the dowel count is
             // the last field, token 13.
             return string.Format(CultureInfo.InvariantCulture, "WALL,{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12}",
-                (float)Math.Round(p0.x, 1), (float)Math.Round(p0.y, 1),
-                (float)Math.Round(p1.x, 1), (float)Math.Round(p1.y, 1), type, Layer, DeteriorationGrade, FoundationGrade, IsTarekabe, IsShortWall, InvalidateShortWall, DataClass, _dowellCount);
+                (float)Math.Round(p0.x, Decimals), (float)Math.Round(p0.y, Decimals),
+                (float)Math.Round(p1.x, Decimals), (float)Math.Round(p1.y, Decimals), type, Layer, DeteriorationGrade, FoundationGrade, IsTarekabe, IsShortWall, InvalidateShortWall, DataClass, _dowellCount);
         }
 
         public static ExternalWall Parse(string s, int story) {
@@ -124,8 +124,8 @@ namespace RaltaTra.pre.LorbeVex.Data {
         /// </summary>
         protected virtual void SetValue(string s, int story) {
             string[] toks = s.Split(',');
-            var startPoint = new PointF2D((float)Math.Round(float.Parse(toks[1], CultureInfo.InvariantCulture), 1), (float)Math.Round(float.Parse(toks[2], CultureInfo.InvariantCulture), 1));
-            var endPoint = new PointF2D((float)Math.Round(float.Parse(toks[3], CultureInfo.InvariantCulture), 1), (float)Math.Round(float.Parse(toks[4], CultureInfo.InvariantCulture), 1));
+            var startPoint = new PointF2D((float)Math.Round(float.Parse(toks[1], CultureInfo.InvariantCulture), Decimals), (float)Math.Round(float.Parse(toks[2], CultureInfo.InvariantCulture), Decimals));
+            var endPoint = new PointF2D((float)Math.Round(float.Parse(toks[3], CultureInfo.InvariantCulture), Decimals), (float)Math.Round(float.Parse(toks[4], CultureInfo.InvariantCulture), Decimals));
 
             Story = story;
             StartPoint = startPoint;

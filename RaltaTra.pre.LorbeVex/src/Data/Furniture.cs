@@ -79,8 +79,8 @@ namespace RaltaTra.pre.LorbeVex.Data
             PointF2D p0 = GetPoint(0);
             PointF2D p1 = GetPoint(1);
             return string.Format(CultureInfo.InvariantCulture, "FURNITURE,{0},{1},{2},{3},{4},{5},{6}",
-                (float)Math.Round(p0.x, 1), (float)Math.Round(p0.y, 1),
-                (float)Math.Round(p1.x, 1), (float)Math.Round(p1.y, 1), (float)Math.Round(height, 1), (float)Math.Round(weight, 1), DataClass);
+                (float)Math.Round(p0.x, Decimals), (float)Math.Round(p0.y, Decimals),
+                (float)Math.Round(p1.x, Decimals), (float)Math.Round(p1.y, Decimals), (float)Math.Round(height, 1), (float)Math.Round(weight, 1), DataClass);
         }
 
         public static Furniture Parse(string s, int story)
@@ -88,8 +88,8 @@ namespace RaltaTra.pre.LorbeVex.Data
             // Tokens 1 to 4 are the corners, 5 the height, 6 the weight and 7 the data class, the
             // same order ToString writes; token 0 is the tag.
             string[] toks = s.Split(',');
-            var startPoint = new PointF2D((float)Math.Round(float.Parse(toks[1], CultureInfo.InvariantCulture), 1), (float)Math.Round(float.Parse(toks[2], CultureInfo.InvariantCulture), 1));
-            var endPoint = new PointF2D((float)Math.Round(float.Parse(toks[3], CultureInfo.InvariantCulture), 1), (float)Math.Round(float.Parse(toks[4], CultureInfo.InvariantCulture), 1));
+            var startPoint = new PointF2D((float)Math.Round(float.Parse(toks[1], CultureInfo.InvariantCulture), Decimals), (float)Math.Round(float.Parse(toks[2], CultureInfo.InvariantCulture), Decimals));
+            var endPoint = new PointF2D((float)Math.Round(float.Parse(toks[3], CultureInfo.InvariantCulture), Decimals), (float)Math.Round(float.Parse(toks[4], CultureInfo.InvariantCulture), Decimals));
 
             float height = (float)Math.Round(float.Parse(toks[5], CultureInfo.InvariantCulture), 1);
             float weight = (float)Math.Round(float.Parse(toks[6], CultureInfo.InvariantCulture), 1);

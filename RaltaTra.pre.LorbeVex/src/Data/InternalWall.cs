@@ -35,15 +35,15 @@ namespace RaltaTra.pre.LorbeVex.Data
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "INTWALL,{0},{1},{2},{3},{4}",
-                (float)Math.Round(StartPoint.x, 1), (float)Math.Round(StartPoint.y, 1),
-                (float)Math.Round(EndPoint.x, 1), (float)Math.Round(EndPoint.y, 1), DataClass);
+                (float)Math.Round(StartPoint.x, Decimals), (float)Math.Round(StartPoint.y, Decimals),
+                (float)Math.Round(EndPoint.x, Decimals), (float)Math.Round(EndPoint.y, Decimals), DataClass);
         }
 
         public static InternalWall Parse(string s, int story)
         {
             string[] toks = s.Split(',');
-            var p1 = new PointF2D((float)Math.Round(float.Parse(toks[1], CultureInfo.InvariantCulture), 1), (float)Math.Round(float.Parse(toks[2], CultureInfo.InvariantCulture), 1));
-            var p2 = new PointF2D((float)Math.Round(float.Parse(toks[3], CultureInfo.InvariantCulture), 1), (float)Math.Round(float.Parse(toks[4], CultureInfo.InvariantCulture), 1));
+            var p1 = new PointF2D((float)Math.Round(float.Parse(toks[1], CultureInfo.InvariantCulture), Decimals), (float)Math.Round(float.Parse(toks[2], CultureInfo.InvariantCulture), Decimals));
+            var p2 = new PointF2D((float)Math.Round(float.Parse(toks[3], CultureInfo.InvariantCulture), Decimals), (float)Math.Round(float.Parse(toks[4], CultureInfo.InvariantCulture), Decimals));
             InternalWall wall = new InternalWall(story, p1, p2);
             wall.DataClass = (DataClasses)Enum.Parse(typeof(DataClasses), toks[5]);
             return wall;

@@ -217,7 +217,7 @@ namespace RaltaTra.pre.LorbeVex.Data
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "PILLAR,{0},{1},{2},{3},{4},{5}",
-                (float)Math.Round(_point.x, 1), (float)Math.Round(_point.y, 1),
+                (float)Math.Round(_point.x, Decimals), (float)Math.Round(_point.y, Decimals),
                 _topJointName, _bottomJointName, DeteriorationGrade, DataClass);
         }
 
@@ -228,7 +228,7 @@ namespace RaltaTra.pre.LorbeVex.Data
         public static Pillar Parse(string s, int story)
         {
             string[] toks = s.Split(',');
-            PointF2D p = new PointF2D((float)Math.Round(float.Parse(toks[1], CultureInfo.InvariantCulture), 1), (float)Math.Round(float.Parse(toks[2], CultureInfo.InvariantCulture), 1));
+            PointF2D p = new PointF2D((float)Math.Round(float.Parse(toks[1], CultureInfo.InvariantCulture), Decimals), (float)Math.Round(float.Parse(toks[2], CultureInfo.InvariantCulture), Decimals));
             Pillar pillar = new Pillar(story, p);
             pillar.TopJoint = toks[3] == "" ? null : PillarJoint.FindByName(toks[3]);
             pillar.BottomJoint = toks[4] == "" ? null : PillarJoint.FindByName(toks[4]);

@@ -95,7 +95,7 @@ namespace RaltaTra.pre.LorbeVex.Data
             var sb = new System.Text.StringBuilder(points.Count.ToString());
             foreach (var p in points)
             {
-                sb.AppendFormat(CultureInfo.InvariantCulture, ",{0},{1}", (float)Math.Round(p.x, 1), (float)Math.Round(p.y, 1));
+                sb.AppendFormat(CultureInfo.InvariantCulture, ",{0},{1}", (float)Math.Round(p.x, Decimals), (float)Math.Round(p.y, Decimals));
             }
             return sb.ToString();
         }
@@ -109,8 +109,8 @@ namespace RaltaTra.pre.LorbeVex.Data
             var list = new List<PointF2D>();
             for (int i = 0; i < n; i++)
             {
-                list.Add(new PointF2D((float)Math.Round(float.Parse(toks[start + 1 + 2 * i], CultureInfo.InvariantCulture), 1),
-                    (float)Math.Round(float.Parse(toks[start + 2 + 2 * i], CultureInfo.InvariantCulture), 1)));
+                list.Add(new PointF2D((float)Math.Round(float.Parse(toks[start + 1 + 2 * i], CultureInfo.InvariantCulture), Decimals),
+                    (float)Math.Round(float.Parse(toks[start + 2 + 2 * i], CultureInfo.InvariantCulture), Decimals)));
             }
             next = start + 1 + 2 * n;
             return list;

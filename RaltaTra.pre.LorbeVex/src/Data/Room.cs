@@ -69,8 +69,8 @@ namespace RaltaTra.pre.LorbeVex.Data
         {
             Rectangle2D b = Bounds();
             return string.Format(CultureInfo.InvariantCulture, "ROOM,{0},{1},{2},{3},{4},{5},{6},{7}",
-                (float)Math.Round(b.left(), 1), (float)Math.Round(b.bottom(), 1),
-                (float)Math.Round(b.right(), 1), (float)Math.Round(b.top(), 1),
+                (float)Math.Round(b.left(), Decimals), (float)Math.Round(b.bottom(), Decimals),
+                (float)Math.Round(b.right(), Decimals), (float)Math.Round(b.top(), Decimals),
                 _type, RoomName, DataClass, PolygonData.PointsString(points));
         }
 

@@ -147,10 +147,10 @@ namespace RaltaTra.pre.LorbeVex.Data {
 			}
 			string str = string.Format(CultureInfo.InvariantCulture,
 				"WINDOW,{0},{1},{2},{3},{4},{5},{6},{7},{8},{9}",
-				(float)Math.Round( startP.x, 1 ),
-				(float)Math.Round( startP.y, 1 ),
-				(float)Math.Round( endP.x, 1 ),
-				(float)Math.Round( endP.y, 1 ),
+				(float)Math.Round( startP.x, Decimals ),
+				(float)Math.Round( startP.y, Decimals ),
+				(float)Math.Round( endP.x, Decimals ),
+				(float)Math.Round( endP.y, Decimals ),
 				type,
 				this.DoorHingeSide,
 				this.DataClass,
@@ -168,10 +168,10 @@ namespace RaltaTra.pre.LorbeVex.Data {
 		// 文字列からのパーサ
 		public static Window Parse( string s, int story ) {
 			string[] tokens = s.Split( ',' );
-			PointF2D p1 = new PointF2D( (float)Math.Round( float.Parse( tokens[ 1 ], CultureInfo.InvariantCulture ), 1 ),
-										(float)Math.Round( float.Parse( tokens[ 2 ], CultureInfo.InvariantCulture ), 1 ) );
-			PointF2D p2 = new PointF2D( (float)Math.Round( float.Parse( tokens[ 3 ], CultureInfo.InvariantCulture ), 1 ),
-										(float)Math.Round( float.Parse( tokens[ 4 ], CultureInfo.InvariantCulture ), 1 ) );
+			PointF2D p1 = new PointF2D( (float)Math.Round( float.Parse( tokens[ 1 ], CultureInfo.InvariantCulture ), Decimals ),
+										(float)Math.Round( float.Parse( tokens[ 2 ], CultureInfo.InvariantCulture ), Decimals ) );
+			PointF2D p2 = new PointF2D( (float)Math.Round( float.Parse( tokens[ 3 ], CultureInfo.InvariantCulture ), Decimals ),
+										(float)Math.Round( float.Parse( tokens[ 4 ], CultureInfo.InvariantCulture ), Decimals ) );
 			WindowType type = (WindowType)Enum.Parse( typeof( WindowType ), tokens[ 5 ] );
 			Window window = new Window( story, p1, p2, type );
 			window.DoorHingeSide = (DoorHingeSides)Enum.Parse( typeof( DoorHingeSides ), tokens[ 6 ] );
