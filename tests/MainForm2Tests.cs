@@ -298,6 +298,9 @@ namespace Tests
                 Assert.Empty(Data<Brace>(0));
                 Click(0, 0); Click(0, 910);
                 Assert.Single(Data<Brace>(0));
+                // 910 lies in the span column up to 910
+                Assert.Equal(2.30, Data<Brace>(0).Single().Strength(), 6);
+                Assert.Equal(170, Data<Brace>(0).Single().Rigidity(), 6);
             }
             finally
             {
@@ -319,6 +322,12 @@ namespace Tests
             form.AccessNewFile();
             form.LoadTatujin(null, 1, cad.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries));
             Assert.Single(Data<Outline>(0));
+
+            // a save that cannot be written says so
+            form.userworkPath_ = Path.Combine(dir, "無い", "work.xml");
+            typeof(MainForm2).GetMethod("データの上書き保存ToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { null, EventArgs.Empty });
+            Assert.Contains(dialogs, d => d.Text == "エラー");
         }
     }
 }

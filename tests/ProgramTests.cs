@@ -106,6 +106,20 @@ namespace Tests
             Assert.Equal(3, f.combx_SnowDepth.SelectedIndex);
             Assert.Equal("一行目\r\n二行目", f.tb_OtherMemo.Text);
             Assert.Equal(plan, HouseOverviewForm.e_cad.SaveInfo());
+
+            // the R1 edition saves over a .txml file
+            HouseOverviewForm.IsJBDP = true;
+            try { Call("上書き保存ToolStripMenuItem_Click", null, EventArgs.Empty); }
+            finally { HouseOverviewForm.IsJBDP = false; }
+            Assert.True(File.Exists(path));
+            // the trial opens it: its .fxml work file takes the first free numbered name
+            File.WriteAllText(Path.Combine(dir, "試験.fxml"), "");
+            File.WriteAllText(Path.Combine(dir, "試験_00001.fxml"), "");
+            Program.userTypeNo = 1;
+            Call("FileDataInit");
+            Call("LoadFile", path);
+            Program.userTypeNo = 0;
+            Assert.Equal(Path.Combine(dir, "試験_00002.fxml"), typeof(HouseOverviewForm).GetField("workFilePath", Any).GetValue(f));
             Directory.Delete(dir, true);
         }
 

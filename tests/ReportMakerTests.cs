@@ -125,6 +125,20 @@ namespace Tests
         }
 
         [Fact]
+        public void WeightCenterSummary_AStoreyWithoutEntryKeepsItsEmptyRow()
+        {
+            var wm = Sample(NewDir());
+            wm.eccentricity.preWeightCenters = new List<PreWeightCenter> { new PreWeightCenter { Story = 1, Data = new List<Tuple<string, double[]>>() } };
+            wm.eccentricity.WeightCenterInfo = new List<Tuple<int, List<double>>> { Tuple.Create(1, new List<double> { 1, 2, 3.5, 4, 5 }) };
+            var hangar = new List<WriteGroup>();
+            typeof(EmfMake).GetMethod("CalcWeightCenter", Priv).Invoke(new EmfMake(wm), new object[] { 0f, hangar, 6, true, false });
+            var table = hangar.OfType<WriteTable>().Last();
+            var rows = table.RowLinePos;
+            // 1F's total weight stands on the 1F row, under the empty 2F row
+            Assert.Equal((rows[3] + rows[4]) / 2, table.text.Single(t => t.text == "3.50").pos.Y);
+        }
+
+        [Fact]
         public void PreciseReport_FloorRatioTableGivesAStoreyWithoutRoomsItsRow()
         {
             var dir = NewDir();

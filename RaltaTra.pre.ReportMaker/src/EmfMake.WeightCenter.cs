@@ -527,9 +527,8 @@ namespace RaltaTra.pre.ReportMaker
                     {
                         var pwc = IsHeavySnow ? wm_.eccentricity_heavySnow.preWeightCenters.FirstOrDefault(d => d.Story == item) :
                                                 wm_.eccentricity.preWeightCenters.FirstOrDefault(d => d.Story == item);
-                        // A floor with no preWeightCenters entry does not advance id, while a row
-                        // was still drawn for it. The rows below would then shift up and leave the
-                        // last row empty.
+                        // A floor with no preWeightCenters entry keeps its row empty, and id still
+                        // advances past it.
                         if (pwc != null)
                         {
                             // wci is expected to exist whenever pwc does. The indexing below would
@@ -575,9 +574,8 @@ namespace RaltaTra.pre.ReportMaker
                                     pos = new PointF(x, y)
                                 });
                             }
-
-                            id++;
                         }
+                        id++;
                     }
                 }
 

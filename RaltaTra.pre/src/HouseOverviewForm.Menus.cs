@@ -328,10 +328,11 @@ namespace RaltaTra.pre
                             {
                                 int num = 1;
                                 string tmpPath = workFilePath.Replace(".fxml", string.Format("_{0:00000}.fxml", num++));
-                                if (!File.Exists(tmpPath))
+                                while (File.Exists(tmpPath))
                                 {
-                                    workFilePath = tmpPath;
+                                    tmpPath = workFilePath.Replace(".fxml", string.Format("_{0:00000}.fxml", num++));
                                 }
+                                workFilePath = tmpPath;
                             }
                         }
                         break;
@@ -343,10 +344,11 @@ namespace RaltaTra.pre
                             {
                                 int num = 1;
                                 string tmpPath = workFilePath.Replace(".txml", string.Format("_{0:00000}.txml", num++));
-                                if (!File.Exists(tmpPath))
+                                while (File.Exists(tmpPath))
                                 {
-                                    workFilePath = tmpPath;
+                                    tmpPath = workFilePath.Replace(".txml", string.Format("_{0:00000}.txml", num++));
                                 }
+                                workFilePath = tmpPath;
                             }
                         }
                         break;
@@ -413,7 +415,7 @@ namespace RaltaTra.pre
                     string tmpPath = string.Empty;
                     if (Program.userTypeNo != 1)
                     {
-                        tmpPath = IsJBDP ?
+                        tmpPath = workFilePath.EndsWith(".kxml") ?
                             workFilePath.Replace(".kxml", "_00.kxml")
                             : tmpPath = workFilePath.Replace(".txml", "_00.txml");
                     }
@@ -550,7 +552,7 @@ namespace RaltaTra.pre
                         string tmpPath = string.Empty;
                         if (Program.userTypeNo != 1)
                         {
-                            tmpPath = IsJBDP ?
+                            tmpPath = outPath.EndsWith(".kxml") ?
                                 outPath.Replace(".kxml", "_00.kxml")
                                 : tmpPath = outPath.Replace(".txml", "_00.txml");
                         }
@@ -609,7 +611,7 @@ namespace RaltaTra.pre
                 string tmpPath = string.Empty;
                 if (Program.userTypeNo != 1)
                 {
-                    tmpPath = IsJBDP ?
+                    tmpPath = outPath.EndsWith(".kxml") ?
                         outPath.Replace(".kxml", "_00.kxml")
                         : tmpPath = outPath.Replace(".txml", "_00.txml");
                 }

@@ -198,13 +198,12 @@ namespace RaltaTra.pre.LorbeVex.Data
 			// 制限を検索する
 			for (i = 0; i < _AiwanSpans.Length; i++)
 			{
-				// Picks the first column whose limit is strictly greater than the span. A span of
+				// Picks the first column whose upper limit the span does not exceed. A span of
 				// 850 picks column 1 (limit 910), which gives 2.30 for OffsetSmall. A span of
-				// exactly 800 also picks column 1.
-				if (span < _AiwanSpans[i]) break;
+				// exactly 800 picks column 0.
+				if (span <= _AiwanSpans[i]) break;
 			}
-			// At 2730 no limit is greater, so the loop ends one past the last column. This pins
-			// the index to the last column.
+			// At 2730 the loop stops on the last column. This pins the index there as well.
 			if (span == 2730)
 			{
 				i = _AiwanSpans.Length - 1;
@@ -244,7 +243,7 @@ namespace RaltaTra.pre.LorbeVex.Data
 			{
 				// Uses the same column search as AiwanStrength, so the two lookups stay in step
 				// for any span.
-				if (span < _AiwanSpans[i]) break;
+				if (span <= _AiwanSpans[i]) break;
 			}
 			// Keeps an exact 2730 on the last column, as in AiwanStrength.
 			if (span == 2730)

@@ -40,8 +40,8 @@ namespace RaltaTra.pre.LorbeVex.Data
             module = 910;
             azimuth = Azimuth.North;
 
-            // Only the valid data list is recreated here.
             dataList = new List<DocumentData>();
+            invalidDataList = new List<DocumentData>();
 
             filename = string.Empty;
 

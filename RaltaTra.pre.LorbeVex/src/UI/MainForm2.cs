@@ -471,7 +471,10 @@ namespace RaltaTra.pre.LorbeVex.UI
                     ChangeMyFile.ChangeMyFile.EncryptFile(fileName_Rename, fileName, "達人診断プロジェクト");
                     System.IO.File.Delete(fileName_Rename);
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("ファイル保存に失敗しました\n\n" + ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
         }
 
@@ -1394,7 +1397,6 @@ namespace RaltaTra.pre.LorbeVex.UI
                 }
                 catch (Exception ex)
                 {
-                    Document.Instance.Init();
                     MessageBox.Show("ファイル保存に失敗しました\n\n" + ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
@@ -1424,7 +1426,6 @@ namespace RaltaTra.pre.LorbeVex.UI
                 }
                 catch (Exception ex)
                 {
-                    Document.Instance.Init();
                     MessageBox.Show("ファイル保存に失敗しました\n\n" + ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
@@ -1781,9 +1782,9 @@ namespace RaltaTra.pre.LorbeVex.UI
             }
             catch (Exception ex)
             {
-                Document.Instance.Init();
                 Console.WriteLine(ex.StackTrace);
                 MessageBox.Show("ファイル保存に失敗しました\n\n" + ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                throw;
             }
 
             return messageString;
